@@ -1,0 +1,49 @@
+namespace RFIDCalibration.Properties
+{
+    using System.ComponentModel;
+    using System.CodeDom.Compiler;
+    using System.Diagnostics;
+    using System.Globalization;
+    using System.Resources;
+    using System.Runtime.CompilerServices;
+
+    [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0"), DebuggerNonUserCode]
+    internal class Resources
+    {
+        private static ResourceManager resourceMan;
+        private static CultureInfo resourceCulture;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal Resources()
+        {
+        }
+        [EditorBrowsable(EditorBrowsableState.Advanced)]
+        internal static ResourceManager ResourceStore
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                if (object.ReferenceEquals(RFIDCalibration.Properties.Resources.resourceMan, null))
+                {
+                    RFIDCalibration.Properties.Resources.resourceMan = new ResourceManager("RFIDCalibration.Properties.Resources", typeof(RFIDCalibration.Properties.Resources).Assembly);
+                }
+                return RFIDCalibration.Properties.Resources.resourceMan;
+            }
+        }
+
+        [EditorBrowsable(EditorBrowsableState.Advanced)]
+        internal static CultureInfo Culture
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return RFIDCalibration.Properties.Resources.resourceCulture;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                RFIDCalibration.Properties.Resources.resourceCulture = value;
+            }
+        }
+    }
+}

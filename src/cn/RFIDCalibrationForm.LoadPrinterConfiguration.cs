@@ -1,0 +1,636 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using StringTable = StringResources.StringTable;
+
+namespace RFIDCalibration
+{
+    public partial class RFIDCalibrationForm : Form
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool LoadPrinterConfiguration()
+        {
+            CommonClass.saveToDebugFile(StringTable.Get(13458));
+            mainTabs.Enabled = false;
+            OptionsGroup.Enabled = false;
+            SaveButton.Enabled = false;
+            ExportButton.Enabled = false;
+            try
+            {
+                this.PrimaryPrinterComboBox.SelectedIndexChanged -= new System.EventHandler(this.OnPrimaryPrinterIndexChanged);
+                this.NetworkPrinterCombo.SelectedIndexChanged -= new System.EventHandler(this.OnPrinterIndexChanged);
+                string str = "";
+                this.driverPrinters.Clear();
+                this.usbPrinters = CommonClass.GetUSBPrinters();
+                if (this.usbPrinters.Count == 0)
+                {
+                    CommonClass.saveToDebugFile(StringTable.Get(13480));
+                    System.Collections.Generic.List<CommonClass.PrinterDriverINFO> printers = CommonClass.GetPrinterDrivers(1);
+                    if (printers.Count > 0)
+                    {
+                        for (int i = 0; i < printers.Count; i++)
+                        {
+                            CommonClass.PrinterDriverINFO printer = printers[i];
+                            if (printer.printerport.StartsWith(StringTable.Get(660)) || System.Text.RegularExpressions.Regex.IsMatch(printer.printerport, StringTable.Get(13508)))
+                            {
+                                this.driverPrinters.Add(printer);
+                            }
+                        }
+                    }
+                    if (this.driverPrinters.Count == 0)
+                    {
+                        if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(482)))
+                        {
+                            str = StringTable.Get(13646);
+                        }
+                        else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5950)))
+                        {
+                            str = StringTable.Get(13694);
+                        }
+                        else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5990)))
+                        {
+                            str = StringTable.Get(13742);
+                        }
+                        else
+                        {
+                            str = StringTable.Get(13810);
+                        }
+                        System.Windows.Forms.MessageBox.Show(str, StringTable.Get(13970), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                        return false;
+                    }
+                    CommonClass.saveToDebugFile(StringTable.Get(14006) + this.selectedPrinter.printerport);
+                }
+                this.PrimaryPrinterComboBox.Items.Clear();
+                this.NetworkPrinterCombo.Items.Clear();
+                if (this.usbPrinters.Count > 0)
+                {
+                    for (int i = 0; i < this.usbPrinters.Count; i++)
+                    {
+                        CommonClass.PrinterUSBINFO pui = this.usbPrinters[i];
+                        string tmpPrintername = pui.printername;
+                        if (tmpPrintername.IndexOf(StringTable.Get(14040)) != -1)
+                        {
+                            string[] split = tmpPrintername.Split(new string[] { StringTable.Get(14040) }, StringSplitOptions.RemoveEmptyEntries);
+                            if (split.Length > 1)
+                            {
+                                tmpPrintername = split[1];
+                            }
+                            else
+                            {
+                                tmpPrintername = split[0];
+                            }
+                        }
+                        pui.printername = tmpPrintername;
+                        this.usbPrinters[i] = pui;
+                        this.PrimaryPrinterComboBox.Items.Add(pui.printername + StringTable.Get(1440) + pui.printerport + StringTable.Get(1440) + pui.printermbsn);
+                        this.NetworkPrinterCombo.Items.Add(pui.printername + StringTable.Get(1440) + pui.printerport + StringTable.Get(1440) + pui.printermbsn);
+                    }
+                }
+                else if (this.driverPrinters.Count > 0)
+                {
+                    for (int i = 0; i < this.driverPrinters.Count; i++)
+                    {
+                        CommonClass.PrinterDriverINFO pdi = this.driverPrinters[i];
+                        this.PrimaryPrinterComboBox.Items.Add(pdi.printername + StringTable.Get(1440) + pdi.printerport);
+                        this.NetworkPrinterCombo.Items.Add(pdi.printername + StringTable.Get(1440) + pdi.printerport);
+                    }
+                }
+                this.UsbPrinterPath = "";
+                this.NetworkPrinterAddress = "";
+                for (int i = 0; i < this.driverPrinters.Count; i++)
+                {
+                    if (this.selectedPrinter.printername.Length > 0 && string.Compare(this.driverPrinters[i].printername, this.selectedPrinter.printername) == 0)
+                    {
+                        this.SelectedPrinterIndex = i;
+                        break;
+                    }
+                }
+                if (this.SelectedPrinterIndex == -1 || this.SelectedPrinterIndex >= this.PrimaryPrinterComboBox.Items.Count)
+                {
+                    this.SelectedPrinterIndex = 0;
+                }
+                this.PrimaryPrinterComboBox.SelectedIndex = this.SelectedPrinterIndex;
+                this.NetworkPrinterCombo.SelectedIndex = this.SelectedPrinterIndex;
+                if (this.usbPrinters.Count > 0)
+                {
+                    this.UsbPrinterPath = this.usbPrinters[this.SelectedPrinterIndex].printermbsn;
+                }
+                else if (this.driverPrinters.Count > 0)
+                {
+                    if (this.driverPrinters[this.SelectedPrinterIndex].printerport.StartsWith(StringTable.Get(660)))
+                    {
+                        this.NetworkPrinterAddress = this.driverPrinters[this.SelectedPrinterIndex].printerport.Replace(StringTable.Get(660), "").Trim();
+                    }
+                    else
+                    {
+                        string printerIP = CommonClass.GetPortIPaddress(this.driverPrinters[this.SelectedPrinterIndex].printerport);
+                        if (string.IsNullOrEmpty(printerIP))
+                        {
+                            this.NetworkPrinterAddress = "";
+                        }
+                        else
+                        {
+                            this.NetworkPrinterAddress = printerIP;
+                        }
+                    }
+                }
+                this.PrimaryPrinterComboBox.SelectedIndexChanged += new System.EventHandler(this.OnPrimaryPrinterIndexChanged);
+                this.NetworkPrinterCombo.SelectedIndexChanged += new System.EventHandler(this.OnPrinterIndexChanged);
+                if (!this.CheckPrinterReady())
+                {
+                    return false;
+                }
+                System.Text.StringBuilder sb = new System.Text.StringBuilder(50000);
+                string outputPayload = "";
+                int res = -1;
+                if (!string.IsNullOrEmpty(this.UsbPrinterPath))
+                {
+                    CommonClass.saveToDebugFile(StringTable.Get(14046));
+                    res = ZMPCL.ZM_GetUHFRfidStateMul(1, this.UsbPrinterPath, 1, sb, 1000);
+                    if (res == 0)
+                    {
+                        outputPayload = sb.ToString();
+                    }
+                }
+                else if (!string.IsNullOrEmpty(this.NetworkPrinterAddress))
+                {
+                    CommonClass.saveToDebugFile(StringTable.Get(14106) + this.NetworkPrinterAddress);
+                    outputPayload = this.ExchangeWithPrinter(this.NetworkPrinterAddress, StringTable.Get(14166), 3000);
+                    CommonClass.saveToDebugFile(StringTable.Get(14184) + outputPayload);
+                }
+                if (!string.IsNullOrEmpty(outputPayload) && outputPayload.IndexOf(StringTable.Get(1440)) != -1)
+                {
+                    outputPayload = outputPayload.Replace(StringTable.Get(14258), "").Replace(StringTable.Get(14264), "").Replace(StringTable.Get(14270), "").Replace(StringTable.Get(14278), "");
+                    string[] split = outputPayload.Split(new string[] { StringTable.Get(1440) }, StringSplitOptions.RemoveEmptyEntries);
+                    if (split.Length < 4)
+                    {
+                        this.isReady = false;
+                        if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(482)))
+                        {
+                            str = StringTable.Get(14284);
+                        }
+                        else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5950)))
+                        {
+                            str = StringTable.Get(14332);
+                        }
+                        else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5990)))
+                        {
+                            str = StringTable.Get(14380);
+                        }
+                        else
+                        {
+                            str = StringTable.Get(14426);
+                        }
+                        System.Windows.Forms.MessageBox.Show(str, StringTable.Get(14514), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                        return false;
+                    }
+                    if (split[1].StartsWith(StringTable.Get(14544)))
+                    {
+                        string str22 = "";
+                        if (!string.IsNullOrEmpty(this.UsbPrinterPath))
+                        {
+                            CommonClass.saveToDebugFile(StringTable.Get(14554));
+                            res = ZMPCL.ZM_GetUHFRfidStateMul(1, this.UsbPrinterPath, 11, sb, 1000);
+                            if (res == 0)
+                            {
+                                str22 = sb.ToString();
+                            }
+                        }
+                        else if (!string.IsNullOrEmpty(this.NetworkPrinterAddress))
+                        {
+                            CommonClass.saveToDebugFile(StringTable.Get(14616) + this.NetworkPrinterAddress);
+                            str22 = this.ExchangeWithPrinter(this.NetworkPrinterAddress, StringTable.Get(14678), 3000);
+                            CommonClass.saveToDebugFile(StringTable.Get(14698) + str22);
+                        }
+                        if (!string.IsNullOrEmpty(str22))
+                        {
+                            str22 = str22.Replace(StringTable.Get(14258), "").Replace(StringTable.Get(14264), "").Replace(StringTable.Get(14270), "").Replace(StringTable.Get(14278), "");
+                            string[] str223 = str22.Split(new string[] { StringTable.Get(1440) }, StringSplitOptions.RemoveEmptyEntries);
+                            if (str223.Length != 0)
+                            {
+                                this.mediaTypeLabel.Visible = true;
+                                this.ModeCombo.Visible = true;
+                                if (str223[0].Equals(StringTable.Get(14774)))
+                                {
+                                    this.ModeCombo.SelectedIndex = 0;
+                                }
+                                else
+                                {
+                                    this.ModeCombo.SelectedIndex = 1;
+                                    if (str223.Length >= 5)
+                                    {
+                                        this.OptionCheckBox.Visible = true;
+                                        if (str223[4].Equals(StringTable.Get(14780)))
+                                        {
+                                            this.OptionCheckBox.Checked = false;
+                                        }
+                                        else
+                                        {
+                                            this.OptionCheckBox.Checked = true;
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    else
+                    {
+                        this.mediaTypeLabel.Visible = false;
+                        this.ModeCombo.Visible = false;
+                    }
+                    this.stepLabel.Text = StringTable.Get(14786) + split[1].Replace(StringTable.Get(14810), "").Replace(StringTable.Get(14824), "");
+                    this.dpiLabel.Text = StringTable.Get(14786) + split[1].Replace(StringTable.Get(14810), "").Replace(StringTable.Get(14824), "");
+                    this.labelNameLabel.Visible = false;
+                    this.testLabel.Visible = false;
+                    this.QuantityTextBox.Visible = false;
+                    this.testButton.Visible = false;
+                    if (split[1].EndsWith(StringTable.Get(14836)))
+                    {
+                        this.ConnectionMode = 1;
+                        this.mainTabs.SelectedIndex = 1;
+                        this.calibrationGroup.Enabled = false;
+                        this.printerGroup.Enabled = true;
+                    }
+                    else
+                    {
+                        this.ConnectionMode = 0;
+                        this.mainTabs.SelectedIndex = 0;
+                        this.calibrationGroup.Enabled = true;
+                        this.printerGroup.Enabled = false;
+                    }
+                    string nameStr = split[1];
+                    nameStr = System.Text.RegularExpressions.Regex.Replace(nameStr, StringTable.Get(14844), "");
+                    if (System.Text.RegularExpressions.Regex.IsMatch(nameStr, StringTable.Get(14864)))
+                    {
+                        nameStr = nameStr.Substring(1);
+                        this.gapLength = float.Parse(nameStr, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+                        if (this.gapLength == 2.36f)
+                        {
+                            if (split[1].EndsWith(StringTable.Get(14902)))
+                            {
+                                this.gapLength = 2.364f;
+                            }
+                            else if (split[1].EndsWith(StringTable.Get(14910)))
+                            {
+                                this.gapLength = 2.365f;
+                            }
+                            else if (split[1].EndsWith(StringTable.Get(14918)))
+                            {
+                                this.gapLength = 2.366f;
+                            }
+                        }
+                    }
+                    if (this.gapLength > 2.3F)
+                    {
+                        this.labelNameLabel.Visible = true;
+                        this.testLabel.Visible = true;
+                        this.QuantityTextBox.Visible = true;
+                        this.testButton.Visible = true;
+                    }
+                    this.Dpi = System.Convert.ToInt32(split[3].Replace(StringTable.Get(908), ""));
+                    if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(482)))
+                    {
+                        this.sensorLabel.Text = StringTable.Get(14926) + split[3];
+                        this.portLabel.Text = StringTable.Get(14926) + split[3];
+                    }
+                    else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5950)))
+                    {
+                        this.sensorLabel.Text = StringTable.Get(14944) + split[3];
+                        this.portLabel.Text = StringTable.Get(14944) + split[3];
+                    }
+                    else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5990)))
+                    {
+                        this.sensorLabel.Text = StringTable.Get(14962) + split[3];
+                        this.portLabel.Text = StringTable.Get(14962) + split[3];
+                    }
+                    else
+                    {
+                        this.sensorLabel.Text = StringTable.Get(14984) + split[3];
+                        this.portLabel.Text = StringTable.Get(14984) + split[3];
+                    }
+                }
+                else
+                {
+                    if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(482)))
+                    {
+                        str = StringTable.Get(15010);
+                    }
+                    else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5950)))
+                    {
+                        str = StringTable.Get(15072);
+                    }
+                    else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5990)))
+                    {
+                        str = StringTable.Get(15136);
+                    }
+                    else
+                    {
+                        str = StringTable.Get(15254);
+                    }
+                    System.Windows.Forms.MessageBox.Show(str + res.ToString(), StringTable.Get(6522), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                    return false;
+                }
+                if (!string.IsNullOrEmpty(this.UsbPrinterPath))
+                {
+                    CommonClass.saveToDebugFile(StringTable.Get(15476));
+                    res = ZMPCL.ZM_GetUHFRfidStateMul(1, this.UsbPrinterPath, 2, sb, 1000);
+                    if (res == 0)
+                    {
+                        outputPayload = sb.ToString();
+                    }
+                }
+                else if (!string.IsNullOrEmpty(this.NetworkPrinterAddress))
+                {
+                    CommonClass.saveToDebugFile(StringTable.Get(15534) + this.NetworkPrinterAddress);
+                    outputPayload = this.ExchangeWithPrinter(this.NetworkPrinterAddress, StringTable.Get(15594), 3000);
+                    CommonClass.saveToDebugFile(StringTable.Get(15612) + outputPayload);
+                }
+                if (!string.IsNullOrEmpty(outputPayload) && outputPayload.IndexOf(StringTable.Get(1440)) != -1)
+                {
+                    outputPayload = outputPayload.Replace(StringTable.Get(14258), "").Replace(StringTable.Get(14264), "").Replace(StringTable.Get(14270), "").Replace(StringTable.Get(14278), "");
+                    string[] str95 = outputPayload.Split(new string[] { StringTable.Get(1440) }, StringSplitOptions.RemoveEmptyEntries);
+                    this.Polarity = int.Parse(str95[1]);
+                    if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(482)))
+                    {
+                        this.resultLabel.Text = (str95[0] == StringTable.Get(14774)) ? StringTable.Get(15704) : StringTable.Get(15686);
+                        this.ipLabel.Text = (str95[0] == StringTable.Get(14774)) ? StringTable.Get(15704) : StringTable.Get(15686);
+                        this.gapLabel.Text = (str95[1] == StringTable.Get(14774)) ? StringTable.Get(15746) : StringTable.Get(15724);
+                        this.widthLabel.Text = (str95[1] == StringTable.Get(14774)) ? StringTable.Get(15746) : StringTable.Get(15724);
+                    }
+                    else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5950)))
+                    {
+                        this.resultLabel.Text = (str95[0] == StringTable.Get(14774)) ? StringTable.Get(15786) : StringTable.Get(15768);
+                        this.ipLabel.Text = (str95[0] == StringTable.Get(14774)) ? StringTable.Get(15786) : StringTable.Get(15768);
+                        this.gapLabel.Text = (str95[1] == StringTable.Get(14774)) ? StringTable.Get(15828) : StringTable.Get(15806);
+                        this.widthLabel.Text = (str95[1] == StringTable.Get(14774)) ? StringTable.Get(15828) : StringTable.Get(15806);
+                    }
+                    else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5990)))
+                    {
+                        this.resultLabel.Text = (str95[0] == StringTable.Get(14774)) ? StringTable.Get(15874) : StringTable.Get(15850);
+                        this.ipLabel.Text = (str95[0] == StringTable.Get(14774)) ? StringTable.Get(15874) : StringTable.Get(15850);
+                        this.gapLabel.Text = (str95[1] == StringTable.Get(14774)) ? StringTable.Get(15922) : StringTable.Get(15896);
+                        this.widthLabel.Text = (str95[1] == StringTable.Get(14774)) ? StringTable.Get(15922) : StringTable.Get(15896);
+                    }
+                    else
+                    {
+                        this.resultLabel.Text = (str95[0] == StringTable.Get(14774)) ? StringTable.Get(16010) : StringTable.Get(15954);
+                        this.ipLabel.Text = (str95[0] == StringTable.Get(14774)) ? StringTable.Get(16010) : StringTable.Get(15954);
+                        this.gapLabel.Text = (str95[1] == StringTable.Get(14774)) ? StringTable.Get(16126) : StringTable.Get(16070);
+                        this.widthLabel.Text = (str95[1] == StringTable.Get(14774)) ? StringTable.Get(16126) : StringTable.Get(16070);
+                    }
+                }
+                else
+                {
+                    if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(482)))
+                    {
+                        str = StringTable.Get(16178);
+                    }
+                    else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5950)))
+                    {
+                        str = StringTable.Get(16216);
+                    }
+                    else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5990)))
+                    {
+                        str = StringTable.Get(16254);
+                    }
+                    else
+                    {
+                        str = StringTable.Get(16308);
+                    }
+                    System.Windows.Forms.MessageBox.Show(str + res.ToString(), StringTable.Get(6522), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                    return false;
+                }
+                if (!string.IsNullOrEmpty(this.UsbPrinterPath))
+                {
+                    CommonClass.saveToDebugFile(StringTable.Get(16418));
+                    res = ZMPCL.ZM_GetUHFRfidStateMul(1, this.UsbPrinterPath, 5, sb, 1000);
+                    if (res == 0)
+                    {
+                        outputPayload = sb.ToString();
+                        if (string.IsNullOrEmpty(outputPayload))
+                        {
+                            this.isReady = false;
+                            if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(482)))
+                            {
+                                str = StringTable.Get(16478);
+                            }
+                            else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5950)))
+                            {
+                                str = StringTable.Get(16568);
+                            }
+                            else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5990)))
+                            {
+                                str = StringTable.Get(16658);
+                            }
+                            else
+                            {
+                                str = StringTable.Get(16784);
+                            }
+                            System.Windows.Forms.MessageBox.Show(str, StringTable.Get(17086), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                        }
+                    }
+                }
+                else if (!string.IsNullOrEmpty(NetworkPrinterAddress))
+                {
+                    CommonClass.saveToDebugFile(StringTable.Get(17104) + this.NetworkPrinterAddress);
+                    outputPayload = this.ExchangeWithPrinter(this.NetworkPrinterAddress, StringTable.Get(17164), 3000);
+                    CommonClass.saveToDebugFile(StringTable.Get(17182) + outputPayload);
+                }
+                if (!string.IsNullOrEmpty(outputPayload) && outputPayload.IndexOf(StringTable.Get(1440)) != -1)
+                {
+                    outputPayload = outputPayload.Replace(StringTable.Get(14258), "").Replace(StringTable.Get(14264), "").Replace(StringTable.Get(14270), "").Replace(StringTable.Get(14278), "");
+                    string[] str333 = outputPayload.Split(new string[] { StringTable.Get(1440) }, StringSplitOptions.RemoveEmptyEntries);
+                    this.calibrationValues = outputPayload.Split(new string[] { StringTable.Get(1440) }, StringSplitOptions.RemoveEmptyEntries);
+                    if (this.stepLabel.Text.EndsWith(StringTable.Get(14836)))
+                    {
+                        int tmpInt = int.Parse(str333[1]);
+                        if (tmpInt < 0)
+                        {
+                            tmpInt = 0;
+                        }
+                        this.ComboSecondSetting.SelectedIndex = tmpInt;
+                        this.ComboThirdSetting.SelectedIndex = 0;
+                        if (!string.IsNullOrEmpty(this.UsbPrinterPath))
+                        {
+                            CommonClass.saveToDebugFile(StringTable.Get(17256));
+                            res = ZMPCL.ZM_GetUHFRfidStateMul(1, this.UsbPrinterPath, 7, sb, 1000);
+                            if (res == 0)
+                            {
+                                outputPayload = sb.ToString();
+                            }
+                        }
+                        else if (!string.IsNullOrEmpty(this.NetworkPrinterAddress))
+                        {
+                            CommonClass.saveToDebugFile(StringTable.Get(17314) + this.NetworkPrinterAddress);
+                            outputPayload = this.ExchangeWithPrinter(this.NetworkPrinterAddress, StringTable.Get(17374), 3000);
+                            CommonClass.saveToDebugFile(StringTable.Get(17392) + outputPayload);
+                        }
+                        if (!string.IsNullOrEmpty(outputPayload) && outputPayload.IndexOf(StringTable.Get(1440)) != -1)
+                        {
+                            outputPayload = outputPayload.Replace(StringTable.Get(14258), "").Replace(StringTable.Get(14264), "").Replace(StringTable.Get(14270), "").Replace(StringTable.Get(14278), "");
+                            str333 = outputPayload.Split(new string[] { StringTable.Get(1440) }, StringSplitOptions.RemoveEmptyEntries);
+                            this.ComboThirdSetting.SelectedIndex = int.Parse(str333[1]);
+                        }
+                        else
+                        {
+                            if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(482)))
+                            {
+                                str = StringTable.Get(17466);
+                            }
+                            else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5950)))
+                            {
+                                str = StringTable.Get(17502);
+                            }
+                            else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5990)))
+                            {
+                                str = StringTable.Get(17538);
+                            }
+                            else
+                            {
+                                str = StringTable.Get(17598);
+                            }
+                            System.Windows.Forms.MessageBox.Show(str + res.ToString(), StringTable.Get(6522), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                            return false;
+                        }
+                    }
+                    else
+                    {
+                        int num50 = 0;
+                        int num11 = int.Parse(str333[1]);
+                        if (num11 < 0)
+                        {
+                            num11 = 0;
+                        }
+                        this.UpDownColumn.Value = num11;
+                        if (str333.Length > 4)
+                        {
+                            num50 = int.Parse(str333[4]);
+                            if (num50 < 0)
+                            {
+                                num50 = 0;
+                            }
+                            this.UpDownRow.Value = num50;
+                        }
+                        else
+                        {
+                            this.UpDownRow.Value = 0;
+                        }
+                        if (str333.Length > 7)
+                        {
+                            int num12 = int.Parse(str333[7]);
+                            if (num12 < 0)
+                            {
+                                num12 = 0;
+                            }
+                            this.UpDownPosition.Value = num12;
+                        }
+                        else
+                        {
+                            this.UpDownPosition.Value = 0;
+                        }
+                        if (this.UpDownPosition.Value == 2)
+                        {
+                            num50 = int.Parse(str333[5]);
+                            num11 = int.Parse(str333[6]);
+                            this.UpDownRow.Value = num50;
+                            this.UpDownColumn.Value = num11;
+                        }
+                    }
+                }
+                else
+                {
+                    if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(482)))
+                    {
+                        str = StringTable.Get(16178);
+                    }
+                    else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5950)))
+                    {
+                        str = StringTable.Get(16216);
+                    }
+                    else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5990)))
+                    {
+                        str = StringTable.Get(16254);
+                    }
+                    else
+                    {
+                        str = StringTable.Get(16308);
+                    }
+                    System.Windows.Forms.MessageBox.Show(str + res.ToString(), StringTable.Get(6522), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                    return false;
+                }
+
+                if (gapLength >= 2.366F)
+                {
+                    if (!string.IsNullOrEmpty(this.UsbPrinterPath))
+                    {
+                        CommonClass.saveToDebugFile(StringTable.Get(17700));
+                        res = ZMPCL.ZM_GetUHFRfidStateMul(1, this.UsbPrinterPath, 11, sb, 1000);
+                        if (res == 0)
+                        {
+                            outputPayload = sb.ToString();
+                        }
+                    }
+                    else if (!string.IsNullOrEmpty(this.NetworkPrinterAddress))
+                    {
+                        CommonClass.saveToDebugFile(StringTable.Get(14616) + this.NetworkPrinterAddress);
+                        outputPayload = this.ExchangeWithPrinter(this.NetworkPrinterAddress, StringTable.Get(14678), 3000);
+                        CommonClass.saveToDebugFile(StringTable.Get(14698) + outputPayload);
+                    }
+                    if (!string.IsNullOrEmpty(outputPayload) && outputPayload.IndexOf(StringTable.Get(1440)) != -1)
+                    {
+                        outputPayload = outputPayload.Replace(StringTable.Get(14258), "").Replace(StringTable.Get(14264), "").Replace(StringTable.Get(14270), "").Replace(StringTable.Get(14278), "");
+                        try
+                        {
+                            string[] str222 = outputPayload.Split(new string[] { StringTable.Get(1440) }, StringSplitOptions.RemoveEmptyEntries);
+                            if (outputPayload.IndexOf(StringTable.Get(1440)) != -1 && str222.Length == 2)
+                            {
+                                this.darknessLabel.Visible = true;
+                                this.PaperSizeCombo.Visible = true;
+                                if (str222[0].Equals(StringTable.Get(17760)))
+                                {
+                                    this.PaperSizeCombo.SelectedIndex = 9;
+                                }
+                                else
+                                {
+                                    if (int.Parse(str222[0]) == 0)
+                                    {
+                                        this.PaperSizeCombo.SelectedIndex = 0;
+                                    }
+                                    else
+                                    {
+                                        if (this.PaperSizeCombo.Items.Contains(str222[1]))
+                                        {
+                                            this.PaperSizeCombo.SelectedItem = str222[1];
+                                        }
+                                        else
+                                        {
+                                            this.PaperSizeCombo.SelectedIndex = 0;
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                        catch (Exception)
+                        {
+                            this.darknessLabel.Visible = false;
+                            this.PaperSizeCombo.Visible = false;
+                        }
+                    }
+                }
+                return true;
+            }
+            catch (Exception exception)
+            {
+                System.Windows.Forms.MessageBox.Show(exception.Message, StringTable.Get(6522), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                return false;
+            }
+            finally
+            {
+                mainTabs.Enabled = true;
+                OptionsGroup.Enabled = true;
+                SaveButton.Enabled = true;
+                ExportButton.Enabled = true;
+            }
+        }
+    }
+}
