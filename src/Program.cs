@@ -31,6 +31,9 @@ namespace RFIDCalibration
 
         public static string configFilename = "\\RFIDCalibration.config";
 
+        //caption of the prompts
+        public static string MessageHintString = "Prompt";
+
         private static System.Threading.ManualResetEvent manualResetEvent = new System.Threading.ManualResetEvent(false);
 
         #endregion
@@ -112,7 +115,7 @@ namespace RFIDCalibration
                         break;
                     {
                         //devicepath for read/write printer
-                        string devPath = System.Runtime.InteropServices.Marshal.PtrToStringAuto((IntPtr)((int)buffer + 4));
+                        string devPath = System.Runtime.InteropServices.Marshal.PtrToStringAuto((IntPtr)((long)buffer + 4));
 
                         if (devPath.IndexOf("vid_0a5f_pid") != -1) //only keep the printers of this vendor id
                             //keep the printerdevpath
@@ -199,7 +202,7 @@ namespace RFIDCalibration
                     saveToDebugFile("local printers count=" + dwReturned.ToString());
 
                     printinfo = new RFIDCalibration.PrinterClass.PRINTER_INFO_2[dwReturned];
-                    Int32 i, offset = pAddr.ToInt32();
+                    Int32 i; Int64 offset = pAddr.ToInt64();
                     for (i = 0; i < dwReturned; i++)
                     {
                         printinfo[i] = (RFIDCalibration.PrinterClass.PRINTER_INFO_2)System.Runtime.InteropServices.Marshal.PtrToStructure(new IntPtr(offset), typeof(RFIDCalibration.PrinterClass.PRINTER_INFO_2));
@@ -714,4 +717,16 @@ namespace RFIDCalibration
     };
 
 
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            RFIDCalibrationForm form = new RFIDCalibrationForm();
+            form.ThisPrinterInfo = new PrinterInfo();
+            Application.Run(form);
+        }
+    }
 }

@@ -9,7 +9,7 @@ using System.ComponentModel;
 using System.Data.Sql;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using CommonClass;
+using static RFIDCalibration.CommonClass;
 
 
 namespace RFIDCalibration

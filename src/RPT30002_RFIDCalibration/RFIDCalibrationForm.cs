@@ -100,7 +100,7 @@ namespace RFIDCalibration
             PrintLabels();
         }
 
-        private void OnPrinterSelectionChanged(object sender, System.EventArgs e)
+        private void OnPrimaryPrinterIndexChanged(object sender, System.EventArgs e)
         {
             if (ConnectionMode == 0)
             {

@@ -474,7 +474,7 @@ namespace RFIDCalibration
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnSaveTextClick(object sender, EventArgs e)
         {
-            if (!string.IsNullOrEmpty(tIeuNIAI6))
+            if (!string.IsNullOrEmpty(testResult))
             {
                 try
                 {
@@ -486,7 +486,7 @@ namespace RFIDCalibration
                         if (filepath.Length != 0)
                         {
                             FileStream filestream = new FileStream(filepath, FileMode.Create, FileAccess.Write);
-                            byte[] bbb = Encoding.Default.GetBytes(tIeuNIAI6);
+                            byte[] bbb = Encoding.Default.GetBytes(testResult);
                             filestream.Write(bbb, 0, bbb.Length);
                             filestream.Dispose();
                         }
