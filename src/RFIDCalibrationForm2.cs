@@ -32,7 +32,7 @@ namespace RFIDCalibration
 
         private void OnPreviewLoad(object sender, EventArgs e)
         {
-            bool chinese = (CommonClass.LabelSoftLanguage ?? "").StartsWith("zh");
+            bool chinese = CommonClass.LabelSoftLanguage.StartsWith("zh");
             Text = (chinese ? "传感器频谱" : "Sensor spectrum") + (calibrationlevel > 0 ? " (" + (chinese ? "级别 " : "level ") + calibrationlevel + ")" : "");
             previewPictureBox.Image = calibrationImage;
         }

@@ -123,11 +123,12 @@ namespace RFIDCalibration.Tests
                     if (files.Count == 0)
                     {
                         Messages.Add("file dialog: no path queued");
-                        Get<Button>(dialog, "cancelButton").PerformClick();
+                        form.BeginInvoke((Action)Get<Button>(dialog, "cancelButton").PerformClick);
                         continue;
                     }
                     Get<ComboBox>(dialog, "fileNameComboBox").Text = files.Dequeue();
-                    Get<Button>(dialog, "openSaveButton").PerformClick();
+                    // clicked after this tick, so that a message box the click brings up is answered too
+                    form.BeginInvoke((Action)Get<Button>(dialog, "openSaveButton").PerformClick);
                 }
             }
         }

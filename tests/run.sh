@@ -12,12 +12,12 @@ rm -f /tmp/rfid-build-$$.log
 gcc -shared -fPIC -o "$out/libwinspool.drv.so" "$root/stubs/winspool.c"
 
 run=/tmp/rfid-tests-$$          # the working directory of the tests (lower case: the program lower-cases saved paths)
-rm -rf "$run" && mkdir -p "$run"
+rm -rf "$run" && mkdir -p "$run/Desktop"     # also the home of the tests: Mono's file dialogs start on its Desktop
 list='/usr/share\netprinterlist.txt'
 [ -e "$list" ] && cp -p "$list" "$run/netprinterlist.saved"
 
 set +e
-RFID_ROOT=$root OUT=$out RUN=$run LANG=C.UTF-8 LC_ALL=C.UTF-8 unshare -n bash -c '
+HOME=$run RFID_ROOT=$root OUT=$out RUN=$run LANG=C.UTF-8 LC_ALL=C.UTF-8 unshare -n bash -c '
     ip link set lo up
     lock=/tmp/.X97-lock
     if [ -e $lock ] && ! kill -0 "$(tr -d " " < $lock)" 2>/dev/null; then rm -f $lock /tmp/.X11-unix/X97; fi
