@@ -27,7 +27,7 @@ HOME=$run RFID_ROOT=$root OUT=$out RUN=$run LANG=C.UTF-8 LC_ALL=C.UTF-8 unshare 
     cd "$RUN"
     DISPLAY=:97 LD_LIBRARY_PATH=$OUT mono --debug "$OUT/RFIDCalibration.Tests.exe" "$@"
     rc=$?
-    kill $xvfb
+    kill $xvfb 2>/dev/null
     wait $xvfb 2>/dev/null
     exit $rc' bash "$@"
 rc=$?
