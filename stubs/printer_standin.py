@@ -12,7 +12,6 @@ p = argparse.ArgumentParser(description=__doc__.splitlines()[0])
 p.add_argument('--print-file', required=True)
 p.add_argument('--status', default='0')
 p.add_argument('--model', default='RT-400 V2.36-c')
-p.add_argument('--host', default='127.0.0.1')
 for name, default in (('dpi', 203), ('polarity', 1), ('sensor', 0), ('position', 1), ('mode', 1), ('antenna', 1)):
     p.add_argument('--' + name, type=int, default=default)
 for name, default in (('label-mm', 40.0), ('gap-mm', 3.0), ('tag-mm', 20.0), ('offset-mm', 0.0)):
@@ -20,8 +19,6 @@ for name, default in (('label-mm', 40.0), ('gap-mm', 3.0), ('tag-mm', 20.0), ('o
 p.add_argument('--frequency', default='ETSI')
 p.add_argument('--uid', default='04 12 3A 5B 6C 80')
 a = p.parse_args()
-if not a.host.startswith('127.'):
-    sys.exit('printer_standin: --host must be a 127.x.x.x address')
 
 FREQS = ['FCC', 'ETSI', 'CN920', 'CN840', 'JP916', 'KR917', 'AU920', 'BR902', 'IN865']
 LEVEL, THRESHOLD = 12, 450
@@ -80,7 +77,7 @@ def answer(query):
 def listener(port):
     s = socket.socket(socket.AF_INET, socket.SOCK_STREAM)
     s.setsockopt(socket.SOL_SOCKET, socket.SO_REUSEADDR, 1)
-    s.bind((a.host, port))
+    s.bind(('127.0.0.1', port))
     s.listen(16)
     return s
 
