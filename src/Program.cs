@@ -117,7 +117,7 @@ namespace RFIDCalibration
                         //devicepath for read/write printer
                         string devPath = System.Runtime.InteropServices.Marshal.PtrToStringAuto((IntPtr)((long)buffer + 4));
 
-                        if (devPath.IndexOf("vid_0a5f_pid") != -1) //only keep the printers of this vendor id
+                        if (devPath.IndexOf("vid_0a5f&pid") != -1) //only keep the printers of this vendor id
                             //keep the printerdevpath
                             fullname.Add(devPath);
 

@@ -70,7 +70,7 @@ def answer(query):
         return a.uid.replace(' ', '').lower()
     if query == '|':
         r = rssi()
-        return '%s;;#SourceData:%s,#Frequency:%d%s' % (j(';;', r), j(',', r), rnd(a.tag_mm), tail)
+        return '%s;;;paperlen:%d#SourceData:%s,#Frequency:%d%s' % (j(';;', r), rnd(a.label_mm), j(',', r), rnd(a.tag_mm), tail)
     return None
 
 

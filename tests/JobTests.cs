@@ -318,6 +318,7 @@ namespace RFIDCalibration.Tests
             }, 240000, "the end of the calibration");
             Check(curve, "no calibration curve drawn");
             Check(rssi, "no RSSI picture drawn");
+            Equal(20, Get<int>(form, "calibrationIndex"), "tag position from the RSSI answer with its paper-length marker");
             printer.ExpectContains("~NO.NO,0\r\n"); // scanned again at the end
             string printed = printer.PrintedText();
             Check(printed.StartsWith("\r\n\r\n\r\n") && printed.Contains("TEST RFID"), "feed and test passes not sent: " + Show(printed.Substring(0, Math.Min(80, printed.Length))));

@@ -136,6 +136,8 @@ namespace RFIDCalibration.Tests
             Standin.StopAll();
             Standin.Start("--status", "R");
             Equal(82, new ZMNetClass().GetPrinterStatusByNet("127.0.0.1", 3000), "character");
+            using (var form = new RFIDCalibrationForm())
+                Equal("", Call(form, "ExchangeWithPrinter", "127.0.0.1", "~RS,99\r\n", 1000), "a query the printer never answers");
             Standin.StopAll();
             Equal(-202, new ZMNetClass().GetPrinterStatusByNet("127.0.0.1", 1000), "nothing listening");
         }

@@ -82,6 +82,11 @@ namespace RFIDCalibration
 					listener.Stop();
 					return "";
 				}
+				if (!listener.Server.Poll(timeout * 1000, SelectMode.SelectRead))
+				{
+					listener.Stop();
+					return "";
+				}
 				Socket socket = listener.AcceptSocket();
 				receivedBytes.Clear();
 				pauseEvent.Reset();

@@ -292,6 +292,7 @@ namespace RFIDCalibration
                           if (!Auxiliary.OwnerForm.CheckPrinterReady())
                               return;
 
+                          iotdata = "";
                           if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterPath))
                           {
                               StringBuilder sb = new StringBuilder();
@@ -552,7 +553,7 @@ namespace RFIDCalibration
                               {
                                   statusform.ShowCalibraRSSI(rssires);
                                   int readwriteposition = statusform.readwriteposition;
-                                  Auxiliary.OwnerForm.labelFormats = rssires.Split(new string[] { ";;" }, StringSplitOptions.RemoveEmptyEntries);
+                                  Auxiliary.OwnerForm.labelFormats = Array.FindAll(System.Text.RegularExpressions.Regex.Split(rssires, "(?<!;);;(?!;)"), piece => piece.Length > 0);
                                   if (Auxiliary.OwnerForm.labelFormats[0].IndexOf(";;;paperlen:") != -1)
                                   {
                                       string[] tmp = Auxiliary.OwnerForm.labelFormats[0].Split(new string[] { ";;;paperlen:" }, StringSplitOptions.None);

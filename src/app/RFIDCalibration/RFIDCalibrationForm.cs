@@ -203,6 +203,7 @@ namespace RFIDCalibration
                 {
                     if (stepLabel.Text.EndsWith("标签"))
                     {
+                        strresult = "";
                         if (!string.IsNullOrEmpty(UsbPrinterPath))
                         {
                             CommonClass.saveToDebugFile("1. 使用SN扫描TAG信号。");
@@ -277,6 +278,7 @@ namespace RFIDCalibration
                             return;
                         }
                     }
+                    strresult = "";
                     if (!string.IsNullOrEmpty(UsbPrinterPath))
                     {
                         CommonClass.saveToDebugFile("1. 使用SN扫描标签上的14443A。");
@@ -394,6 +396,7 @@ namespace RFIDCalibration
                     
                     if (ConnectionMode == 0)
                     {
+                        strresult = "";
                         if (UpDownPosition.Value == 0)
                         {
                             if (CommonClass.LabelSoftLanguage.StartsWith("en"))

@@ -27,7 +27,7 @@ namespace RFIDCalibration
             {
                 if (!string.IsNullOrEmpty(UsbPrinterPath))
                 {
-                    showmessage = "发送清除标签数据给" + usbPrinters[PrimaryPrinterComboBox.SelectedIndex].printername + "打印机？";
+                    showmessage = "发送清除标签数据给" + usbPrinters[ConnectionMode == 1 ? NetworkPrinterCombo.SelectedIndex : PrimaryPrinterComboBox.SelectedIndex].printername + "打印机？";
                 }
                 else if (!string.IsNullOrEmpty(NetworkPrinterAddress))
                 {
@@ -38,7 +38,7 @@ namespace RFIDCalibration
             {
                 if (!string.IsNullOrEmpty(UsbPrinterPath))
                 {
-                    showmessage = "发送清除标签数据给" + usbPrinters[PrimaryPrinterComboBox.SelectedIndex].printername + "打印机？";
+                    showmessage = "发送清除标签数据给" + usbPrinters[ConnectionMode == 1 ? NetworkPrinterCombo.SelectedIndex : PrimaryPrinterComboBox.SelectedIndex].printername + "打印机？";
                 }
                 else if (!string.IsNullOrEmpty(NetworkPrinterAddress))
                 {
@@ -49,7 +49,7 @@ namespace RFIDCalibration
             {
                 if (!string.IsNullOrEmpty(UsbPrinterPath))
                 {
-                    showmessage = "发送清除标签数据给" + usbPrinters[PrimaryPrinterComboBox.SelectedIndex].printername + "打印机？";
+                    showmessage = "发送清除标签数据给" + usbPrinters[ConnectionMode == 1 ? NetworkPrinterCombo.SelectedIndex : PrimaryPrinterComboBox.SelectedIndex].printername + "打印机？";
                 }
                 else if (!string.IsNullOrEmpty(NetworkPrinterAddress))
                 {
