@@ -135,7 +135,7 @@ namespace RFIDCalibration
                 {
                     try
                     {
-                        byte[] query = System.Text.Encoding.ASCII.GetBytes(StringResources.Decoder.GetString(42866));
+                        byte[] query = System.Text.Encoding.ASCII.GetBytes(StringResources.StringTable.Get(42866));
                         strm.Write(query, 0, query.Length);
                         strm.Flush();
                     }

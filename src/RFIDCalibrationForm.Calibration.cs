@@ -24,21 +24,21 @@ namespace RFIDCalibration
 					{
 						if (CommonClass.LabelSoftLanguage.StartsWith("zh"))
 						{
-							text = StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(17766) + printerAddress;
+							text = StringResources.StringTable.Get(17766) + printerAddress;
 						}
 						else if (CommonClass.LabelSoftLanguage.StartsWith("zt"))
 						{
-							text = StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(17810) + printerAddress;
+							text = StringResources.StringTable.Get(17810) + printerAddress;
 						}
 						else if (CommonClass.LabelSoftLanguage.StartsWith("jp"))
 						{
-							text = StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(17854) + printerAddress;
+							text = StringResources.StringTable.Get(17854) + printerAddress;
 						}
 						else
 						{
-							text = StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(17940) + printerAddress;
+							text = StringResources.StringTable.Get(17940) + printerAddress;
 						}
-						MessageBox.Show(text, StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(6522), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+						MessageBox.Show(text, StringResources.StringTable.Get(6522), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 						return null;
 					}
 					while (CommonClass.isPortOccuped(controlPort))
@@ -49,21 +49,21 @@ namespace RFIDCalibration
 							lastResponse = "";
 							if (CommonClass.LabelSoftLanguage.StartsWith("zh"))
 							{
-								text = StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(18036) + firstPortTried;
+								text = StringResources.StringTable.Get(18036) + firstPortTried;
 							}
 							else if (CommonClass.LabelSoftLanguage.StartsWith("zt"))
 							{
-								text = StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(18060) + firstPortTried;
+								text = StringResources.StringTable.Get(18060) + firstPortTried;
 							}
 							else if (CommonClass.LabelSoftLanguage.StartsWith("jp"))
 							{
-								text = StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(18084) + firstPortTried;
+								text = StringResources.StringTable.Get(18084) + firstPortTried;
 							}
 							else
 							{
-								text = StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(18126) + firstPortTried;
+								text = StringResources.StringTable.Get(18126) + firstPortTried;
 							}
-							MessageBox.Show(text, StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(6522), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+							MessageBox.Show(text, StringResources.StringTable.Get(6522), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 							return null;
 						}
 					}
@@ -71,7 +71,7 @@ namespace RFIDCalibration
 				ZMNetClass netClass = new ZMNetClass();
 				TcpListener listener = new TcpListener(IPAddress.Parse(lastResponse), controlPort);
 				listener.Start();
-				string replyCommand = StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(18174) + controlPort + StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(1440) + lastResponse + StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(18182);
+				string replyCommand = StringResources.StringTable.Get(18174) + controlPort + StringResources.StringTable.Get(1440) + lastResponse + StringResources.StringTable.Get(18182);
 				if (!netClass.SendBytestoPrinterByNet(printerAddress, CommonClass.softwareencoding.GetBytes(replyCommand), timeout))
 				{
 					listener.Stop();
@@ -125,15 +125,15 @@ namespace RFIDCalibration
 			{
 				string[] frequencyNames = new string[9]
 				{
-					StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(18194),
-					StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(18210),
-					StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(18226),
-					StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(18242),
-					StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(18258),
-					StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(18274),
-					StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(18290),
-					StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(18306),
-					StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(18322)
+					StringResources.StringTable.Get(18194),
+					StringResources.StringTable.Get(18210),
+					StringResources.StringTable.Get(18226),
+					StringResources.StringTable.Get(18242),
+					StringResources.StringTable.Get(18258),
+					StringResources.StringTable.Get(18274),
+					StringResources.StringTable.Get(18290),
+					StringResources.StringTable.Get(18306),
+					StringResources.StringTable.Get(18322)
 				};
 				string selectedFrequency = PaperSizeCombo.SelectedItem.ToString();
 				auxiliary.workfrequency = Array.IndexOf(frequencyNames, selectedFrequency) + 1;

@@ -252,29 +252,29 @@ namespace RFIDCalibration
         private void ShowLanguageMessage()
         {
             string message;
-            if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.Strings.Get(482)))
+            if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.StringTable.Get(482)))
             {
-                message = StringResources.Strings.Get(37498);
+                message = StringResources.StringTable.Get(37498);
             }
             else
             {
-                if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.Strings.Get(5950)))
+                if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.StringTable.Get(5950)))
                 {
-                    message = StringResources.Strings.Get(37526);
+                    message = StringResources.StringTable.Get(37526);
                 }
                 else
                 {
-                    if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.Strings.Get(5990)))
+                    if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.StringTable.Get(5990)))
                     {
-                        message = StringResources.Strings.Get(37554);
+                        message = StringResources.StringTable.Get(37554);
                     }
                     else
                     {
-                        message = StringResources.Strings.Get(37606);
+                        message = StringResources.StringTable.Get(37606);
                     }
                 }
             }
-            System.Windows.Forms.MessageBox.Show(message, StringResources.Strings.Get(6522), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+            System.Windows.Forms.MessageBox.Show(message, StringResources.StringTable.Get(6522), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
         }
         public static void SetLang(string lang, System.Windows.Forms.Form form, System.Type formType)
         {
@@ -282,7 +282,7 @@ namespace RFIDCalibration
             if (form != null)
             {
                 System.ComponentModel.ComponentResourceManager componentResourceManager = new System.ComponentModel.ComponentResourceManager(formType);
-                componentResourceManager.ApplyResources(form, StringResources.Strings.Get(37714));
+                componentResourceManager.ApplyResources(form, StringResources.StringTable.Get(37714));
                 ApplyResourcesRecursive(form, componentResourceManager);
             }
         }

@@ -136,18 +136,18 @@ namespace RFIDCalibration
                 {
                     if (ModeCombo.SelectedIndex == 0)
                     {
-                        qrcodestr += StringResources.Decoder.GetString(22652);
+                        qrcodestr += StringResources.StringTable.Get(22652);
                     }
                     else
                     {
-                        qrcodestr += StringResources.Decoder.GetString(22674);
+                        qrcodestr += StringResources.StringTable.Get(22674);
                         if (OptionCheckBox.Checked)
                         {
-                            qrcodestr += StringResources.Decoder.GetString(22696);
+                            qrcodestr += StringResources.StringTable.Get(22696);
                         }
                         else
                         {
-                            qrcodestr += StringResources.Decoder.GetString(22718);
+                            qrcodestr += StringResources.StringTable.Get(22718);
                         }
                     }
                 }
@@ -155,45 +155,45 @@ namespace RFIDCalibration
                 if (PaperSizeCombo.Visible && PaperSizeCombo.SelectedIndex > -1)
                 {
                     string paperSize = PaperSizeCombo.SelectedItem.ToString();
-                    if (paperSize.Equals(StringResources.Decoder.GetString(18194)))
+                    if (paperSize.Equals(StringResources.StringTable.Get(18194)))
                     {
-                        qrcodestr += StringResources.Decoder.GetString(22740);
+                        qrcodestr += StringResources.StringTable.Get(22740);
                     }
-                    else if (paperSize.Equals(StringResources.Decoder.GetString(18210)))
+                    else if (paperSize.Equals(StringResources.StringTable.Get(18210)))
                     {
-                        qrcodestr += StringResources.Decoder.GetString(22762);
+                        qrcodestr += StringResources.StringTable.Get(22762);
                     }
-                    else if (paperSize.Equals(StringResources.Decoder.GetString(18226)))
+                    else if (paperSize.Equals(StringResources.StringTable.Get(18226)))
                     {
-                        qrcodestr += StringResources.Decoder.GetString(22784);
+                        qrcodestr += StringResources.StringTable.Get(22784);
                     }
-                    else if (paperSize.Equals(StringResources.Decoder.GetString(18242)))
+                    else if (paperSize.Equals(StringResources.StringTable.Get(18242)))
                     {
-                        qrcodestr += StringResources.Decoder.GetString(22806);
+                        qrcodestr += StringResources.StringTable.Get(22806);
                     }
-                    else if (paperSize.Equals(StringResources.Decoder.GetString(18258)))
+                    else if (paperSize.Equals(StringResources.StringTable.Get(18258)))
                     {
-                        qrcodestr += StringResources.Decoder.GetString(22828);
+                        qrcodestr += StringResources.StringTable.Get(22828);
                     }
-                    else if (paperSize.Equals(StringResources.Decoder.GetString(18274)))
+                    else if (paperSize.Equals(StringResources.StringTable.Get(18274)))
                     {
-                        qrcodestr += StringResources.Decoder.GetString(22850);
+                        qrcodestr += StringResources.StringTable.Get(22850);
                     }
-                    else if (paperSize.Equals(StringResources.Decoder.GetString(18290)))
+                    else if (paperSize.Equals(StringResources.StringTable.Get(18290)))
                     {
-                        qrcodestr += StringResources.Decoder.GetString(22872);
+                        qrcodestr += StringResources.StringTable.Get(22872);
                     }
-                    else if (paperSize.Equals(StringResources.Decoder.GetString(18306)))
+                    else if (paperSize.Equals(StringResources.StringTable.Get(18306)))
                     {
-                        qrcodestr += StringResources.Decoder.GetString(22894);
+                        qrcodestr += StringResources.StringTable.Get(22894);
                     }
-                    else if (paperSize.Equals(StringResources.Decoder.GetString(18322)))
+                    else if (paperSize.Equals(StringResources.StringTable.Get(18322)))
                     {
-                        qrcodestr += StringResources.Decoder.GetString(22916);
+                        qrcodestr += StringResources.StringTable.Get(22916);
                     }
                     else
                     {
-                        qrcodestr += StringResources.Decoder.GetString(22938);
+                        qrcodestr += StringResources.StringTable.Get(22938);
                     }
                 }
 

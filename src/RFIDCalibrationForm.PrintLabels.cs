@@ -17,29 +17,29 @@ namespace RFIDCalibration
             {
                 int quantity = int.Parse(QuantityTextBox.Text);
                 string message = "";
-                if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(482)))
+                if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.StringTable.Get(482)))
                 {
-                    message = StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(28898) + quantity.ToString() + StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(28922);
+                    message = StringResources.StringTable.Get(28898) + quantity.ToString() + StringResources.StringTable.Get(28922);
                 }
-                else if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(5950)))
+                else if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.StringTable.Get(5950)))
                 {
-                    message = StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(28932) + quantity.ToString() + StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(28922);
+                    message = StringResources.StringTable.Get(28932) + quantity.ToString() + StringResources.StringTable.Get(28922);
                 }
-                else if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(5990)))
+                else if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.StringTable.Get(5990)))
                 {
-                    message = StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(28956) + quantity.ToString() + StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(28976);
+                    message = StringResources.StringTable.Get(28956) + quantity.ToString() + StringResources.StringTable.Get(28976);
                 }
                 else
                 {
-                    message = StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(29002) + quantity.ToString() + StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(29068);
+                    message = StringResources.StringTable.Get(29002) + quantity.ToString() + StringResources.StringTable.Get(29068);
                 }
 
-                if (MessageBox.Show(message, StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(17086), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) != DialogResult.Yes)
+                if (MessageBox.Show(message, StringResources.StringTable.Get(17086), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) != DialogResult.Yes)
                 {
                     return;
                 }
 
-                string command = StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(21864) + quantity.ToString(StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(21880)) + StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(14270);
+                string command = StringResources.StringTable.Get(21864) + quantity.ToString(StringResources.StringTable.Get(21880)) + StringResources.StringTable.Get(14270);
                 bool sent = false;
                 byte[] data = Encoding.Default.GetBytes(command);
 
@@ -71,27 +71,27 @@ namespace RFIDCalibration
                     return;
                 }
 
-                if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(482)))
+                if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.StringTable.Get(482)))
                 {
-                    message = StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(29128);
+                    message = StringResources.StringTable.Get(29128);
                 }
-                else if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(5950)))
+                else if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.StringTable.Get(5950)))
                 {
-                    message = StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(29206);
+                    message = StringResources.StringTable.Get(29206);
                 }
-                else if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(5990)))
+                else if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.StringTable.Get(5990)))
                 {
-                    message = StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(29284);
+                    message = StringResources.StringTable.Get(29284);
                 }
                 else
                 {
-                    message = StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(29412);
+                    message = StringResources.StringTable.Get(29412);
                 }
-                MessageBox.Show(message, StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(23256), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(message, StringResources.StringTable.Get(23256), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message, StringResources.MuAn1ipopWchd4Ovsc.oUZb7Kmiom(6522), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, StringResources.StringTable.Get(6522), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 

@@ -1,6 +1,5 @@
 // StringResources.cs - the program's string table.
-// Every text, command, pattern and path the code asks for by number lives in StringTable;
-// MuAn1ipopWchd4Ovsc, Strings and Decoder are the other names the program's files use for it and only hand on.
+// Every text, command, pattern and path the code asks for by number lives in StringTable.
 // An id that is not in the table throws KeyNotFoundException.
 using System.Collections.Generic;
 
@@ -445,30 +444,6 @@ namespace StringResources
                 return value;
             }
             throw new KeyNotFoundException("No string with id " + id + " in the string table.");
-        }
-    }
-
-    public static class MuAn1ipopWchd4Ovsc
-    {
-        public static string oUZb7Kmiom(int id)
-        {
-            return StringTable.Get(id);
-        }
-    }
-
-    public static class Strings
-    {
-        public static string Get(int id)
-        {
-            return StringTable.Get(id);
-        }
-    }
-
-    public static class Decoder
-    {
-        public static string GetString(int id)
-        {
-            return StringTable.Get(id);
         }
     }
 }

@@ -38,7 +38,7 @@ namespace RFIDCalibration
                 if (socket.Connected)
                 {
                     connectDone.Reset();
-                    byte[] outbuffer = Encoding.ASCII.GetBytes(StringResources.Decoder.GetString(42866));
+                    byte[] outbuffer = Encoding.ASCII.GetBytes(StringResources.StringTable.Get(42866));
                     socket.BeginSend(outbuffer, 0, outbuffer.Length, SocketFlags.None, SendCallback, socket);
                     connectDone.WaitOne(timeoutms, false);
 
