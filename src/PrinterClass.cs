@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 namespace RFIDCalibration
@@ -98,13 +97,11 @@ namespace RFIDCalibration
 
         #endregion
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool SendBytestoPrinterNoDriver(string printerdevpath, byte[] data, bool printsound)
         {
             return CommonClass.SendBytestoPrinterNoDriver(printerdevpath, data);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool SendBytestoPrinterByNet(string printerip, byte[] data)
         {
             return new ZMNetClass().SendBytestoPrinterByNet(printerip, data, 5000);
@@ -112,7 +109,6 @@ namespace RFIDCalibration
 
         //status of a USB printer, read as ZMNetClass.GetPrinterStatusByNet reads it:
         //-101 device not opened, -102 query not written, -103 no answer (a USB printer that does not answer is ready)
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int GetPrinterStatusNoDriver(string devpath)
         {
             IntPtr pFile = IntPtr.Zero;

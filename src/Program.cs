@@ -62,7 +62,6 @@ namespace RFIDCalibration
         /// <summary>
         /// find usb printers
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static List<RFIDCalibration.CommonClass.PrinterUSBINFO> GetUSBPrinters()
         {
 
@@ -183,7 +182,6 @@ namespace RFIDCalibration
             }
 
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static List<RFIDCalibration.CommonClass.PrinterDriverINFO> GetPrinterDrivers(int returnmode)
         {
             string printernotaccess = "";
@@ -315,7 +313,6 @@ namespace RFIDCalibration
             return getprinterdrivers;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static int GetDPIByDriverDMPrintQuality(string printername, out bool isColorPrinter)
         {
             CommonClass.PrinterDpiProbe tool = new CommonClass.PrinterDpiProbe();
@@ -408,7 +405,6 @@ namespace RFIDCalibration
             }
         }
         #endregion
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool SendBytestoPrinterNoDriver(string printerdevpath, byte[] data)
         {
             IntPtr pFile = IntPtr.Zero;
@@ -465,7 +461,6 @@ namespace RFIDCalibration
 
 
         //关闭调试
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void saveToDebugFile(string linemsg)
         {
         }
@@ -474,7 +469,6 @@ namespace RFIDCalibration
 
         //find the port's IP address from registry
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string GetPortIPaddress(string portname)
         {
 
@@ -520,7 +514,6 @@ namespace RFIDCalibration
             return "";
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string getHostIPaddress(string printerip)
         {
             string hostip = @"";
@@ -601,7 +594,6 @@ namespace RFIDCalibration
         }
 
         //validate if a port is in use by other application
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool isPortOccuped(int port)
         {
 
@@ -627,7 +619,6 @@ namespace RFIDCalibration
         }
 
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool Checkifneedverify(string printername)
         {
             bool needverifyprinter = true;

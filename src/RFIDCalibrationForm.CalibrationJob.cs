@@ -15,9 +15,8 @@ namespace RFIDCalibration
             public RFIDCalibrationForm.AuxiliaryForm Auxiliary;
 
             /// <summary>
-            /// Инициализирует экземпляр класса CalibrationJob.
+            /// Initializes a new instance of the CalibrationJob class.
             /// </summary>
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             public CalibrationJob()
             {
             }

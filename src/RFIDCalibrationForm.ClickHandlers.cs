@@ -13,7 +13,6 @@ namespace RFIDCalibration
         /// <summary>
         /// 设置打印机 - 发送
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnPrintClick(object sender, EventArgs e)
         {
             if (!CheckPrinterReady())
@@ -208,7 +207,6 @@ namespace RFIDCalibration
         /// <summary>
         /// 发送打印机程序
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnSendTextClick(object sender, EventArgs e)
         {
             if (!CheckPrinterReady())
@@ -294,7 +292,6 @@ namespace RFIDCalibration
         /// <summary>
         /// 发送文件给打印机
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnOpenFileClick(object sender, EventArgs e)
         {
             if (!CheckPrinterReady())
@@ -403,7 +400,6 @@ namespace RFIDCalibration
         /// <summary>
         /// 加载校正值
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void LoadCalibrationValues(object sender, EventArgs e)
         {
             if (this.UpDownPosition.Value == 2)
@@ -433,7 +429,6 @@ namespace RFIDCalibration
         /// <summary>
         /// RFID打印预览
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnOpenPreviewClick(object sender, EventArgs e)
         {
 
@@ -471,7 +466,6 @@ namespace RFIDCalibration
         /// <summary>
         /// RFID导出
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnSaveTextClick(object sender, EventArgs e)
         {
             if (!string.IsNullOrEmpty(testResult))
@@ -502,7 +496,6 @@ namespace RFIDCalibration
         /// <summary>
         /// RFID图像导出
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnSaveImageClick(object sender, EventArgs e)
         {
             if (this.calibrationBitmap != null)
@@ -531,7 +524,6 @@ namespace RFIDCalibration
         /// <summary>
         /// RFID预览
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnPreviewMouseMove(object sender, MouseEventArgs e)
         {
             if (this.gapLength < 2.31f)
@@ -557,7 +549,6 @@ namespace RFIDCalibration
         /// <summary>
         /// RFID预览
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnPreviewMouseUp(object sender, MouseEventArgs e)
         {
             if (this.gapLength < 2.31f)

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using StringTable = StringResources.StringTable;
 
@@ -7,7 +6,6 @@ namespace RFIDCalibration
 {
     public partial class RFIDCalibrationForm : Form
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool LoadPrinterConfiguration()
         {
             CommonClass.saveToDebugFile(StringTable.Get(13458));

@@ -2,7 +2,6 @@ using System;
 using System.IO.Ports;
 using System.Windows.Forms;
 using System.Net.Sockets;
-using System.Runtime.CompilerServices;
 namespace RFIDCalibration
 {
     public partial class RFIDCalibrationForm : Form
@@ -19,7 +18,6 @@ namespace RFIDCalibration
         /// 查标签内置打印机状态
         /// </summary>
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool CheckPrinterReady()
         {
             if (string.IsNullOrEmpty(UsbPrinterPath) && string.IsNullOrEmpty(NetworkPrinterAddress))

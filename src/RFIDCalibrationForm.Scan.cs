@@ -12,7 +12,6 @@ namespace RFIDCalibration
 {
 	public partial class RFIDCalibrationForm : Form
 	{
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void ReadTagsAndPrint()
         {
             string message = "";

@@ -3,7 +3,6 @@ using System.Net.Sockets;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
-using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.Sql;
@@ -144,7 +143,6 @@ namespace RFIDCalibration
 		}
 
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public RFIDCalibrationForm()
 		{
 			driverPrinters = new List<PrinterDriverINFO>();

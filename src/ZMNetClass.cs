@@ -4,7 +4,6 @@ using System.Text;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using System.Runtime.CompilerServices;
 
 namespace RFIDCalibration
 {
@@ -14,7 +13,6 @@ namespace RFIDCalibration
         private List<byte> receivedData;
         private byte[] receiveBuffer;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public int GetPrinterStatusByNet(string printerip, int timeoutms)
         {
             if (string.IsNullOrEmpty(printerip))
@@ -81,7 +79,6 @@ namespace RFIDCalibration
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool SendBytestoPrinterByNet(string printerip, byte[] data, int timeoutms)
         {
             if (printerip == null || printerip.Length == 0)
@@ -115,7 +112,6 @@ namespace RFIDCalibration
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ConnectCallback(IAsyncResult ar)
         {
             try
@@ -133,7 +129,6 @@ namespace RFIDCalibration
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SendCallback(IAsyncResult ar)
         {
             try
@@ -150,7 +145,6 @@ namespace RFIDCalibration
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ReceiveCallback(IAsyncResult ar)
         {
             try
@@ -186,7 +180,6 @@ namespace RFIDCalibration
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ZMNetClass()
         {
             connectDone = new ManualResetEvent(false);

@@ -5,7 +5,6 @@ namespace RFIDCalibration.Properties
     using System.Diagnostics;
     using System.Globalization;
     using System.Resources;
-    using System.Runtime.CompilerServices;
 
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0"), DebuggerNonUserCode]
     internal class Resources
@@ -13,14 +12,12 @@ namespace RFIDCalibration.Properties
         private static ResourceManager resourceMan;
         private static CultureInfo resourceCulture;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal Resources()
         {
         }
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         internal static ResourceManager ResourceStore
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 if (object.ReferenceEquals(RFIDCalibration.Properties.Resources.resourceMan, null))
@@ -34,12 +31,10 @@ namespace RFIDCalibration.Properties
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         internal static CultureInfo Culture
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return RFIDCalibration.Properties.Resources.resourceCulture;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 RFIDCalibration.Properties.Resources.resourceCulture = value;

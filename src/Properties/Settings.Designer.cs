@@ -1,6 +1,5 @@
 namespace RFIDCalibration.Properties
 {
-    using System.Runtime.CompilerServices;
     using System.CodeDom.Compiler;
     using System.Configuration;
 
@@ -9,21 +8,18 @@ namespace RFIDCalibration.Properties
     {
         private static Settings defaultInstance;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Settings()
         {
         }
 
         public static Settings Default
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return defaultInstance;
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static Settings()
         {
             defaultInstance = (Settings)(Settings.Synchronized((SettingsBase)new Settings()));
