@@ -7,11 +7,6 @@ namespace RFIDCalibration
     public partial class RFIDCalibrationForm : Form
     {
 
-        #region RFIDCalibrationForm.cs          
-
-
-
-
         #region 查标签内置打印机状态
 
         /// <summary>
@@ -332,10 +327,6 @@ namespace RFIDCalibration
 
             return true;
         }
-
-
-        #endregion
-
 
 
         #endregion
