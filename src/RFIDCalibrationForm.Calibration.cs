@@ -17,10 +17,10 @@ namespace RFIDCalibration
 			try
 			{
 				string text = "";
-				if (string.IsNullOrEmpty(lastResponse))
+				if (string.IsNullOrEmpty(hostAddress))
 				{
-					lastResponse = CommonClass.getHostIPaddress(printerAddress);
-					if (string.IsNullOrEmpty(lastResponse))
+					hostAddress = CommonClass.getHostIPaddress(printerAddress);
+					if (string.IsNullOrEmpty(hostAddress))
 					{
 						if (CommonClass.LabelSoftLanguage.StartsWith("zh"))
 						{
@@ -46,7 +46,7 @@ namespace RFIDCalibration
 						controlPort++;
 						if (controlPort > 65535)
 						{
-							lastResponse = "";
+							hostAddress = "";
 							if (CommonClass.LabelSoftLanguage.StartsWith("zh"))
 							{
 								text = StringResources.StringTable.Get(18036) + firstPortTried;
@@ -69,9 +69,9 @@ namespace RFIDCalibration
 					}
 				}
 				ZMNetClass netClass = new ZMNetClass();
-				TcpListener listener = new TcpListener(IPAddress.Parse(lastResponse), controlPort);
+				TcpListener listener = new TcpListener(IPAddress.Parse(hostAddress), controlPort);
 				listener.Start();
-				string replyCommand = StringResources.StringTable.Get(18174) + controlPort + StringResources.StringTable.Get(1440) + lastResponse + StringResources.StringTable.Get(18182);
+				string replyCommand = StringResources.StringTable.Get(18174) + controlPort + StringResources.StringTable.Get(1440) + hostAddress + StringResources.StringTable.Get(18182);
 				if (!netClass.SendBytestoPrinterByNet(printerAddress, CommonClass.softwareencoding.GetBytes(replyCommand), timeout))
 				{
 					listener.Stop();
@@ -89,9 +89,9 @@ namespace RFIDCalibration
 				}
 				Socket socket = listener.AcceptSocket();
 				receivedBytes.Clear();
-				pauseEvent.Reset();
+				receiveDone.Reset();
 				socket.BeginReceive(receiveBuffer, 0, receiveBuffer.Length, SocketFlags.None, new AsyncCallback(OnReceiveCallback), socket);
-				pauseEvent.WaitOne(timeout, false);
+				receiveDone.WaitOne(timeout, false);
 				if (receivedBytes.Count > 0)
 				{
 					string reply = Encoding.UTF8.GetString(receivedBytes.ToArray());
@@ -163,7 +163,7 @@ namespace RFIDCalibration
 			CalibrationJob job = new CalibrationJob();
 			job.Auxiliary = auxiliary;
 			job.printerdevpath = "";
-			if (!string.IsNullOrEmpty(UsbPrinterPath))
+			if (!string.IsNullOrEmpty(UsbPrinterSerial))
 			{
 				if (ConnectionMode == 0)
 				{
@@ -208,7 +208,7 @@ namespace RFIDCalibration
 			}
 			byte[] responds = Encoding.Default.GetBytes("~RC\r\n");
 			bool sent = false;
-			if (!string.IsNullOrEmpty(UsbPrinterPath))
+			if (!string.IsNullOrEmpty(UsbPrinterSerial))
 			{
 				string printerdevpath = "";
 				if (ConnectionMode == 0)
@@ -296,7 +296,7 @@ namespace RFIDCalibration
 		{
 			string text = "";
 			Bitmap image = new Bitmap(wufangtu.Width, wufangtu.Height);
-			int rowCount = labelFormats.Length - 1;
+			int rowCount = rssiReadings.Length - 1;
 			float rowHeight = 1f * wufangtu.Height / rowCount;
 			Graphics graphics = Graphics.FromImage(image);
 			graphics.Clear(Color.White);
@@ -309,7 +309,7 @@ namespace RFIDCalibration
 			errorBlocks.Columns.Add("len");
 			for (int i = 0; i < rowCount; i++)
 			{
-				int reading = int.Parse(labelFormats[i]);
+				int reading = int.Parse(rssiReadings[i]);
 				if (reading < 0)
 				{
 					reading = 0;
@@ -375,7 +375,7 @@ namespace RFIDCalibration
 				SolidBrush brush = new SolidBrush(Color.FromArgb(80, 150, 150, 150));
 				graphics.FillRectangle((Brush)brush, 0f, 0f, (float)image.Width, secondSize * (float)wufangtu.Height / (firstSize + secondSize));
 			}
-			string lastEntry = labelFormats[labelFormats.Length - 1];
+			string lastEntry = rssiReadings[rssiReadings.Length - 1];
 			if (lastEntry.IndexOf("-1") != -1)
 			{
 				string[] parts = lastEntry.Split(new string[1] { "-1" }, StringSplitOptions.None);
@@ -400,7 +400,7 @@ namespace RFIDCalibration
 					text = "Label Length:";
 				}
 				copyrightLabel.Text = text + labelLength + "mm";
-				if (stepLength < 40f && labelLength > stepLength / 2f && !isCalibrating)
+				if (measuredLabelLength < 40f && labelLength > measuredLabelLength / 2f && !isCalibrating)
 				{
 					if (errorBlocks.Rows.Count == 0)
 					{
@@ -442,7 +442,7 @@ namespace RFIDCalibration
 						}
 						MessageBox.Show(text, CommonClass.MessageHintString, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
-					else if (errorBlocks.Rows.Count > 1 && gapLength > 2.3f)
+					else if (errorBlocks.Rows.Count > 1 && firmwareVersion > 2.3f)
 					{
 						int left = Convert.ToInt32(errorBlocks.Rows[0][0]);
 						int right = Convert.ToInt32(errorBlocks.Rows[0][1]);
@@ -501,7 +501,7 @@ namespace RFIDCalibration
 									text = "Label Length:";
 								}
 								copyrightLabel.Text = text + labelLength + "mm";
-								labelFormats[labelFormats.Length - 1] = "/" + labelLength.ToString("000") + "-1" + parts[1];
+								rssiReadings[rssiReadings.Length - 1] = "/" + labelLength.ToString("000") + "-1" + parts[1];
 								isCalibrating = true;
 							}
 						}

@@ -35,9 +35,9 @@ namespace RFIDCalibration
                           int paperlen = 200;
                           StringBuilder res = new StringBuilder(1000000);
                           string iotdata = "";
-                          if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterPath))
+                          if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterSerial))
                           {
-                              if (ZMPCL.ZM_Get_DectAD_SN(1, 5, res, 10000, Auxiliary.OwnerForm.UsbPrinterPath) == 0)
+                              if (ZMPCL.ZM_Get_DectAD_SN(1, 5, res, 10000, Auxiliary.OwnerForm.UsbPrinterSerial) == 0)
                               {
                                   iotdata = res.ToString();
                               }
@@ -92,7 +92,7 @@ namespace RFIDCalibration
                               statusform.ShowMessage("尝试人工走纸3个标签的距离...");
                               printerdata = System.Text.Encoding.Default.GetBytes("\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n");
                               bool b0 = false;
-                              if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterPath))
+                              if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterSerial))
                               {
                                   b0 = PrinterClass.SendBytestoPrinterNoDriver(printerdevpath, printerdata, false);
                               }
@@ -143,9 +143,9 @@ namespace RFIDCalibration
 
                               statusform.ShowMessage("读取标签间距离...");
                               iotdata = "";
-                              if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterPath))
+                              if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterSerial))
                               {
-                                  if (ZMPCL.ZM_Get_DectAD_SN(1, 5, res, 10000, Auxiliary.OwnerForm.UsbPrinterPath) == 0)
+                                  if (ZMPCL.ZM_Get_DectAD_SN(1, 5, res, 10000, Auxiliary.OwnerForm.UsbPrinterSerial) == 0)
                                   {
                                       iotdata = res.ToString();
                                   }
@@ -173,19 +173,19 @@ namespace RFIDCalibration
                                           {
                                               string[] tmp1 = tmp[0].Split(new string[] { ";;;paperlen:" }, StringSplitOptions.RemoveEmptyEntries)[1].Split(new string[] { ";;" }, StringSplitOptions.None);
                                               Auxiliary.OwnerForm.baselineReadings = tmp1;
-                                              Auxiliary.OwnerForm.CalculateSizeFromReadings(tmp1, ref Auxiliary.OwnerForm.stepLength, ref Auxiliary.OwnerForm.offsetValue);
+                                              Auxiliary.OwnerForm.CalculateSizeFromReadings(tmp1, ref Auxiliary.OwnerForm.measuredLabelLength, ref Auxiliary.OwnerForm.measuredGapLength);
                                               statusform.ShowCalibraCurve(Auxiliary.OwnerForm.calibrationData);
                                           }
                                       }
                                   }
                               }
-                              statusform.calibralabelheight = Auxiliary.OwnerForm.stepLength;
-                              statusform.calibralabelgap = Auxiliary.OwnerForm.offsetValue;
-                              strmessage = "人工走纸3个标签的距离,测量纸高" + Auxiliary.OwnerForm.stepLength.ToString("F1") + "毫米,纸间隙" + Auxiliary.OwnerForm.offsetValue.ToString("F1") + "毫米";
+                              statusform.calibralabelheight = Auxiliary.OwnerForm.measuredLabelLength;
+                              statusform.calibralabelgap = Auxiliary.OwnerForm.measuredGapLength;
+                              strmessage = "人工走纸3个标签的距离,测量纸高" + Auxiliary.OwnerForm.measuredLabelLength.ToString("F1") + "毫米,纸间隙" + Auxiliary.OwnerForm.measuredGapLength.ToString("F1") + "毫米";
 
                               statusform.ShowMessage(strmessage);
                               Thread.Sleep(1000);
-                              if (Auxiliary.OwnerForm.stepLength < 3)
+                              if (Auxiliary.OwnerForm.measuredLabelLength < 3)
                               {
                                   --i;
                                   if (i <= 0)
@@ -193,7 +193,7 @@ namespace RFIDCalibration
                                       break;
                                   }
 
-                                  statusform.ShowMessage("从打印机内标签走纸传感器探测到的标签纸尺寸太小,重新尝试校准。(" + Auxiliary.OwnerForm.stepLength.ToString("F1") + "," + Auxiliary.OwnerForm.offsetValue.ToString("F1") + ")尝试次数" + i + "次");
+                                  statusform.ShowMessage("从打印机内标签走纸传感器探测到的标签纸尺寸太小,重新尝试校准。(" + Auxiliary.OwnerForm.measuredLabelLength.ToString("F1") + "," + Auxiliary.OwnerForm.measuredGapLength.ToString("F1") + ")尝试次数" + i + "次");
                                   Thread.Sleep(2000);
                               }
                               else
@@ -204,7 +204,7 @@ namespace RFIDCalibration
 
                           if (i <= 0)
                           {
-                              statusform.ShowMessage("------人工走纸3个标签的距离测试失败(" + Auxiliary.OwnerForm.stepLength.ToString("F1") + "," + Auxiliary.OwnerForm.offsetValue.ToString("F1") + "),删掉些标签试试。校准失败------");
+                              statusform.ShowMessage("------人工走纸3个标签的距离测试失败(" + Auxiliary.OwnerForm.measuredLabelLength.ToString("F1") + "," + Auxiliary.OwnerForm.measuredGapLength.ToString("F1") + "),删掉些标签试试。校准失败------");
                               Thread.Sleep(5000);
                               return;
                           }
@@ -230,7 +230,7 @@ namespace RFIDCalibration
                           printerdata = System.Text.Encoding.Default.GetBytes("CLS\nREVERSE OFF,0,0,504,700\nCLEAR 1,1\nREM CUT\nINPUT OFF\nSET TEAR ON\nAUTODETECT ON\nGAP 3.0 mm,0.0 mm\nDENSITY 10\nDIRECTION 0,0\nDISPLAY 1\nCODEPAGE 936\nBINMODEN EXIT\nREM READP\nSET RFID " + moveflag.ToString("F0") + "\nSETSN REGETON,30,2\nSETSN DATA,2,\nSETSN ASCIICODETON\nSETSN POINT1,7,4\nSETSN POINT2,6,4\nSETSN TOTAL1,7,7\nSETSN TOTAL2,7,12\nSETSN START,0\nFREQUENCY " + Auxiliary.workfrequency.ToString() + "\nPOWERSETUP " + wrc + ";" + wwc + ";" + workfrequency + "\nPOWERANTENNA 1;2;3\nREM DEBUGON0\nTEST RFID\nREM READU001\nPRINT 1,1000\n\n");
 
                           bool b = false;
-                          if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterPath))
+                          if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterSerial))
                           {
                               b = PrinterClass.SendBytestoPrinterNoDriver(printerdevpath, printerdata, false);
                           }
@@ -259,13 +259,13 @@ namespace RFIDCalibration
 
                           // 每个卷标验证次数
                           float xx = 1.0f;
-                          if (Auxiliary.OwnerForm.stepLength > 45 && Auxiliary.OwnerForm.stepLength < 70)
+                          if (Auxiliary.OwnerForm.measuredLabelLength > 45 && Auxiliary.OwnerForm.measuredLabelLength < 70)
                               xx = 0.85f;
-                          else if (Auxiliary.OwnerForm.stepLength > 70 && Auxiliary.OwnerForm.stepLength < 100)
+                          else if (Auxiliary.OwnerForm.measuredLabelLength > 70 && Auxiliary.OwnerForm.measuredLabelLength < 100)
                               xx = 0.8f;
-                          else if (Auxiliary.OwnerForm.stepLength > 100)
+                          else if (Auxiliary.OwnerForm.measuredLabelLength > 100)
                               xx = 0.75f;
-                          int ii = (int)((Auxiliary.OwnerForm.stepLength + Auxiliary.OwnerForm.offsetValue) * 650 * xx);
+                          int ii = (int)((Auxiliary.OwnerForm.measuredLabelLength + Auxiliary.OwnerForm.measuredGapLength) * 650 * xx);
                           while (ii > 0)
                           {
                               statusform.ShowMessage(strmessage + "正在校准 " + strparams + "  " + (int)(ii / 1000.0f + 0.5f) + "秒");
@@ -293,11 +293,11 @@ namespace RFIDCalibration
                               return;
 
                           iotdata = "";
-                          if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterPath))
+                          if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterSerial))
                           {
                               StringBuilder sb = new StringBuilder();
                               CommonClass.saveToDebugFile("启动串口检测RFID");
-                              ZMPCL.ZM_Get_DectInlay_SN(1, 8, sb, 2000, Auxiliary.OwnerForm.UsbPrinterPath);
+                              ZMPCL.ZM_Get_DectInlay_SN(1, 8, sb, 2000, Auxiliary.OwnerForm.UsbPrinterSerial);
                               if (sb.Length > 0)
                               {
                                   iotdata = sb.ToString();
@@ -471,7 +471,7 @@ namespace RFIDCalibration
                               printerdata = System.Text.Encoding.Default.GetBytes("CLS\nREVERSE OFF,0,0,504,700\nCLEAR 1,1\nREM CUT\nINPUT OFF\nSET TEAR ON\nAUTODETECT ON\nGAP 3.0 mm,0.0 mm\nDENSITY 10\nDIRECTION 0,0\nDISPLAY 1\nCODEPAGE 936\nBINMODEN EXIT\nREM READP\nSET RFID " + moveflag.ToString("F0") + "\nSETSN REGETON,30,2\nSETSN DATA,2,\nSETSN ASCIICODETON\nSETSN POINT1,7,4\nSETSN POINT2,6,4\nSETSN TOTAL1,7,7\nSETSN TOTAL2,7,12\nSETSN START,0\nFREQUENCY " + Auxiliary.workfrequency.ToString() + "\nPOWERSETUP " + wrc + ";" + wwc + ";" + workfrequency + "\nPOWERANTENNA 1;2;3\nREM DEBUGON0\nTEST RFID\nREM READU001\nPRINT 1,1000\n\n");
 
                               b = false;
-                              if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterPath))
+                              if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterSerial))
                               {
                                   b = PrinterClass.SendBytestoPrinterNoDriver(printerdevpath, printerdata, false);
                               }
@@ -499,10 +499,10 @@ namespace RFIDCalibration
                               }
 
                               // 每个卷标验证次数
-                              ii = 3000 + (int)((Auxiliary.OwnerForm.stepLength + Auxiliary.OwnerForm.offsetValue) * 500 * xx);
+                              ii = 3000 + (int)((Auxiliary.OwnerForm.measuredLabelLength + Auxiliary.OwnerForm.measuredGapLength) * 500 * xx);
                               if (workfrequency == 1)
                               {
-                                  ii = 3000 + (int)((Auxiliary.OwnerForm.stepLength + Auxiliary.OwnerForm.offsetValue) * 650 * xx);
+                                  ii = 3000 + (int)((Auxiliary.OwnerForm.measuredLabelLength + Auxiliary.OwnerForm.measuredGapLength) * 650 * xx);
                               }
                               while (ii > 0)
                               {
@@ -533,9 +533,9 @@ namespace RFIDCalibration
                               int suc = 0;
                               iotdata = "";
 
-                              if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterPath))
+                              if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterSerial))
                               {
-                                  if (ZMPCL.ZM_Get_UHF_RSSI_SN(1, 5, res, 5000, Auxiliary.OwnerForm.UsbPrinterPath) == 0)
+                                  if (ZMPCL.ZM_Get_UHF_RSSI_SN(1, 5, res, 5000, Auxiliary.OwnerForm.UsbPrinterSerial) == 0)
                                   {
                                       iotdata = res.ToString();
                                   }
@@ -553,11 +553,11 @@ namespace RFIDCalibration
                               {
                                   statusform.ShowCalibraRSSI(rssires);
                                   int readwriteposition = statusform.readwriteposition;
-                                  Auxiliary.OwnerForm.labelFormats = Array.FindAll(System.Text.RegularExpressions.Regex.Split(rssires, "(?<!;);;(?!;)"), piece => piece.Length > 0);
-                                  if (Auxiliary.OwnerForm.labelFormats[0].IndexOf(";;;paperlen:") != -1)
+                                  Auxiliary.OwnerForm.rssiReadings = Array.FindAll(System.Text.RegularExpressions.Regex.Split(rssires, "(?<!;);;(?!;)"), piece => piece.Length > 0);
+                                  if (Auxiliary.OwnerForm.rssiReadings[0].IndexOf(";;;paperlen:") != -1)
                                   {
-                                      string[] tmp = Auxiliary.OwnerForm.labelFormats[0].Split(new string[] { ";;;paperlen:" }, StringSplitOptions.None);
-                                      Auxiliary.OwnerForm.labelFormats[0] = tmp[1];
+                                      string[] tmp = Auxiliary.OwnerForm.rssiReadings[0].Split(new string[] { ";;;paperlen:" }, StringSplitOptions.None);
+                                      Auxiliary.OwnerForm.rssiReadings[0] = tmp[1];
                                   }
                                   int j, maxsucceedcount = 0, continuecount = 0;
                                   DataTable dt = new DataTable();
@@ -565,12 +565,12 @@ namespace RFIDCalibration
                                   dt.Columns.Add("endpos");
                                   dt.Columns.Add("readpower");
                                   dt.Columns.Add("writepower");
-                                  int all = (int)(Auxiliary.OwnerForm.labelFormats.Length - 1);
+                                  int all = (int)(Auxiliary.OwnerForm.rssiReadings.Length - 1);
                                   for (j = 0; j < all; j++)
                                   {
                                       // 依次累计连续成功的
                                       int v;
-                                      v = int.Parse(Auxiliary.OwnerForm.labelFormats[j]);
+                                      v = int.Parse(Auxiliary.OwnerForm.rssiReadings[j]);
                                       if (v < 0)
                                           v = 0;
                                       if (v > 255)
@@ -602,14 +602,14 @@ namespace RFIDCalibration
                                           }
                                       }
                                   }
-                                  int minsuc = (int)(Auxiliary.OwnerForm.stepLength * 0.7f);
-                                  if (Auxiliary.OwnerForm.stepLength < 30)
+                                  int minsuc = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.7f);
+                                  if (Auxiliary.OwnerForm.measuredLabelLength < 30)
                                   {
-                                      minsuc = (int)(Auxiliary.OwnerForm.stepLength * 0.6f);
+                                      minsuc = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.6f);
                                   }
-                                  else if (Auxiliary.OwnerForm.stepLength > 100)
+                                  else if (Auxiliary.OwnerForm.measuredLabelLength > 100)
                                   {
-                                      minsuc = (int)(Auxiliary.OwnerForm.stepLength * 0.4f);
+                                      minsuc = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.4f);
                                   }
 
                                   if (dt.Rows.Count == 0)
@@ -639,10 +639,10 @@ namespace RFIDCalibration
                                       if (start1 + len1 >= all - 1)
                                       {
                                           suc = Convert.ToInt32(dt.Rows[0]["endpos"]);
-                                          minsuc = (int)(Auxiliary.OwnerForm.stepLength * 0.5f);
-                                          if (Auxiliary.OwnerForm.stepLength < 30)
+                                          minsuc = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.5f);
+                                          if (Auxiliary.OwnerForm.measuredLabelLength < 30)
                                           {
-                                              minsuc = (int)(Auxiliary.OwnerForm.stepLength * 0.4f);
+                                              minsuc = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.4f);
                                           }
                                       }
                                   }
@@ -655,14 +655,14 @@ namespace RFIDCalibration
                                       if (start1 + len1 >= all - 1)
                                       {
                                           suc -= len1;
-                                          minsuc = (int)(Auxiliary.OwnerForm.stepLength * 0.7f);
-                                          if (Auxiliary.OwnerForm.stepLength < 30)
+                                          minsuc = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.7f);
+                                          if (Auxiliary.OwnerForm.measuredLabelLength < 30)
                                           {
-                                              minsuc = (int)(Auxiliary.OwnerForm.stepLength * 0.6f);
+                                              minsuc = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.6f);
                                           }
-                                          else if (Auxiliary.OwnerForm.stepLength > 100)
+                                          else if (Auxiliary.OwnerForm.measuredLabelLength > 100)
                                           {
-                                              minsuc = (int)(Auxiliary.OwnerForm.stepLength * 0.4f);
+                                              minsuc = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.4f);
                                           }
                                       }
                                   }
@@ -681,7 +681,7 @@ namespace RFIDCalibration
                                   if (mid == 0)
                                       mid = readwriteposition;
 
-                                  float percent = (float)(100 * suc) / Auxiliary.OwnerForm.stepLength;
+                                  float percent = (float)(100 * suc) / Auxiliary.OwnerForm.measuredLabelLength;
                                   statusform.ShowMessage(strmessage + "正在解析 编辑码" + strcalsdk + "  比率" + percent.ToString("F1") + "% 截取段次" + dt.Rows.Count + " 最长值" + maxsucceedcount + "秒");
                                   statusform.ShowRFIDResultMessage("识读结果:编辑码" + strcalsdk + "  比率" + percent.ToString("F1") + "% 截取段次" + dt.Rows.Count + " 最长值" + maxsucceedcount + "\r\n当时读写头位置:" + readwriteposition + "   爆卷码定位识别位置:" + mid + "秒数\r\n\r\n");
                                   Thread.Sleep(2000);
@@ -728,7 +728,7 @@ namespace RFIDCalibration
                                       }
                                   }
 
-                                  string tmp1 = Auxiliary.OwnerForm.labelFormats[Auxiliary.OwnerForm.labelFormats.Length - 1];
+                                  string tmp1 = Auxiliary.OwnerForm.rssiReadings[Auxiliary.OwnerForm.rssiReadings.Length - 1];
                                   if (tmp1.IndexOf(";;;paperlen:") != -1)
                                   {
                                       tmp1 = tmp1.Split(new string[] { ";;;paperlen:" }, StringSplitOptions.None)[0].Replace(";;;", "");
@@ -745,11 +745,11 @@ namespace RFIDCalibration
                                           Auxiliary.OwnerForm.calibrationIndex = crtmid;
                                       }
 
-                                      if (Auxiliary.OwnerForm.stepLength < 40 && crtmid > Auxiliary.OwnerForm.stepLength / 2)
+                                      if (Auxiliary.OwnerForm.measuredLabelLength < 40 && crtmid > Auxiliary.OwnerForm.measuredLabelLength / 2)
                                       {
                                           if (i <= 3)
                                           {
-                                              moveflag = 12 + i * (int)(Auxiliary.OwnerForm.stepLength / 3);
+                                              moveflag = 12 + i * (int)(Auxiliary.OwnerForm.measuredLabelLength / 3);
                                               workfrequency = 0;
                                               ++i;
                                               continue;
@@ -766,7 +766,7 @@ namespace RFIDCalibration
                                               {
                                                   string cc = "#192RG30,0,425,80,80,3,\"识读起点" + moveflag.ToString("F0") + "\"\r\n\r\n";
                                                   printerdata = System.Text.Encoding.Default.GetBytes(cc);
-                                                  if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterPath))
+                                                  if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterSerial))
                                                   {
                                                       b = PrinterClass.SendBytestoPrinterNoDriver(printerdevpath, printerdata, false);
                                                   }

@@ -24,7 +24,7 @@ namespace RFIDCalibration
 
             if (CommonClass.LabelSoftLanguage.StartsWith("语言1"))
             {
-                if (!string.IsNullOrEmpty(UsbPrinterPath))
+                if (!string.IsNullOrEmpty(UsbPrinterSerial))
                 {
                     showmessage = "发送清除标签数据给" + usbPrinters[ConnectionMode == 1 ? NetworkPrinterCombo.SelectedIndex : PrimaryPrinterComboBox.SelectedIndex].printername + "打印机？";
                 }
@@ -35,7 +35,7 @@ namespace RFIDCalibration
             }
             else if (CommonClass.LabelSoftLanguage.StartsWith("语言2"))
             {
-                if (!string.IsNullOrEmpty(UsbPrinterPath))
+                if (!string.IsNullOrEmpty(UsbPrinterSerial))
                 {
                     showmessage = "发送清除标签数据给" + usbPrinters[ConnectionMode == 1 ? NetworkPrinterCombo.SelectedIndex : PrimaryPrinterComboBox.SelectedIndex].printername + "打印机？";
                 }
@@ -46,7 +46,7 @@ namespace RFIDCalibration
             }
             else if (CommonClass.LabelSoftLanguage.StartsWith("语言3"))
             {
-                if (!string.IsNullOrEmpty(UsbPrinterPath))
+                if (!string.IsNullOrEmpty(UsbPrinterSerial))
                 {
                     showmessage = "发送清除标签数据给" + usbPrinters[ConnectionMode == 1 ? NetworkPrinterCombo.SelectedIndex : PrimaryPrinterComboBox.SelectedIndex].printername + "打印机？";
                 }
@@ -65,7 +65,7 @@ namespace RFIDCalibration
                 byte[] sendbytes = { 0x23, 0x55, 0x4D, 0x3E, 0x49, 0x46, 0x0D, 0x0A };
                 bool issendsucess = false;
 
-                if (!string.IsNullOrEmpty(UsbPrinterPath))
+                if (!string.IsNullOrEmpty(UsbPrinterSerial))
                 {
                     string usbnode = "";
 
@@ -138,7 +138,7 @@ namespace RFIDCalibration
                     byte[] sendbytes1 = { 0x5E, 0x40, 0x0D, 0x0A };
                     issendsucess = false;
 
-                    if (!string.IsNullOrEmpty(UsbPrinterPath))
+                    if (!string.IsNullOrEmpty(UsbPrinterSerial))
                     {
                         string usbnode = "";
                         if (ConnectionMode == 0)
@@ -241,7 +241,7 @@ namespace RFIDCalibration
 
             bool issendsucess = false;
             byte[] sendbytes = Encoding.GetEncoding("GBK").GetBytes(zpldata);
-            if (!string.IsNullOrEmpty(UsbPrinterPath))
+            if (!string.IsNullOrEmpty(UsbPrinterSerial))
             {
                 string usbnode = "";
 
@@ -338,7 +338,7 @@ namespace RFIDCalibration
 
                             string showmessage = "";
                             bool issendsucess = false;
-                            if (!string.IsNullOrEmpty(UsbPrinterPath))
+                            if (!string.IsNullOrEmpty(UsbPrinterSerial))
                             {
                                 string usbnode = "";
                                 if (ConnectionMode == 0)
@@ -439,7 +439,7 @@ namespace RFIDCalibration
                 rfidCalibration2.calibrationImage = calibrationBitmap;
                 rfidCalibration2.calibrationlevel = this.calibrationLevel;
 
-                if (!string.IsNullOrEmpty(UsbPrinterPath))
+                if (!string.IsNullOrEmpty(UsbPrinterSerial))
                 {
                     if (ConnectionMode == 0)
                     {
@@ -526,17 +526,17 @@ namespace RFIDCalibration
         /// </summary>
         private void OnPreviewMouseMove(object sender, MouseEventArgs e)
         {
-            if (this.gapLength < 2.31f)
+            if (this.firmwareVersion < 2.31f)
             {
                 return;
             }
 
-            if (labelFormats == null)
+            if (rssiReadings == null)
             {
                 return;
             }
 
-            int txt = this.labelFormats.Length - 1;
+            int txt = this.rssiReadings.Length - 1;
             int bitdata = 0;
             int inittop = 0;
             int initbottom = 0;
@@ -551,7 +551,7 @@ namespace RFIDCalibration
         /// </summary>
         private void OnPreviewMouseUp(object sender, MouseEventArgs e)
         {
-            if (this.gapLength < 2.31f)
+            if (this.firmwareVersion < 2.31f)
             {
                 return;
             }

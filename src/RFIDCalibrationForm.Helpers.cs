@@ -231,7 +231,7 @@ namespace RFIDCalibration
                     {
                         if (receiveBuffer[count - 1] == 36 || receiveBuffer[count - 1] == 64 || receiveBuffer[count - 1] == 10)
                         {
-                            pauseEvent.Set();
+                            receiveDone.Set();
                         }
                         else
                         {
@@ -241,12 +241,12 @@ namespace RFIDCalibration
                 }
                 else
                 {
-                    pauseEvent.Set();
+                    receiveDone.Set();
                 }
             }
             catch (System.Exception)
             {
-                pauseEvent.Set();
+                receiveDone.Set();
             }
         }
         private void ShowLanguageMessage()

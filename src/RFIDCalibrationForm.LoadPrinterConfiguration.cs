@@ -93,7 +93,7 @@ namespace RFIDCalibration
                         this.NetworkPrinterCombo.Items.Add(pdi.printername + StringTable.Get(1440) + pdi.printerport);
                     }
                 }
-                this.UsbPrinterPath = "";
+                this.UsbPrinterSerial = "";
                 this.NetworkPrinterAddress = "";
                 for (int i = 0; i < this.driverPrinters.Count; i++)
                 {
@@ -111,7 +111,7 @@ namespace RFIDCalibration
                 this.NetworkPrinterCombo.SelectedIndex = this.SelectedPrinterIndex;
                 if (this.usbPrinters.Count > 0)
                 {
-                    this.UsbPrinterPath = this.usbPrinters[this.SelectedPrinterIndex].printermbsn;
+                    this.UsbPrinterSerial = this.usbPrinters[this.SelectedPrinterIndex].printermbsn;
                 }
                 else if (this.driverPrinters.Count > 0)
                 {
@@ -141,10 +141,10 @@ namespace RFIDCalibration
                 System.Text.StringBuilder sb = new System.Text.StringBuilder(50000);
                 string outputPayload = "";
                 int res = -1;
-                if (!string.IsNullOrEmpty(this.UsbPrinterPath))
+                if (!string.IsNullOrEmpty(this.UsbPrinterSerial))
                 {
                     CommonClass.saveToDebugFile(StringTable.Get(14046));
-                    res = ZMPCL.ZM_GetUHFRfidStateMul(1, this.UsbPrinterPath, 1, sb, 1000);
+                    res = ZMPCL.ZM_GetUHFRfidStateMul(1, this.UsbPrinterSerial, 1, sb, 1000);
                     if (res == 0)
                     {
                         outputPayload = sb.ToString();
@@ -185,10 +185,10 @@ namespace RFIDCalibration
                     if (split[1].StartsWith(StringTable.Get(14544)))
                     {
                         string str22 = "";
-                        if (!string.IsNullOrEmpty(this.UsbPrinterPath))
+                        if (!string.IsNullOrEmpty(this.UsbPrinterSerial))
                         {
                             CommonClass.saveToDebugFile(StringTable.Get(14554));
-                            res = ZMPCL.ZM_GetUHFRfidStateMul(1, this.UsbPrinterPath, 11, sb, 1000);
+                            res = ZMPCL.ZM_GetUHFRfidStateMul(1, this.UsbPrinterSerial, 11, sb, 1000);
                             if (res == 0)
                             {
                                 str22 = sb.ToString();
@@ -261,24 +261,24 @@ namespace RFIDCalibration
                     if (System.Text.RegularExpressions.Regex.IsMatch(nameStr, StringTable.Get(14864)))
                     {
                         nameStr = nameStr.Substring(1);
-                        this.gapLength = float.Parse(nameStr, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
-                        if (this.gapLength == 2.36f)
+                        this.firmwareVersion = float.Parse(nameStr, System.Globalization.CultureInfo.InvariantCulture.NumberFormat);
+                        if (this.firmwareVersion == 2.36f)
                         {
                             if (split[1].EndsWith(StringTable.Get(14902)))
                             {
-                                this.gapLength = 2.364f;
+                                this.firmwareVersion = 2.364f;
                             }
                             else if (split[1].EndsWith(StringTable.Get(14910)))
                             {
-                                this.gapLength = 2.365f;
+                                this.firmwareVersion = 2.365f;
                             }
                             else if (split[1].EndsWith(StringTable.Get(14918)))
                             {
-                                this.gapLength = 2.366f;
+                                this.firmwareVersion = 2.366f;
                             }
                         }
                     }
-                    if (this.gapLength > 2.3F)
+                    if (this.firmwareVersion > 2.3F)
                     {
                         this.labelNameLabel.Visible = true;
                         this.testLabel.Visible = true;
@@ -328,10 +328,10 @@ namespace RFIDCalibration
                     System.Windows.Forms.MessageBox.Show(str + res.ToString(), StringTable.Get(6522), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     return false;
                 }
-                if (!string.IsNullOrEmpty(this.UsbPrinterPath))
+                if (!string.IsNullOrEmpty(this.UsbPrinterSerial))
                 {
                     CommonClass.saveToDebugFile(StringTable.Get(15476));
-                    res = ZMPCL.ZM_GetUHFRfidStateMul(1, this.UsbPrinterPath, 2, sb, 1000);
+                    res = ZMPCL.ZM_GetUHFRfidStateMul(1, this.UsbPrinterSerial, 2, sb, 1000);
                     if (res == 0)
                     {
                         outputPayload = sb.ToString();
@@ -398,10 +398,10 @@ namespace RFIDCalibration
                     System.Windows.Forms.MessageBox.Show(str + res.ToString(), StringTable.Get(6522), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     return false;
                 }
-                if (!string.IsNullOrEmpty(this.UsbPrinterPath))
+                if (!string.IsNullOrEmpty(this.UsbPrinterSerial))
                 {
                     CommonClass.saveToDebugFile(StringTable.Get(16418));
-                    res = ZMPCL.ZM_GetUHFRfidStateMul(1, this.UsbPrinterPath, 5, sb, 1000);
+                    res = ZMPCL.ZM_GetUHFRfidStateMul(1, this.UsbPrinterSerial, 5, sb, 1000);
                     if (res == 0)
                     {
                         outputPayload = sb.ToString();
@@ -448,10 +448,10 @@ namespace RFIDCalibration
                         }
                         this.ComboSecondSetting.SelectedIndex = tmpInt;
                         this.ComboThirdSetting.SelectedIndex = 0;
-                        if (!string.IsNullOrEmpty(this.UsbPrinterPath))
+                        if (!string.IsNullOrEmpty(this.UsbPrinterSerial))
                         {
                             CommonClass.saveToDebugFile(StringTable.Get(17256));
-                            res = ZMPCL.ZM_GetUHFRfidStateMul(1, this.UsbPrinterPath, 7, sb, 1000);
+                            res = ZMPCL.ZM_GetUHFRfidStateMul(1, this.UsbPrinterSerial, 7, sb, 1000);
                             if (res == 0)
                             {
                                 outputPayload = sb.ToString();
@@ -557,12 +557,12 @@ namespace RFIDCalibration
                     return false;
                 }
 
-                if (gapLength >= 2.366F)
+                if (firmwareVersion >= 2.366F)
                 {
-                    if (!string.IsNullOrEmpty(this.UsbPrinterPath))
+                    if (!string.IsNullOrEmpty(this.UsbPrinterSerial))
                     {
                         CommonClass.saveToDebugFile(StringTable.Get(17700));
-                        res = ZMPCL.ZM_GetUHFRfidStateMul(1, this.UsbPrinterPath, 11, sb, 1000);
+                        res = ZMPCL.ZM_GetUHFRfidStateMul(1, this.UsbPrinterSerial, 11, sb, 1000);
                         if (res == 0)
                         {
                             outputPayload = sb.ToString();

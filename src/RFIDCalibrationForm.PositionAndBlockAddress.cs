@@ -201,7 +201,7 @@ namespace RFIDCalibration
 
                 byte[] buffer = System.Text.Encoding.Default.GetBytes(qrcodestr);
 
-                if (!string.IsNullOrEmpty(UsbPrinterPath))
+                if (!string.IsNullOrEmpty(UsbPrinterSerial))
                 {
                     string devicePath = "";
                     if (ConnectionMode == 0)
@@ -308,7 +308,7 @@ namespace RFIDCalibration
                 bool RetValue = false;
                 byte[] buffer = System.Text.Encoding.Default.GetBytes(qrcodestrR);
 
-                if (!string.IsNullOrEmpty(UsbPrinterPath))
+                if (!string.IsNullOrEmpty(UsbPrinterSerial))
                 {
                     string devicePath = "";
                     if (ConnectionMode == 0)

@@ -43,7 +43,7 @@ namespace RFIDCalibration
                 bool sent = false;
                 byte[] data = Encoding.Default.GetBytes(command);
 
-                if (!string.IsNullOrEmpty(UsbPrinterPath))
+                if (!string.IsNullOrEmpty(UsbPrinterSerial))
                 {
                     string devicePath;
                     if (ConnectionMode == 0)

@@ -15,18 +15,18 @@ namespace RFIDCalibration
 
         private bool CheckPrinterReady()
         {
-            if (string.IsNullOrEmpty(UsbPrinterPath) && string.IsNullOrEmpty(NetworkPrinterAddress))
+            if (string.IsNullOrEmpty(UsbPrinterSerial) && string.IsNullOrEmpty(NetworkPrinterAddress))
             {
                 return false;
             }
             int PRINTER_STATUS = -1;
-            if (!string.IsNullOrEmpty(UsbPrinterPath))
+            if (!string.IsNullOrEmpty(UsbPrinterSerial))
             {
                 string udiskpath = "";
 
                 for (int i = 0; i < usbPrinters.Count; i++)
                 {
-                    if (string.Compare(usbPrinters[i].printermbsn, UsbPrinterPath) == 0)
+                    if (string.Compare(usbPrinters[i].printermbsn, UsbPrinterSerial) == 0)
                     {
                         udiskpath = usbPrinters[i].printerdevpath;
                         break;

@@ -24,10 +24,10 @@ namespace RFIDCalibration
                 StringBuilder str = new StringBuilder(1000000);
                 string strresult = "";
                 int nResult = -1;
-                if (!string.IsNullOrEmpty(UsbPrinterPath))
+                if (!string.IsNullOrEmpty(UsbPrinterSerial))
                 {
                     CommonClass.saveToDebugFile("1. 使用SN扫描TAG上的频谱。");
-                    nResult = ZMPCL.ZM_Get_DectAD_SN(1, 5, str, 10000, UsbPrinterPath);
+                    nResult = ZMPCL.ZM_Get_DectAD_SN(1, 5, str, 10000, UsbPrinterSerial);
                     if (nResult == 0)
                     {
                         strresult = str.ToString();
@@ -152,24 +152,24 @@ namespace RFIDCalibration
                                 g.Dispose();
                                 chartPictureBox.Image = calibrationBitmap;
                                 baselineReadings = Datdata;
-                                CalculateSizeFromReadings(Datdata, ref stepLength, ref offsetValue);
-                                if (stepLength > 2 && offsetValue > 2)
+                                CalculateSizeFromReadings(Datdata, ref measuredLabelLength, ref measuredGapLength);
+                                if (measuredLabelLength > 2 && measuredGapLength > 2)
                                 {
                                     if (CommonClass.LabelSoftLanguage.StartsWith("en"))
                                     {
-                                        authorLabel.Text = "Recognition distance:" + stepLength.ToString() + " (+/- "+ offsetValue.ToString()+"m)";
+                                        authorLabel.Text = "Recognition distance:" + measuredLabelLength.ToString() + " (+/- "+ measuredGapLength.ToString()+"m)";
                                     }
                                     else if (CommonClass.LabelSoftLanguage.StartsWith("de"))
                                     {
-                                        authorLabel.Text = "Erkennungsabstand:" + stepLength.ToString() + " (+/- " + offsetValue.ToString() + "m)";
+                                        authorLabel.Text = "Erkennungsabstand:" + measuredLabelLength.ToString() + " (+/- " + measuredGapLength.ToString() + "m)";
                                     }
                                     else if (CommonClass.LabelSoftLanguage.StartsWith("ru"))
                                     {
-                                        authorLabel.Text = "Дальность распознавания:" + stepLength.ToString() + " (+/- " + offsetValue.ToString() + "m)";
+                                        authorLabel.Text = "Дальность распознавания:" + measuredLabelLength.ToString() + " (+/- " + measuredGapLength.ToString() + "m)";
                                     }
                                     else
                                     {
-                                        authorLabel.Text = "识读距离:" + stepLength.ToString() + " (+/- " + offsetValue.ToString() + "m)";
+                                        authorLabel.Text = "识读距离:" + measuredLabelLength.ToString() + " (+/- " + measuredGapLength.ToString() + "m)";
                                     }
                                 }
 
@@ -203,10 +203,10 @@ namespace RFIDCalibration
                     if (stepLabel.Text.EndsWith("标签"))
                     {
                         strresult = "";
-                        if (!string.IsNullOrEmpty(UsbPrinterPath))
+                        if (!string.IsNullOrEmpty(UsbPrinterSerial))
                         {
                             CommonClass.saveToDebugFile("1. 使用SN扫描TAG信号。");
-                            nResult = ZMPCL.ZM_GetUHFRfidStateMul(1, UsbPrinterPath, 7, str, 1000);
+                            nResult = ZMPCL.ZM_GetUHFRfidStateMul(1, UsbPrinterSerial, 7, str, 1000);
                             if (nResult == 0)
                             {
                                 strresult = str.ToString();
@@ -278,10 +278,10 @@ namespace RFIDCalibration
                         }
                     }
                     strresult = "";
-                    if (!string.IsNullOrEmpty(UsbPrinterPath))
+                    if (!string.IsNullOrEmpty(UsbPrinterSerial))
                     {
                         CommonClass.saveToDebugFile("1. 使用SN扫描标签上的14443A。");
-                        nResult = ZMPCL.ZM_Get_UHF_RSSI_SN(1, 5, str, 5000, UsbPrinterPath);
+                        nResult = ZMPCL.ZM_Get_UHF_RSSI_SN(1, 5, str, 5000, UsbPrinterSerial);
                         if (nResult == 0)
                         {
                             strresult = str.ToString();
@@ -301,50 +301,50 @@ namespace RFIDCalibration
                     ContentTextBox.Text = ftresult;
                     if (!string.IsNullOrEmpty(ftresult) && ftresult.IndexOf(",") != -1)
                     {
-                        labelFormats = ftresult.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
-                        if (labelFormats[0].IndexOf("频谱") != -1)
+                        rssiReadings = ftresult.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                        if (rssiReadings[0].IndexOf("频谱") != -1)
                         {
-                            string[] gvalue = labelFormats[0].Split(new string[] { "频谱" }, StringSplitOptions.None);
-                            labelFormats[0] = gvalue[1];
+                            string[] gvalue = rssiReadings[0].Split(new string[] { "频谱" }, StringSplitOptions.None);
+                            rssiReadings[0] = gvalue[1];
                         }
                         int namex = 0;
                         int ldHeight = 0;
                         int denY = 0;
-                        stepLength = labelFormats.Length;
+                        measuredLabelLength = rssiReadings.Length;
                         Bitmap imgpic = new Bitmap(logoPictureBox.Width, logoPictureBox.Height);
                         logoPictureBox.Image = DrawReadingsChart(imgpic, ref namex, ref ldHeight, ref denY, 0);
                         if (CommonClass.LabelSoftLanguage.StartsWith("en"))
                         {
-                            if (offsetValue == 0.08f)
+                            if (measuredGapLength == 0.08f)
                             {
-                                authorLabel.Text = "Test distance:" + stepLength.ToString() + "mm";
+                                authorLabel.Text = "Test distance:" + measuredLabelLength.ToString() + "mm";
                             }
                             maxrlabel.Text = "Maximum RSSI:" + namex.ToString();
                             idLabel.Text = "Minimum RSSI:" + ldHeight.ToString() + "mm";
                         }
                         else if (CommonClass.LabelSoftLanguage.StartsWith("de"))
                         {
-                            if (offsetValue == 0.08f)
+                            if (measuredGapLength == 0.08f)
                             {
-                                authorLabel.Text = "Testabstand:" + stepLength.ToString() + "mm";
+                                authorLabel.Text = "Testabstand:" + measuredLabelLength.ToString() + "mm";
                             }
                             maxrlabel.Text = "Maximaler RSSI:" + namex.ToString();
                             idLabel.Text = "Minimaler RSSI:" + ldHeight.ToString() + "mm";
                         }
                         else if (CommonClass.LabelSoftLanguage.StartsWith("ru"))
                         {
-                            if (offsetValue == 0.08f)
+                            if (measuredGapLength == 0.08f)
                             {
-                                authorLabel.Text = "Тестовое расстояние:" + stepLength.ToString() + "mm";
+                                authorLabel.Text = "Тестовое расстояние:" + measuredLabelLength.ToString() + "mm";
                             }
                             maxrlabel.Text = "Макс. RSSI:" + namex.ToString();
                             idLabel.Text = "Мин. RSSI:" + ldHeight.ToString() + "mm";
                         }
                         else
                         {
-                            if (offsetValue == 0.08f)
+                            if (measuredGapLength == 0.08f)
                             {
-                                authorLabel.Text = "测试距离:" + stepLength.ToString() + "mm";
+                                authorLabel.Text = "测试距离:" + measuredLabelLength.ToString() + "mm";
                             }
                             maxrlabel.Text = "最大RSSI:" + namex.ToString();
                             idLabel.Text = "最小RSSI:" + ldHeight.ToString() + "mm";
@@ -416,11 +416,11 @@ namespace RFIDCalibration
                             }
                             return;
                         }
-                        else if (!string.IsNullOrEmpty(UsbPrinterPath)) //SN方式寻卡
+                        else if (!string.IsNullOrEmpty(UsbPrinterSerial)) //SN方式寻卡
                         {
                             StringBuilder builder = new StringBuilder();
                             CommonClass.saveToDebugFile("1. 使用SN获取14443A标签UID。");
-                            nResult = ZMPCL.ZM_Get_DectInlay_SN(1, 8, builder, 2000, UsbPrinterPath);
+                            nResult = ZMPCL.ZM_Get_DectInlay_SN(1, 8, builder, 2000, UsbPrinterSerial);
                             if (builder.Length > 0)
                             {
                                 strresult = builder.ToString();
@@ -558,7 +558,7 @@ namespace RFIDCalibration
 									lanuidtext = strresult;
 								}
                             noteLabel.Text = lanuidtext;
-                            if (string.Compare(responseBuffer, noteLabel.Text) != 0)
+                            if (string.Compare(lastInlayResult, noteLabel.Text) != 0)
                             {
                                     string printContenNet = "~NO.NO,0\r\n";
                                     if (noteLabel.Text.IndexOf("标签未找到") != -1 || noteLabel.Text.IndexOf("无法放置标签") != -1 || noteLabel.Text.IndexOf("错误代码") != -1)
@@ -566,7 +566,7 @@ namespace RFIDCalibration
                                         printContenNet = "~NG.NO,0\r\n";
                                     }
                                     byte[] buff = Encoding.Default.GetBytes(printContenNet);
-                                    if (!string.IsNullOrEmpty(UsbPrinterPath))
+                                    if (!string.IsNullOrEmpty(UsbPrinterSerial))
                                     {
                                         PrinterClass.SendBytestoPrinterNoDriver(usbPrinters[PrimaryPrinterComboBox.SelectedIndex].printerdevpath, buff, false);
                                     }
@@ -574,7 +574,7 @@ namespace RFIDCalibration
                                     {
                                         PrinterClass.SendBytestoPrinterByNet(NetworkPrinterAddress, buff);
                                     }
-                                    responseBuffer = noteLabel.Text;
+                                    lastInlayResult = noteLabel.Text;
                             }
 
                         }

@@ -28,24 +28,24 @@ namespace RFIDCalibration
 		private int Threshold;
 		private string[] calibrationValues;
 
-		private float gapLength;
-		private float stepLength;
-		private float offsetValue;
+		private float firmwareVersion;
+		private float measuredLabelLength;
+		private float measuredGapLength;
 
-		private string[] labelFormats;
+		private string[] rssiReadings;
 		private bool isCalibrating;
 
 		private string[] baselineReadings;
 		private int ConnectionMode;
-		private string UsbPrinterPath;
+		private string UsbPrinterSerial;
 		private int SelectedPrinterIndex;
 		private string NetworkPrinterAddress;
 		private int firstPortTried;
-		private string lastResponse;
+		private string hostAddress;
 		private int controlPort;
-		private string responseBuffer;
+		private string lastInlayResult;
 		private bool isReady;
-		private ManualResetEvent pauseEvent;
+		private ManualResetEvent receiveDone;
 		private List<byte> receivedBytes;
 		private byte[] receiveBuffer;
 
@@ -149,15 +149,15 @@ namespace RFIDCalibration
 			Dpi = 203;
 			calibrationLevel = 12;
 			Threshold = -1;
-			UsbPrinterPath = "";
+			UsbPrinterSerial = "";
 			SelectedPrinterIndex = -1;
 			NetworkPrinterAddress = "";
 			firstPortTried = 9100;
-			lastResponse = "";
+			hostAddress = "";
 			controlPort = 9210;
-			responseBuffer = "";
+			lastInlayResult = "";
 			isReady = true;
-			pauseEvent = new ManualResetEvent(false);
+			receiveDone = new ManualResetEvent(false);
 			receivedBytes = new List<byte>();
 			receiveBuffer = new byte[1024];
             InitializeComponent();

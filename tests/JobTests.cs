@@ -60,7 +60,7 @@ namespace RFIDCalibration.Tests
             Equal("127.0.0.1", Get<string>(form, "NetworkPrinterAddress"), "printer address");
             Check(Get<Label>(form, "stepLabel").Text.Contains("RT-400"), "model not shown: " + Get<Label>(form, "stepLabel").Text);
             Check(Get<Label>(form, "sensorLabel").Text.EndsWith("203dpi"), "DPI not shown: " + Get<Label>(form, "sensorLabel").Text);
-            Equal(2.366f, Get<float>(form, "gapLength"), "firmware version");
+            Equal(2.366f, Get<float>(form, "firmwareVersion"), "firmware version");
             Equal(1, Get<int>(form, "Polarity"), "sensor polarity");
             Equal("5,20,40,3,0,0,20,1", string.Join(",", Get<string[]>(form, "calibrationValues")), "position values");
             Equal(20m, Get<NumericUpDown>(form, "UpDownColumn").Value, "column");
@@ -273,7 +273,7 @@ namespace RFIDCalibration.Tests
             RFIDCalibrationForm form = OpenAndScan(out _);
             PictureBox chart = Get<PictureBox>(form, "logoPictureBox");
             Image before = chart.Image;
-            int rows = Get<string[]>(form, "labelFormats").Length - 1, y = chart.Height / 2;
+            int rows = Get<string[]>(form, "rssiReadings").Length - 1, y = chart.Height / 2;
             CheckWired(form, "OnPreviewMouseMove");
             Call(form, "OnPreviewMouseMove", form, new MouseEventArgs(MouseButtons.None, 0, 5, y, 0));
             Check(chart.Image != before, "chart not redrawn");
@@ -281,7 +281,7 @@ namespace RFIDCalibration.Tests
             Equal(mark.ToString(), Get<TextBox>(form, "QuantityTextBox").Text, "reading under the cursor");
             var bitmap = (Bitmap)chart.Image;
             Equal(Color.Pink.ToArgb(), bitmap.GetPixel(bitmap.Width / 2, (int)((rows - mark + 0.5f) * bitmap.Height / rows)).ToArgb(), "mark at the cursor");
-            Set(form, "gapLength", 2.30f); // firmware 2.30: no mark
+            Set(form, "firmwareVersion", 2.30f); // firmware 2.30: no mark
             before = chart.Image;
             Call(form, "OnPreviewMouseMove", form, new MouseEventArgs(MouseButtons.None, 0, 5, 1, 0));
             Check(chart.Image == before, "chart redrawn for firmware 2.30");

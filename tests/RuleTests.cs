@@ -58,8 +58,8 @@ namespace RFIDCalibration.Tests
                 // 40 RSSI readings: blocks of ≥150 longer than 3 count (6 at 5..10, 20 at 20..39), 2 at 15..16 don't; label 30 mm
                 string[] rssi = Readings(60, 5, 200, 6, 60, 4, 200, 2, 60, 3, 200, 20);
                 rssi[rssi.Length - 1] = "/030-1";
-                Set(form, "labelFormats", rssi);
-                Set(form, "stepLength", 43f);
+                Set(form, "rssiReadings", rssi);
+                Set(form, "measuredLabelLength", 43f);
                 object[] args = { new Bitmap(100, 400), 0, 0, 0, 0 };
                 var chart = (Bitmap)Call(form, "DrawReadingsChart", args);
                 Equal(2, (int)args[1], "blocks counted");
