@@ -34,25 +34,25 @@ namespace RFIDCalibration
                           statusform.ShowMessage("检查：重置RFID读写器状态。");
                           int paperlen = 200;
                           StringBuilder res = new StringBuilder(1000000);
-                          string iotdata = "";
+                          string answer = "";
                           if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterSerial))
                           {
                               if (ZMPCL.ZM_Get_DectAD_SN(1, 5, res, 10000, Auxiliary.OwnerForm.UsbPrinterSerial) == 0)
                               {
-                                  iotdata = res.ToString();
+                                  answer = res.ToString();
                               }
                           }
                           else if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.NetworkPrinterAddress))
                           {
-                              iotdata = Auxiliary.OwnerForm.ExchangeWithPrinter(Auxiliary.OwnerForm.NetworkPrinterAddress, "&", 10000);
+                              answer = Auxiliary.OwnerForm.ExchangeWithPrinter(Auxiliary.OwnerForm.NetworkPrinterAddress, "&", 10000);
                           }
-                          if (!string.IsNullOrEmpty(iotdata))
+                          if (!string.IsNullOrEmpty(answer))
                           {
-                              iotdata = iotdata.Replace("[v1]", "").Replace("[v2]", "").Replace("[v3]", "").Replace("[v4]", "");
-                              Auxiliary.OwnerForm.calibrationData = iotdata;
-                              if (iotdata.IndexOf("resetinit[") != -1)
+                              answer = answer.Replace("[v1]", "").Replace("[v2]", "").Replace("[v3]", "").Replace("[v4]", "");
+                              Auxiliary.OwnerForm.calibrationData = answer;
+                              if (answer.IndexOf("resetinit[") != -1)
                               {
-                                  string[] tmp = iotdata.Split(new string[] { "resetinit[" }, StringSplitOptions.RemoveEmptyEntries);
+                                  string[] tmp = answer.Split(new string[] { "resetinit[" }, StringSplitOptions.RemoveEmptyEntries);
                                   if (tmp.Length > 1)
                                   {
                                       if (tmp[1].IndexOf("params[") != -1)
@@ -91,16 +91,16 @@ namespace RFIDCalibration
 
                               statusform.ShowMessage("尝试人工走纸3个标签的距离...");
                               printerdata = System.Text.Encoding.Default.GetBytes("\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n\r\n");
-                              bool b0 = false;
+                              bool fed = false;
                               if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterSerial))
                               {
-                                  b0 = PrinterClass.SendBytestoPrinterNoDriver(printerdevpath, printerdata, false);
+                                  fed = PrinterClass.SendBytestoPrinterNoDriver(printerdevpath, printerdata, false);
                               }
                               else if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.NetworkPrinterAddress))
                               {
-                                  b0 = PrinterClass.SendBytestoPrinterByNet(Auxiliary.OwnerForm.NetworkPrinterAddress, printerdata);
+                                  fed = PrinterClass.SendBytestoPrinterByNet(Auxiliary.OwnerForm.NetworkPrinterAddress, printerdata);
                               }
-                              if (!b0)
+                              if (!fed)
                               {
                                   Auxiliary.OwnerForm.ShowLanguageMessage();
                                   return;
@@ -142,25 +142,25 @@ namespace RFIDCalibration
                                   return;
 
                               statusform.ShowMessage("读取标签间距离...");
-                              iotdata = "";
+                              answer = "";
                               if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterSerial))
                               {
                                   if (ZMPCL.ZM_Get_DectAD_SN(1, 5, res, 10000, Auxiliary.OwnerForm.UsbPrinterSerial) == 0)
                                   {
-                                      iotdata = res.ToString();
+                                      answer = res.ToString();
                                   }
                               }
                               else if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.NetworkPrinterAddress))
                               {
-                                  iotdata = Auxiliary.OwnerForm.ExchangeWithPrinter(Auxiliary.OwnerForm.NetworkPrinterAddress, "&", 10000);
+                                  answer = Auxiliary.OwnerForm.ExchangeWithPrinter(Auxiliary.OwnerForm.NetworkPrinterAddress, "&", 10000);
                               }
-                              if (!string.IsNullOrEmpty(iotdata))
+                              if (!string.IsNullOrEmpty(answer))
                               {
-                                  iotdata = iotdata.Replace("[v1]", "").Replace("[v2]", "").Replace("[v3]", "").Replace("[v4]", "");
-                                  Auxiliary.OwnerForm.calibrationData = iotdata;
-                                  if (iotdata.IndexOf("resetinit[") != -1)
+                                  answer = answer.Replace("[v1]", "").Replace("[v2]", "").Replace("[v3]", "").Replace("[v4]", "");
+                                  Auxiliary.OwnerForm.calibrationData = answer;
+                                  if (answer.IndexOf("resetinit[") != -1)
                                   {
-                                      string[] tmp = iotdata.Split(new string[] { "resetinit[" }, StringSplitOptions.RemoveEmptyEntries);
+                                      string[] tmp = answer.Split(new string[] { "resetinit[" }, StringSplitOptions.RemoveEmptyEntries);
                                       if (tmp.Length > 1)
                                       {
                                           if (tmp[1].IndexOf("params[") != -1)
@@ -220,25 +220,25 @@ namespace RFIDCalibration
                                   return;
                           }
 
-                          int wrc = 22;
-                          int wwc = 22;
+                          int readPower = 22;
+                          int writePower = 22;
                           int workfrequency = 1;
                           int moveflag = 12;
-                          string strcalsdk = "建议无调整";
-                          string strparams = "建议参数:读" + wrc + "," + "写" + wwc + ",频道" + workfrequency + ",调整" + Auxiliary.workfrequency + ",调整" + moveflag;
+                          string inlayCode = "建议无调整";
+                          string strparams = "建议参数:读" + readPower + "," + "写" + writePower + ",频道" + workfrequency + ",调整" + Auxiliary.workfrequency + ",调整" + moveflag;
                           statusform.ShowMessage(strmessage + "正在解析..." + strparams);
-                          printerdata = System.Text.Encoding.Default.GetBytes("CLS\nREVERSE OFF,0,0,504,700\nCLEAR 1,1\nREM CUT\nINPUT OFF\nSET TEAR ON\nAUTODETECT ON\nGAP 3.0 mm,0.0 mm\nDENSITY 10\nDIRECTION 0,0\nDISPLAY 1\nCODEPAGE 936\nBINMODEN EXIT\nREM READP\nSET RFID " + moveflag.ToString("F0") + "\nSETSN REGETON,30,2\nSETSN DATA,2,\nSETSN ASCIICODETON\nSETSN POINT1,7,4\nSETSN POINT2,6,4\nSETSN TOTAL1,7,7\nSETSN TOTAL2,7,12\nSETSN START,0\nFREQUENCY " + Auxiliary.workfrequency.ToString() + "\nPOWERSETUP " + wrc + ";" + wwc + ";" + workfrequency + "\nPOWERANTENNA 1;2;3\nREM DEBUGON0\nTEST RFID\nREM READU001\nPRINT 1,1000\n\n");
+                          printerdata = System.Text.Encoding.Default.GetBytes("CLS\nREVERSE OFF,0,0,504,700\nCLEAR 1,1\nREM CUT\nINPUT OFF\nSET TEAR ON\nAUTODETECT ON\nGAP 3.0 mm,0.0 mm\nDENSITY 10\nDIRECTION 0,0\nDISPLAY 1\nCODEPAGE 936\nBINMODEN EXIT\nREM READP\nSET RFID " + moveflag.ToString("F0") + "\nSETSN REGETON,30,2\nSETSN DATA,2,\nSETSN ASCIICODETON\nSETSN POINT1,7,4\nSETSN POINT2,6,4\nSETSN TOTAL1,7,7\nSETSN TOTAL2,7,12\nSETSN START,0\nFREQUENCY " + Auxiliary.workfrequency.ToString() + "\nPOWERSETUP " + readPower + ";" + writePower + ";" + workfrequency + "\nPOWERANTENNA 1;2;3\nREM DEBUGON0\nTEST RFID\nREM READU001\nPRINT 1,1000\n\n");
 
-                          bool b = false;
+                          bool sent = false;
                           if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterSerial))
                           {
-                              b = PrinterClass.SendBytestoPrinterNoDriver(printerdevpath, printerdata, false);
+                              sent = PrinterClass.SendBytestoPrinterNoDriver(printerdevpath, printerdata, false);
                           }
                           else if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.NetworkPrinterAddress))
                           {
-                              b = PrinterClass.SendBytestoPrinterByNet(Auxiliary.OwnerForm.NetworkPrinterAddress, printerdata);
+                              sent = PrinterClass.SendBytestoPrinterByNet(Auxiliary.OwnerForm.NetworkPrinterAddress, printerdata);
                           }
-                          if (!b)
+                          if (!sent)
                           {
                               Auxiliary.OwnerForm.ShowLanguageMessage();
                               return;
@@ -258,19 +258,19 @@ namespace RFIDCalibration
                           }
 
                           // 每个卷标验证次数
-                          float xx = 1.0f;
+                          float lengthFactor = 1.0f;
                           if (Auxiliary.OwnerForm.measuredLabelLength > 45 && Auxiliary.OwnerForm.measuredLabelLength < 70)
-                              xx = 0.85f;
+                              lengthFactor = 0.85f;
                           else if (Auxiliary.OwnerForm.measuredLabelLength > 70 && Auxiliary.OwnerForm.measuredLabelLength < 100)
-                              xx = 0.8f;
+                              lengthFactor = 0.8f;
                           else if (Auxiliary.OwnerForm.measuredLabelLength > 100)
-                              xx = 0.75f;
-                          int ii = (int)((Auxiliary.OwnerForm.measuredLabelLength + Auxiliary.OwnerForm.measuredGapLength) * 650 * xx);
-                          while (ii > 0)
+                              lengthFactor = 0.75f;
+                          int waitMs = (int)((Auxiliary.OwnerForm.measuredLabelLength + Auxiliary.OwnerForm.measuredGapLength) * 650 * lengthFactor);
+                          while (waitMs > 0)
                           {
-                              statusform.ShowMessage(strmessage + "正在校准 " + strparams + "  " + (int)(ii / 1000.0f + 0.5f) + "秒");
+                              statusform.ShowMessage(strmessage + "正在校准 " + strparams + "  " + (int)(waitMs / 1000.0f + 0.5f) + "秒");
                               Thread.Sleep(500);
-                              ii -= 500;
+                              waitMs -= 500;
 
                               if (Auxiliary.OwnerForm.cancelcalibration)
                                   return;
@@ -292,7 +292,7 @@ namespace RFIDCalibration
                           if (!Auxiliary.OwnerForm.CheckPrinterReady())
                               return;
 
-                          iotdata = "";
+                          answer = "";
                           if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterSerial))
                           {
                               StringBuilder sb = new StringBuilder();
@@ -300,151 +300,151 @@ namespace RFIDCalibration
                               ZMPCL.ZM_Get_DectInlay_SN(1, 8, sb, 2000, Auxiliary.OwnerForm.UsbPrinterSerial);
                               if (sb.Length > 0)
                               {
-                                  iotdata = sb.ToString();
+                                  answer = sb.ToString();
                               }
                           }
                           else if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.NetworkPrinterAddress))
                           {
                               CommonClass.saveToDebugFile("启动网口检测RFID" + Auxiliary.OwnerForm.NetworkPrinterAddress);
-                              iotdata = Auxiliary.OwnerForm.ExchangeWithPrinter(Auxiliary.OwnerForm.NetworkPrinterAddress, "$", 3000);
-                              CommonClass.saveToDebugFile("检测RFID结果@" + iotdata);
+                              answer = Auxiliary.OwnerForm.ExchangeWithPrinter(Auxiliary.OwnerForm.NetworkPrinterAddress, "$", 3000);
+                              CommonClass.saveToDebugFile("检测RFID结果@" + answer);
                           }
-                          if (!string.IsNullOrEmpty(iotdata))
+                          if (!string.IsNullOrEmpty(answer))
                           {
-                              iotdata = iotdata.Replace("[v1]", "").Replace("[v2]", "").Replace("[v3]", "").Replace("[v4]", "");
-                              if (iotdata.StartsWith("48ec") || iotdata.IndexOf("48ec") != -1)
-                                  strcalsdk = "48ec";
-                              else if (iotdata.StartsWith("4858") || iotdata.IndexOf("4858") != -1)
-                                  strcalsdk = "4858";
-                              else if (iotdata.StartsWith("4f1c") || iotdata.IndexOf("4f1c") != -1)
-                                  strcalsdk = "4f1c";
-                              else if (iotdata.StartsWith("4f1e") || iotdata.IndexOf("4f1e") != -1)
-                                  strcalsdk = "4f1e";
-                              else if (iotdata.StartsWith("48e1") || iotdata.IndexOf("48e1") != -1)
-                                  strcalsdk = "48e1";
-                              else if (iotdata.StartsWith("48e7") || iotdata.IndexOf("48e7") != -1)
-                                  strcalsdk = "48e7";
-                              else if (iotdata.StartsWith("4850") || iotdata.IndexOf("4850") != -1)
-                                  strcalsdk = "4850";
-                              else if (iotdata.StartsWith("48e9") || iotdata.IndexOf("48e9") != -1)
-                                  strcalsdk = "48e9";
-                              else if (iotdata.StartsWith("48d4") || iotdata.IndexOf("48d4") != -1)
-                                  strcalsdk = "48d4";
-                              else if (iotdata.StartsWith("48d3") || iotdata.IndexOf("48d3") != -1)
-                                  strcalsdk = "48d3";
-                              else if (iotdata.StartsWith("48fa") || iotdata.IndexOf("48fa") != -1)
-                                  strcalsdk = "48fa";
-                              else if (iotdata.StartsWith("48f9") || iotdata.IndexOf("48f9") != -1)
-                                  strcalsdk = "48f9";
-                              else if (iotdata.StartsWith("4f15") || iotdata.IndexOf("4f15") != -1)
-                                  strcalsdk = "4f15";
-                              else if (iotdata.StartsWith("480c") || iotdata.IndexOf("480c") != -1)
-                                  strcalsdk = "480c";
-                              else if (iotdata.StartsWith("4f97") || iotdata.IndexOf("4f97") != -1)
-                                  strcalsdk = "4f97";
-                              else if (iotdata.StartsWith("48e0") || iotdata.IndexOf("48e0") != -1)
-                                  strcalsdk = "48e0";
-                              else if (iotdata.StartsWith("4f1d") || iotdata.IndexOf("4f1d") != -1)
-                                  strcalsdk = "4f1d";
-                              else if (iotdata.StartsWith("4f02") || iotdata.IndexOf("4f02") != -1)
-                                  strcalsdk = "4f02";
-                              else if (iotdata.StartsWith("480b") || iotdata.IndexOf("480b") != -1)
-                                  strcalsdk = "480b";
-                              else if (iotdata.StartsWith("48f4") || iotdata.IndexOf("48f4") != -1)
-                                  strcalsdk = "48f4";
-                              else if (iotdata.StartsWith("48f8") || iotdata.IndexOf("48f8") != -1)
-                                  strcalsdk = "48f8";
-                              else if (iotdata.StartsWith("4f24") || iotdata.IndexOf("4f24") != -1)
-                                  strcalsdk = "4f24";
-                              else if (iotdata.StartsWith("4f40") || iotdata.IndexOf("4f40") != -1)
-                                  strcalsdk = "4f40";
-                              else if (iotdata.StartsWith("4f18") || iotdata.IndexOf("4f18") != -1)
-                                  strcalsdk = "4f18";
-                              else if (iotdata.StartsWith("4f21") || iotdata.IndexOf("4f21") != -1)
-                                  strcalsdk = "4f21";
-                              else if (iotdata.StartsWith("48d5") || iotdata.IndexOf("48d5") != -1)
-                                  strcalsdk = "48d5";
-                              else if (iotdata.StartsWith("4f26") || iotdata.IndexOf("4f26") != -1)
-                                  strcalsdk = "48d6";
-                              else if (iotdata.StartsWith("48cf") || iotdata.IndexOf("48cf") != -1)
-                                  strcalsdk = "48d6";
-                              else if (iotdata.StartsWith("48f2") || iotdata.IndexOf("48f2") != -1)
-                                  strcalsdk = "48d6";
-                              else if (iotdata.StartsWith("48d8") || iotdata.IndexOf("48d8") != -1)
-                                  strcalsdk = "48f1";
-                              else if (iotdata.StartsWith("48d9") || iotdata.IndexOf("48d9") != -1)
-                                  strcalsdk = "48f1";
-                              else if (iotdata.StartsWith("4852") || iotdata.IndexOf("4f1a") != -1)
-                                  strcalsdk = "48f1";
-                              else if (iotdata.StartsWith("4f1a") || iotdata.IndexOf("48d9") != -1)
-                                  strcalsdk = "4f04";
-                              else if (iotdata.StartsWith("48e6") || iotdata.IndexOf("48e6") != -1)
-                                  strcalsdk = "48e9";
-                              else if (iotdata.StartsWith("48fd") || iotdata.IndexOf("48fd") != -1)
-                                  strcalsdk = "48e9";
-                              else if (iotdata.StartsWith("4f2d") || iotdata.IndexOf("4f2d") != -1)
-                                  strcalsdk = "48e9";
-                              else if (iotdata.StartsWith("48f3") || iotdata.IndexOf("48f3") != -1)
-                                  strcalsdk = "48d7";
-                              else if (iotdata.StartsWith("4f29") || iotdata.IndexOf("4f29") != -1)
-                                  strcalsdk = "48d7";
-                              else if (iotdata.StartsWith("4f2b") || iotdata.IndexOf("4f2b") != -1)
-                                  strcalsdk = "48d7";
-                              else if (iotdata.StartsWith("4f17") || iotdata.IndexOf("4f17") != -1)
-                                  strcalsdk = "48f9";
-                              else if (iotdata.StartsWith("4f2f") || iotdata.IndexOf("4f2f") != -1)
-                                  strcalsdk = "48f9";
-                              else if (iotdata.StartsWith("48fb") || iotdata.IndexOf("48fb") != -1)
-                                  strcalsdk = "48f9";
-                              else if (iotdata.StartsWith("4f41") || iotdata.IndexOf("4f41") != -1)
-                                  strcalsdk = "4f1e";
-                              else if (iotdata.StartsWith("48ee") || iotdata.IndexOf("48ee") != -1)
-                                  strcalsdk = "4f22";
-                              else if (iotdata.StartsWith("48d2") || iotdata.IndexOf("48d2") != -1)
-                                  strcalsdk = "4f22";
-                              else if (iotdata.StartsWith("48ef") || iotdata.IndexOf("48ef") != -1)
-                                  strcalsdk = "4f24";
-                              else if (iotdata.StartsWith("48da") || iotdata.IndexOf("48da") != -1)
-                                  strcalsdk = "4f24";
-                              else if (iotdata.StartsWith("48ec") || iotdata.IndexOf("48ec") != -1)
-                                  strcalsdk = "48ea";
-                              else if (iotdata.StartsWith("4f05") || iotdata.IndexOf("48f5") != -1)
-                                  strcalsdk = "48f5";
-                              else if (iotdata.StartsWith("48dd") || iotdata.IndexOf("48dd") != -1)
-                                  strcalsdk = "48f5";
-                              else if (iotdata.StartsWith("4f39") || iotdata.IndexOf("4f39") != -1)
-                                  strcalsdk = "48f5";
-                              else if (iotdata.StartsWith("4f1c") || iotdata.IndexOf("4f1c") != -1)
-                                  strcalsdk = "48f5";
-                              else if (iotdata.StartsWith("48e1") || iotdata.IndexOf("48e1") != -1)
-                                  strcalsdk = "48e1";
-                              else if (iotdata.StartsWith("260050005931"))
-                                  strcalsdk = iotdata.Substring(2, 6);
+                              answer = answer.Replace("[v1]", "").Replace("[v2]", "").Replace("[v3]", "").Replace("[v4]", "");
+                              if (answer.StartsWith("48ec") || answer.IndexOf("48ec") != -1)
+                                  inlayCode = "48ec";
+                              else if (answer.StartsWith("4858") || answer.IndexOf("4858") != -1)
+                                  inlayCode = "4858";
+                              else if (answer.StartsWith("4f1c") || answer.IndexOf("4f1c") != -1)
+                                  inlayCode = "4f1c";
+                              else if (answer.StartsWith("4f1e") || answer.IndexOf("4f1e") != -1)
+                                  inlayCode = "4f1e";
+                              else if (answer.StartsWith("48e1") || answer.IndexOf("48e1") != -1)
+                                  inlayCode = "48e1";
+                              else if (answer.StartsWith("48e7") || answer.IndexOf("48e7") != -1)
+                                  inlayCode = "48e7";
+                              else if (answer.StartsWith("4850") || answer.IndexOf("4850") != -1)
+                                  inlayCode = "4850";
+                              else if (answer.StartsWith("48e9") || answer.IndexOf("48e9") != -1)
+                                  inlayCode = "48e9";
+                              else if (answer.StartsWith("48d4") || answer.IndexOf("48d4") != -1)
+                                  inlayCode = "48d4";
+                              else if (answer.StartsWith("48d3") || answer.IndexOf("48d3") != -1)
+                                  inlayCode = "48d3";
+                              else if (answer.StartsWith("48fa") || answer.IndexOf("48fa") != -1)
+                                  inlayCode = "48fa";
+                              else if (answer.StartsWith("48f9") || answer.IndexOf("48f9") != -1)
+                                  inlayCode = "48f9";
+                              else if (answer.StartsWith("4f15") || answer.IndexOf("4f15") != -1)
+                                  inlayCode = "4f15";
+                              else if (answer.StartsWith("480c") || answer.IndexOf("480c") != -1)
+                                  inlayCode = "480c";
+                              else if (answer.StartsWith("4f97") || answer.IndexOf("4f97") != -1)
+                                  inlayCode = "4f97";
+                              else if (answer.StartsWith("48e0") || answer.IndexOf("48e0") != -1)
+                                  inlayCode = "48e0";
+                              else if (answer.StartsWith("4f1d") || answer.IndexOf("4f1d") != -1)
+                                  inlayCode = "4f1d";
+                              else if (answer.StartsWith("4f02") || answer.IndexOf("4f02") != -1)
+                                  inlayCode = "4f02";
+                              else if (answer.StartsWith("480b") || answer.IndexOf("480b") != -1)
+                                  inlayCode = "480b";
+                              else if (answer.StartsWith("48f4") || answer.IndexOf("48f4") != -1)
+                                  inlayCode = "48f4";
+                              else if (answer.StartsWith("48f8") || answer.IndexOf("48f8") != -1)
+                                  inlayCode = "48f8";
+                              else if (answer.StartsWith("4f24") || answer.IndexOf("4f24") != -1)
+                                  inlayCode = "4f24";
+                              else if (answer.StartsWith("4f40") || answer.IndexOf("4f40") != -1)
+                                  inlayCode = "4f40";
+                              else if (answer.StartsWith("4f18") || answer.IndexOf("4f18") != -1)
+                                  inlayCode = "4f18";
+                              else if (answer.StartsWith("4f21") || answer.IndexOf("4f21") != -1)
+                                  inlayCode = "4f21";
+                              else if (answer.StartsWith("48d5") || answer.IndexOf("48d5") != -1)
+                                  inlayCode = "48d5";
+                              else if (answer.StartsWith("4f26") || answer.IndexOf("4f26") != -1)
+                                  inlayCode = "48d6";
+                              else if (answer.StartsWith("48cf") || answer.IndexOf("48cf") != -1)
+                                  inlayCode = "48d6";
+                              else if (answer.StartsWith("48f2") || answer.IndexOf("48f2") != -1)
+                                  inlayCode = "48d6";
+                              else if (answer.StartsWith("48d8") || answer.IndexOf("48d8") != -1)
+                                  inlayCode = "48f1";
+                              else if (answer.StartsWith("48d9") || answer.IndexOf("48d9") != -1)
+                                  inlayCode = "48f1";
+                              else if (answer.StartsWith("4852") || answer.IndexOf("4f1a") != -1)
+                                  inlayCode = "48f1";
+                              else if (answer.StartsWith("4f1a") || answer.IndexOf("48d9") != -1)
+                                  inlayCode = "4f04";
+                              else if (answer.StartsWith("48e6") || answer.IndexOf("48e6") != -1)
+                                  inlayCode = "48e9";
+                              else if (answer.StartsWith("48fd") || answer.IndexOf("48fd") != -1)
+                                  inlayCode = "48e9";
+                              else if (answer.StartsWith("4f2d") || answer.IndexOf("4f2d") != -1)
+                                  inlayCode = "48e9";
+                              else if (answer.StartsWith("48f3") || answer.IndexOf("48f3") != -1)
+                                  inlayCode = "48d7";
+                              else if (answer.StartsWith("4f29") || answer.IndexOf("4f29") != -1)
+                                  inlayCode = "48d7";
+                              else if (answer.StartsWith("4f2b") || answer.IndexOf("4f2b") != -1)
+                                  inlayCode = "48d7";
+                              else if (answer.StartsWith("4f17") || answer.IndexOf("4f17") != -1)
+                                  inlayCode = "48f9";
+                              else if (answer.StartsWith("4f2f") || answer.IndexOf("4f2f") != -1)
+                                  inlayCode = "48f9";
+                              else if (answer.StartsWith("48fb") || answer.IndexOf("48fb") != -1)
+                                  inlayCode = "48f9";
+                              else if (answer.StartsWith("4f41") || answer.IndexOf("4f41") != -1)
+                                  inlayCode = "4f1e";
+                              else if (answer.StartsWith("48ee") || answer.IndexOf("48ee") != -1)
+                                  inlayCode = "4f22";
+                              else if (answer.StartsWith("48d2") || answer.IndexOf("48d2") != -1)
+                                  inlayCode = "4f22";
+                              else if (answer.StartsWith("48ef") || answer.IndexOf("48ef") != -1)
+                                  inlayCode = "4f24";
+                              else if (answer.StartsWith("48da") || answer.IndexOf("48da") != -1)
+                                  inlayCode = "4f24";
+                              else if (answer.StartsWith("48ec") || answer.IndexOf("48ec") != -1)
+                                  inlayCode = "48ea";
+                              else if (answer.StartsWith("4f05") || answer.IndexOf("48f5") != -1)
+                                  inlayCode = "48f5";
+                              else if (answer.StartsWith("48dd") || answer.IndexOf("48dd") != -1)
+                                  inlayCode = "48f5";
+                              else if (answer.StartsWith("4f39") || answer.IndexOf("4f39") != -1)
+                                  inlayCode = "48f5";
+                              else if (answer.StartsWith("4f1c") || answer.IndexOf("4f1c") != -1)
+                                  inlayCode = "48f5";
+                              else if (answer.StartsWith("48e1") || answer.IndexOf("48e1") != -1)
+                                  inlayCode = "48e1";
+                              else if (answer.StartsWith("260050005931"))
+                                  inlayCode = answer.Substring(2, 6);
                               else
-                                  strcalsdk = iotdata;
-                              if (strcalsdk.IndexOf("0199") != -1 || strcalsdk.IndexOf("0984") != -1 || strcalsdk.IndexOf("0300") != -1 || strcalsdk.IndexOf("0421") != -1 || strcalsdk.IndexOf("0437") != -1 || strcalsdk.IndexOf("0428") != -1)
+                                  inlayCode = answer;
+                              if (inlayCode.IndexOf("0199") != -1 || inlayCode.IndexOf("0984") != -1 || inlayCode.IndexOf("0300") != -1 || inlayCode.IndexOf("0421") != -1 || inlayCode.IndexOf("0437") != -1 || inlayCode.IndexOf("0428") != -1)
                               {
-                                  wrc = 16;
-                                  wwc = 16;
+                                  readPower = 16;
+                                  writePower = 16;
                               }
-                              else if (strcalsdk.IndexOf("0406") != -1)
+                              else if (inlayCode.IndexOf("0406") != -1)
                               {
-                                  wrc = 15;
-                                  wwc = 25;
+                                  readPower = 15;
+                                  writePower = 25;
                               }
-                              else if (strcalsdk.IndexOf("021A") != -1)
+                              else if (inlayCode.IndexOf("021A") != -1)
                               {
-                                  wrc = 19;
-                                  wwc = 24;
+                                  readPower = 19;
+                                  writePower = 24;
                               }
                               else
                               {
-                                  wrc = 22;
-                                  wwc = 24;
+                                  readPower = 22;
+                                  writePower = 24;
                               }
                           }
                           workfrequency = 0;
-                          statusform.ShowMessage("编辑码" + strcalsdk);
+                          statusform.ShowMessage("编辑码" + inlayCode);
                           Thread.Sleep(1000);
 
                           // 检查
@@ -466,20 +466,20 @@ namespace RFIDCalibration
                                       return;
                               }
 
-                              strparams = "建议参数:读" + wrc + "," + "写" + wwc + ",频道" + workfrequency + ",调整" + Auxiliary.workfrequency + ",调整" + moveflag;
+                              strparams = "建议参数:读" + readPower + "," + "写" + writePower + ",频道" + workfrequency + ",调整" + Auxiliary.workfrequency + ",调整" + moveflag;
                               statusform.ShowMessage(strmessage + "正在解析..." + strparams);
-                              printerdata = System.Text.Encoding.Default.GetBytes("CLS\nREVERSE OFF,0,0,504,700\nCLEAR 1,1\nREM CUT\nINPUT OFF\nSET TEAR ON\nAUTODETECT ON\nGAP 3.0 mm,0.0 mm\nDENSITY 10\nDIRECTION 0,0\nDISPLAY 1\nCODEPAGE 936\nBINMODEN EXIT\nREM READP\nSET RFID " + moveflag.ToString("F0") + "\nSETSN REGETON,30,2\nSETSN DATA,2,\nSETSN ASCIICODETON\nSETSN POINT1,7,4\nSETSN POINT2,6,4\nSETSN TOTAL1,7,7\nSETSN TOTAL2,7,12\nSETSN START,0\nFREQUENCY " + Auxiliary.workfrequency.ToString() + "\nPOWERSETUP " + wrc + ";" + wwc + ";" + workfrequency + "\nPOWERANTENNA 1;2;3\nREM DEBUGON0\nTEST RFID\nREM READU001\nPRINT 1,1000\n\n");
+                              printerdata = System.Text.Encoding.Default.GetBytes("CLS\nREVERSE OFF,0,0,504,700\nCLEAR 1,1\nREM CUT\nINPUT OFF\nSET TEAR ON\nAUTODETECT ON\nGAP 3.0 mm,0.0 mm\nDENSITY 10\nDIRECTION 0,0\nDISPLAY 1\nCODEPAGE 936\nBINMODEN EXIT\nREM READP\nSET RFID " + moveflag.ToString("F0") + "\nSETSN REGETON,30,2\nSETSN DATA,2,\nSETSN ASCIICODETON\nSETSN POINT1,7,4\nSETSN POINT2,6,4\nSETSN TOTAL1,7,7\nSETSN TOTAL2,7,12\nSETSN START,0\nFREQUENCY " + Auxiliary.workfrequency.ToString() + "\nPOWERSETUP " + readPower + ";" + writePower + ";" + workfrequency + "\nPOWERANTENNA 1;2;3\nREM DEBUGON0\nTEST RFID\nREM READU001\nPRINT 1,1000\n\n");
 
-                              b = false;
+                              sent = false;
                               if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterSerial))
                               {
-                                  b = PrinterClass.SendBytestoPrinterNoDriver(printerdevpath, printerdata, false);
+                                  sent = PrinterClass.SendBytestoPrinterNoDriver(printerdevpath, printerdata, false);
                               }
                               else if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.NetworkPrinterAddress))
                               {
-                                  b = PrinterClass.SendBytestoPrinterByNet(Auxiliary.OwnerForm.NetworkPrinterAddress, printerdata);
+                                  sent = PrinterClass.SendBytestoPrinterByNet(Auxiliary.OwnerForm.NetworkPrinterAddress, printerdata);
                               }
-                              if (!b)
+                              if (!sent)
                               {
                                   Auxiliary.OwnerForm.ShowLanguageMessage();
                                   return;
@@ -499,16 +499,16 @@ namespace RFIDCalibration
                               }
 
                               // 每个卷标验证次数
-                              ii = 3000 + (int)((Auxiliary.OwnerForm.measuredLabelLength + Auxiliary.OwnerForm.measuredGapLength) * 500 * xx);
+                              waitMs = 3000 + (int)((Auxiliary.OwnerForm.measuredLabelLength + Auxiliary.OwnerForm.measuredGapLength) * 500 * lengthFactor);
                               if (workfrequency == 1)
                               {
-                                  ii = 3000 + (int)((Auxiliary.OwnerForm.measuredLabelLength + Auxiliary.OwnerForm.measuredGapLength) * 650 * xx);
+                                  waitMs = 3000 + (int)((Auxiliary.OwnerForm.measuredLabelLength + Auxiliary.OwnerForm.measuredGapLength) * 650 * lengthFactor);
                               }
-                              while (ii > 0)
+                              while (waitMs > 0)
                               {
-                                  statusform.ShowMessage(strmessage + "正在校准 编辑码" + strcalsdk + ",调整" + strparams + "  " + (int)(ii / 1000.0f + 0.5f) + "秒");
+                                  statusform.ShowMessage(strmessage + "正在校准 编辑码" + inlayCode + ",调整" + strparams + "  " + (int)(waitMs / 1000.0f + 0.5f) + "秒");
                                   Thread.Sleep(500);
-                                  ii -= 500;
+                                  waitMs -= 500;
 
                                   if (Auxiliary.OwnerForm.cancelcalibration)
                                       return;
@@ -530,25 +530,25 @@ namespace RFIDCalibration
                               if (!Auxiliary.OwnerForm.CheckPrinterReady())
                                   return;
 
-                              int suc = 0;
-                              iotdata = "";
+                              int successCount = 0;
+                              answer = "";
 
                               if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterSerial))
                               {
                                   if (ZMPCL.ZM_Get_UHF_RSSI_SN(1, 5, res, 5000, Auxiliary.OwnerForm.UsbPrinterSerial) == 0)
                                   {
-                                      iotdata = res.ToString();
+                                      answer = res.ToString();
                                   }
                               }
                               else if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.NetworkPrinterAddress))
                               {
-                                  iotdata = Auxiliary.OwnerForm.ExchangeWithPrinter(Auxiliary.OwnerForm.NetworkPrinterAddress, "|", 10000);
+                                  answer = Auxiliary.OwnerForm.ExchangeWithPrinter(Auxiliary.OwnerForm.NetworkPrinterAddress, "|", 10000);
                               }
-                              if (string.IsNullOrEmpty(iotdata)) // 没有读到RSSI数据结果
+                              if (string.IsNullOrEmpty(answer)) // 没有读到RSSI数据结果
                               {
                                   break;
                               }
-                              string rssires = iotdata.Replace("[v1]", "").Replace("[v2]", "").Replace("[v3]", "").Replace("[v4]", "");
+                              string rssires = answer.Replace("[v1]", "").Replace("[v2]", "").Replace("[v3]", "").Replace("[v4]", "");
                               if (!string.IsNullOrEmpty(rssires) && rssires.IndexOf(";;") != -1)
                               {
                                   statusform.ShowCalibraRSSI(rssires);
@@ -565,59 +565,59 @@ namespace RFIDCalibration
                                   dt.Columns.Add("endpos");
                                   dt.Columns.Add("readpower");
                                   dt.Columns.Add("writepower");
-                                  int all = (int)(Auxiliary.OwnerForm.rssiReadings.Length - 1);
+                                  int all = Auxiliary.OwnerForm.rssiReadings.Length - 1;
                                   for (j = 0; j < all; j++)
                                   {
                                       // 依次累计连续成功的
-                                      int v;
-                                      v = int.Parse(Auxiliary.OwnerForm.rssiReadings[j]);
-                                      if (v < 0)
-                                          v = 0;
-                                      if (v > 255)
-                                          v = 0;
-                                      if (v < 150)
+                                      int reading;
+                                      reading = int.Parse(Auxiliary.OwnerForm.rssiReadings[j]);
+                                      if (reading < 0)
+                                          reading = 0;
+                                      if (reading > 255)
+                                          reading = 0;
+                                      if (reading < 150)
                                       {
                                           if (continuecount > 0 && continuecount > 3)
                                           {
                                               int start = j - continuecount;
                                               // 截取成功的距离
-                                              dt.Rows.Add(new object[] { start, continuecount, wrc, wwc });
+                                              dt.Rows.Add(new object[] { start, continuecount, readPower, writePower });
                                           }
                                           continuecount = 0;
                                       }
                                       else
                                       {
-                                          ++suc;
+                                          ++successCount;
                                           ++continuecount;
                                           if (maxsucceedcount < continuecount)
                                               maxsucceedcount = continuecount;
                                       }
-                                      if (j == all - 1 && v > 0)
+                                      if (j == all - 1 && reading > 0)
                                       {
                                           if (continuecount > 3)
                                           {
                                               int start = j + 1 - continuecount;
                                               // 截取成功的距离
-                                              dt.Rows.Add(new object[] { start, continuecount, wrc, wwc });
+                                              dt.Rows.Add(new object[] { start, continuecount, readPower, writePower });
                                           }
                                       }
                                   }
-                                  int minsuc = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.7f);
+                                  int minSuccessCount = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.7f);
                                   if (Auxiliary.OwnerForm.measuredLabelLength < 30)
                                   {
-                                      minsuc = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.6f);
+                                      minSuccessCount = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.6f);
                                   }
                                   else if (Auxiliary.OwnerForm.measuredLabelLength > 100)
                                   {
-                                      minsuc = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.4f);
+                                      minSuccessCount = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.4f);
                                   }
 
                                   if (dt.Rows.Count == 0)
                                   {
                                       if (workfrequency == 1)
                                       {
-                                          wrc += Auxiliary.readpowerstep;
-                                          wwc += Auxiliary.writepowerstep;
+                                          readPower += Auxiliary.readpowerstep;
+                                          writePower += Auxiliary.writepowerstep;
                                           continue;
                                       }
                                       else if (Auxiliary.workfrequency == 9)
@@ -638,11 +638,11 @@ namespace RFIDCalibration
                                       int len1 = Convert.ToInt32(dt.Rows[1]["endpos"]);
                                       if (start1 + len1 >= all - 1)
                                       {
-                                          suc = Convert.ToInt32(dt.Rows[0]["endpos"]);
-                                          minsuc = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.5f);
+                                          successCount = Convert.ToInt32(dt.Rows[0]["endpos"]);
+                                          minSuccessCount = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.5f);
                                           if (Auxiliary.OwnerForm.measuredLabelLength < 30)
                                           {
-                                              minsuc = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.4f);
+                                              minSuccessCount = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.4f);
                                           }
                                       }
                                   }
@@ -654,15 +654,15 @@ namespace RFIDCalibration
                                       int len1 = Convert.ToInt32(dt.Rows[dt.Rows.Count - 1]["endpos"]);
                                       if (start1 + len1 >= all - 1)
                                       {
-                                          suc -= len1;
-                                          minsuc = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.7f);
+                                          successCount -= len1;
+                                          minSuccessCount = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.7f);
                                           if (Auxiliary.OwnerForm.measuredLabelLength < 30)
                                           {
-                                              minsuc = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.6f);
+                                              minSuccessCount = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.6f);
                                           }
                                           else if (Auxiliary.OwnerForm.measuredLabelLength > 100)
                                           {
-                                              minsuc = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.4f);
+                                              minSuccessCount = (int)(Auxiliary.OwnerForm.measuredLabelLength * 0.4f);
                                           }
                                       }
                                   }
@@ -681,50 +681,50 @@ namespace RFIDCalibration
                                   if (mid == 0)
                                       mid = readwriteposition;
 
-                                  float percent = (float)(100 * suc) / Auxiliary.OwnerForm.measuredLabelLength;
-                                  statusform.ShowMessage(strmessage + "正在解析 编辑码" + strcalsdk + "  比率" + percent.ToString("F1") + "% 截取段次" + dt.Rows.Count + " 最长值" + maxsucceedcount + "秒");
-                                  statusform.ShowRFIDResultMessage("识读结果:编辑码" + strcalsdk + "  比率" + percent.ToString("F1") + "% 截取段次" + dt.Rows.Count + " 最长值" + maxsucceedcount + "\r\n当时读写头位置:" + readwriteposition + "   爆卷码定位识别位置:" + mid + "秒数\r\n\r\n");
+                                  float percent = 100 * successCount / Auxiliary.OwnerForm.measuredLabelLength;
+                                  statusform.ShowMessage(strmessage + "正在解析 编辑码" + inlayCode + "  比率" + percent.ToString("F1") + "% 截取段次" + dt.Rows.Count + " 最长值" + maxsucceedcount + "秒");
+                                  statusform.ShowRFIDResultMessage("识读结果:编辑码" + inlayCode + "  比率" + percent.ToString("F1") + "% 截取段次" + dt.Rows.Count + " 最长值" + maxsucceedcount + "\r\n当时读写头位置:" + readwriteposition + "   爆卷码定位识别位置:" + mid + "秒数\r\n\r\n");
                                   Thread.Sleep(2000);
                                   if (workfrequency == 0 && percent < 10)
                                   {
-                                      ++wrc;
-                                      ++wwc;
+                                      ++readPower;
+                                      ++writePower;
                                       continue;
                                   }
                                   if (percent > 100)
                                   {
                                       Auxiliary.readpowerstep = 3;
                                       Auxiliary.writepowerstep = 3;
-                                      wrc -= Auxiliary.readpowerstep;
-                                      wwc -= Auxiliary.writepowerstep;
-                                      if (wrc > 3)
+                                      readPower -= Auxiliary.readpowerstep;
+                                      writePower -= Auxiliary.writepowerstep;
+                                      if (readPower > 3)
                                           continue;
-                                      wrc += Auxiliary.readpowerstep;
-                                      wwc += Auxiliary.writepowerstep;
+                                      readPower += Auxiliary.readpowerstep;
+                                      writePower += Auxiliary.writepowerstep;
                                   }
-                                  else if (suc > minsuc)
+                                  else if (successCount > minSuccessCount)
                                   {
-                                      if (wrc > 15)
+                                      if (readPower > 15)
                                       {
                                           Auxiliary.readpowerstep = 2;
                                           Auxiliary.writepowerstep = 2;
-                                          wrc -= Auxiliary.readpowerstep;
-                                          wwc -= Auxiliary.writepowerstep;
-                                          if (wrc > 3)
+                                          readPower -= Auxiliary.readpowerstep;
+                                          writePower -= Auxiliary.writepowerstep;
+                                          if (readPower > 3)
                                               continue;
-                                          wrc += Auxiliary.readpowerstep;
-                                          wwc += Auxiliary.writepowerstep;
+                                          readPower += Auxiliary.readpowerstep;
+                                          writePower += Auxiliary.writepowerstep;
                                       }
-                                      else if (wrc > 3)
+                                      else if (readPower > 3)
                                       {
                                           Auxiliary.readpowerstep = 1;
                                           Auxiliary.writepowerstep = 1;
-                                          wrc -= Auxiliary.readpowerstep;
-                                          wwc -= Auxiliary.writepowerstep;
-                                          if (wrc > 3)
+                                          readPower -= Auxiliary.readpowerstep;
+                                          writePower -= Auxiliary.writepowerstep;
+                                          if (readPower > 3)
                                               continue;
-                                          wrc += Auxiliary.readpowerstep;
-                                          wwc += Auxiliary.writepowerstep;
+                                          readPower += Auxiliary.readpowerstep;
+                                          writePower += Auxiliary.writepowerstep;
                                       }
                                   }
 
@@ -732,20 +732,20 @@ namespace RFIDCalibration
                                   if (tmp1.IndexOf(";;;paperlen:") != -1)
                                   {
                                       tmp1 = tmp1.Split(new string[] { ";;;paperlen:" }, StringSplitOptions.None)[0].Replace(";;;", "");
-                                      int crtmid = mid;
-                                      if (workfrequency == 1 && Auxiliary.OwnerForm.calibrationIndex != 0 && Math.Abs(Auxiliary.OwnerForm.calibrationIndex - crtmid) > 10)
+                                      int currentMid = mid;
+                                      if (workfrequency == 1 && Auxiliary.OwnerForm.calibrationIndex != 0 && Math.Abs(Auxiliary.OwnerForm.calibrationIndex - currentMid) > 10)
                                       {
-                                          wrc -= Auxiliary.readpowerstep;
-                                          wwc -= Auxiliary.writepowerstep;
-                                          if (wrc > 3)
+                                          readPower -= Auxiliary.readpowerstep;
+                                          writePower -= Auxiliary.writepowerstep;
+                                          if (readPower > 3)
                                               continue;
                                       }
                                       else
                                       {
-                                          Auxiliary.OwnerForm.calibrationIndex = crtmid;
+                                          Auxiliary.OwnerForm.calibrationIndex = currentMid;
                                       }
 
-                                      if (Auxiliary.OwnerForm.measuredLabelLength < 40 && crtmid > Auxiliary.OwnerForm.measuredLabelLength / 2)
+                                      if (Auxiliary.OwnerForm.measuredLabelLength < 40 && currentMid > Auxiliary.OwnerForm.measuredLabelLength / 2)
                                       {
                                           if (i <= 3)
                                           {
@@ -764,16 +764,16 @@ namespace RFIDCalibration
                                               // 找到目标了
                                               if (start1 + len1 >= moveflag + 3 && start1 <= moveflag - 3)
                                               {
-                                                  string cc = "#192RG30,0,425,80,80,3,\"识读起点" + moveflag.ToString("F0") + "\"\r\n\r\n";
-                                                  printerdata = System.Text.Encoding.Default.GetBytes(cc);
+                                                  string command = "#192RG30,0,425,80,80,3,\"识读起点" + moveflag.ToString("F0") + "\"\r\n\r\n";
+                                                  printerdata = System.Text.Encoding.Default.GetBytes(command);
                                                   if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.UsbPrinterSerial))
                                                   {
-                                                      b = PrinterClass.SendBytestoPrinterNoDriver(printerdevpath, printerdata, false);
+                                                      sent = PrinterClass.SendBytestoPrinterNoDriver(printerdevpath, printerdata, false);
                                                   }
                                                   else if (!string.IsNullOrEmpty(Auxiliary.OwnerForm.NetworkPrinterAddress))
                                                   {
                                                       ZMNetClass net = new ZMNetClass();
-                                                      b = net.SendBytestoPrinterByNet(Auxiliary.OwnerForm.NetworkPrinterAddress, printerdata, 5000);
+                                                      sent = net.SendBytestoPrinterByNet(Auxiliary.OwnerForm.NetworkPrinterAddress, printerdata, 5000);
                                                   }
 
                                                   Thread.Sleep(500);

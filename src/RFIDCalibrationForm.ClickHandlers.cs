@@ -312,8 +312,7 @@ namespace RFIDCalibration
                         using (FileStream filestream = new FileStream(filepath, FileMode.Open))
                         {
                             filebytes = new byte[filestream.Length];
-                            int filelength = (int)filestream.Length;
-                            filestream.Read(filebytes, 0, filelength);
+                            filestream.Read(filebytes, 0, filebytes.Length);
                         }
 
                         if (filebytes != null && filebytes.Length != 0)
@@ -406,22 +405,22 @@ namespace RFIDCalibration
             {
                 if (calibrationValues != null && calibrationValues.Length > 6)
                 {
-                    int customhahha = int.Parse(calibrationValues[5]);
-                    int customhohoho = int.Parse(calibrationValues[6]);
+                    int row = int.Parse(calibrationValues[5]);
+                    int column = int.Parse(calibrationValues[6]);
 
-                    this.UpDownRow.Value = customhahha;
-                    this.UpDownColumn.Value = customhohoho;
+                    this.UpDownRow.Value = row;
+                    this.UpDownColumn.Value = column;
                 }
             }
             else
             {
                 if (calibrationValues != null && calibrationValues.Length > 4)
                 {
-                    int customhahha = int.Parse(calibrationValues[4]);
-                    int customhohoho = int.Parse(calibrationValues[1]);
+                    int row = int.Parse(calibrationValues[4]);
+                    int column = int.Parse(calibrationValues[1]);
 
-                    this.UpDownRow.Value = customhahha;
-                    this.UpDownColumn.Value = customhohoho;
+                    this.UpDownRow.Value = row;
+                    this.UpDownColumn.Value = column;
                 }
             }
         }
@@ -480,8 +479,8 @@ namespace RFIDCalibration
                         if (filepath.Length != 0)
                         {
                             FileStream filestream = new FileStream(filepath, FileMode.Create, FileAccess.Write);
-                            byte[] bbb = Encoding.Default.GetBytes(testResult);
-                            filestream.Write(bbb, 0, bbb.Length);
+                            byte[] data = Encoding.Default.GetBytes(testResult);
+                            filestream.Write(data, 0, data.Length);
                             filestream.Dispose();
                         }
                     }
@@ -536,14 +535,14 @@ namespace RFIDCalibration
                 return;
             }
 
-            int txt = this.rssiReadings.Length - 1;
-            int bitdata = 0;
-            int inittop = 0;
-            int initbottom = 0;
+            int rowCount = this.rssiReadings.Length - 1;
+            int errorNumber = 0;
+            int maxErrorNumber = 0;
+            int currentErrorNumber = 0;
 
-            int currenttop = txt - (int)(1.0f * txt * e.Y / logoPictureBox.Height);
+            int cursorRow = rowCount - (int)(1.0f * rowCount * e.Y / logoPictureBox.Height);
             Bitmap bmp = new Bitmap(logoPictureBox.Width, logoPictureBox.Height);
-            logoPictureBox.Image = (Image)DrawReadingsChart(bmp, ref bitdata, ref inittop, ref initbottom, currenttop);
+            logoPictureBox.Image = DrawReadingsChart(bmp, ref errorNumber, ref maxErrorNumber, ref currentErrorNumber, cursorRow);
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace RFIDCalibration
             {
                 this.PrimaryPrinterComboBox.SelectedIndexChanged -= new System.EventHandler(this.OnPrimaryPrinterIndexChanged);
                 this.NetworkPrinterCombo.SelectedIndexChanged -= new System.EventHandler(this.OnPrinterIndexChanged);
-                string str = "";
+                string message = "";
                 this.driverPrinters.Clear();
                 this.usbPrinters = CommonClass.GetUSBPrinters();
                 if (this.usbPrinters.Count == 0)
@@ -39,21 +39,21 @@ namespace RFIDCalibration
                     {
                         if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(482)))
                         {
-                            str = StringTable.Get(13646);
+                            message = StringTable.Get(13646);
                         }
                         else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5950)))
                         {
-                            str = StringTable.Get(13694);
+                            message = StringTable.Get(13694);
                         }
                         else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5990)))
                         {
-                            str = StringTable.Get(13742);
+                            message = StringTable.Get(13742);
                         }
                         else
                         {
-                            str = StringTable.Get(13810);
+                            message = StringTable.Get(13810);
                         }
-                        System.Windows.Forms.MessageBox.Show(str, StringTable.Get(13970), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                        System.Windows.Forms.MessageBox.Show(message, StringTable.Get(13970), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                         return false;
                     }
                     CommonClass.saveToDebugFile(StringTable.Get(14006) + this.selectedPrinter.printerport);
@@ -165,60 +165,60 @@ namespace RFIDCalibration
                         this.isReady = false;
                         if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(482)))
                         {
-                            str = StringTable.Get(14284);
+                            message = StringTable.Get(14284);
                         }
                         else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5950)))
                         {
-                            str = StringTable.Get(14332);
+                            message = StringTable.Get(14332);
                         }
                         else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5990)))
                         {
-                            str = StringTable.Get(14380);
+                            message = StringTable.Get(14380);
                         }
                         else
                         {
-                            str = StringTable.Get(14426);
+                            message = StringTable.Get(14426);
                         }
-                        System.Windows.Forms.MessageBox.Show(str, StringTable.Get(14514), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                        System.Windows.Forms.MessageBox.Show(message, StringTable.Get(14514), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                         return false;
                     }
                     if (split[1].StartsWith(StringTable.Get(14544)))
                     {
-                        string str22 = "";
+                        string modeAnswer = "";
                         if (!string.IsNullOrEmpty(this.UsbPrinterSerial))
                         {
                             CommonClass.saveToDebugFile(StringTable.Get(14554));
                             res = ZMPCL.ZM_GetUHFRfidStateMul(1, this.UsbPrinterSerial, 11, sb, 1000);
                             if (res == 0)
                             {
-                                str22 = sb.ToString();
+                                modeAnswer = sb.ToString();
                             }
                         }
                         else if (!string.IsNullOrEmpty(this.NetworkPrinterAddress))
                         {
                             CommonClass.saveToDebugFile(StringTable.Get(14616) + this.NetworkPrinterAddress);
-                            str22 = this.ExchangeWithPrinter(this.NetworkPrinterAddress, StringTable.Get(14678), 3000);
-                            CommonClass.saveToDebugFile(StringTable.Get(14698) + str22);
+                            modeAnswer = this.ExchangeWithPrinter(this.NetworkPrinterAddress, StringTable.Get(14678), 3000);
+                            CommonClass.saveToDebugFile(StringTable.Get(14698) + modeAnswer);
                         }
-                        if (!string.IsNullOrEmpty(str22))
+                        if (!string.IsNullOrEmpty(modeAnswer))
                         {
-                            str22 = str22.Replace(StringTable.Get(14258), "").Replace(StringTable.Get(14264), "").Replace(StringTable.Get(14270), "").Replace(StringTable.Get(14278), "");
-                            string[] str223 = str22.Split(new string[] { StringTable.Get(1440) }, StringSplitOptions.RemoveEmptyEntries);
-                            if (str223.Length != 0)
+                            modeAnswer = modeAnswer.Replace(StringTable.Get(14258), "").Replace(StringTable.Get(14264), "").Replace(StringTable.Get(14270), "").Replace(StringTable.Get(14278), "");
+                            string[] modeFields = modeAnswer.Split(new string[] { StringTable.Get(1440) }, StringSplitOptions.RemoveEmptyEntries);
+                            if (modeFields.Length != 0)
                             {
                                 this.mediaTypeLabel.Visible = true;
                                 this.ModeCombo.Visible = true;
-                                if (str223[0].Equals(StringTable.Get(14774)))
+                                if (modeFields[0].Equals(StringTable.Get(14774)))
                                 {
                                     this.ModeCombo.SelectedIndex = 0;
                                 }
                                 else
                                 {
                                     this.ModeCombo.SelectedIndex = 1;
-                                    if (str223.Length >= 5)
+                                    if (modeFields.Length >= 5)
                                     {
                                         this.OptionCheckBox.Visible = true;
-                                        if (str223[4].Equals(StringTable.Get(14780)))
+                                        if (modeFields[4].Equals(StringTable.Get(14780)))
                                         {
                                             this.OptionCheckBox.Checked = false;
                                         }
@@ -311,21 +311,21 @@ namespace RFIDCalibration
                 {
                     if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(482)))
                     {
-                        str = StringTable.Get(15010);
+                        message = StringTable.Get(15010);
                     }
                     else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5950)))
                     {
-                        str = StringTable.Get(15072);
+                        message = StringTable.Get(15072);
                     }
                     else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5990)))
                     {
-                        str = StringTable.Get(15136);
+                        message = StringTable.Get(15136);
                     }
                     else
                     {
-                        str = StringTable.Get(15254);
+                        message = StringTable.Get(15254);
                     }
-                    System.Windows.Forms.MessageBox.Show(str + res.ToString(), StringTable.Get(6522), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                    System.Windows.Forms.MessageBox.Show(message + res.ToString(), StringTable.Get(6522), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     return false;
                 }
                 if (!string.IsNullOrEmpty(this.UsbPrinterSerial))
@@ -346,56 +346,56 @@ namespace RFIDCalibration
                 if (!string.IsNullOrEmpty(outputPayload) && outputPayload.IndexOf(StringTable.Get(1440)) != -1)
                 {
                     outputPayload = outputPayload.Replace(StringTable.Get(14258), "").Replace(StringTable.Get(14264), "").Replace(StringTable.Get(14270), "").Replace(StringTable.Get(14278), "");
-                    string[] str95 = outputPayload.Split(new string[] { StringTable.Get(1440) }, StringSplitOptions.RemoveEmptyEntries);
-                    this.Polarity = int.Parse(str95[1]);
+                    string[] sensorFields = outputPayload.Split(new string[] { StringTable.Get(1440) }, StringSplitOptions.RemoveEmptyEntries);
+                    this.Polarity = int.Parse(sensorFields[1]);
                     if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(482)))
                     {
-                        this.resultLabel.Text = (str95[0] == StringTable.Get(14774)) ? StringTable.Get(15704) : StringTable.Get(15686);
-                        this.ipLabel.Text = (str95[0] == StringTable.Get(14774)) ? StringTable.Get(15704) : StringTable.Get(15686);
-                        this.gapLabel.Text = (str95[1] == StringTable.Get(14774)) ? StringTable.Get(15746) : StringTable.Get(15724);
-                        this.widthLabel.Text = (str95[1] == StringTable.Get(14774)) ? StringTable.Get(15746) : StringTable.Get(15724);
+                        this.resultLabel.Text = (sensorFields[0] == StringTable.Get(14774)) ? StringTable.Get(15704) : StringTable.Get(15686);
+                        this.ipLabel.Text = (sensorFields[0] == StringTable.Get(14774)) ? StringTable.Get(15704) : StringTable.Get(15686);
+                        this.gapLabel.Text = (sensorFields[1] == StringTable.Get(14774)) ? StringTable.Get(15746) : StringTable.Get(15724);
+                        this.widthLabel.Text = (sensorFields[1] == StringTable.Get(14774)) ? StringTable.Get(15746) : StringTable.Get(15724);
                     }
                     else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5950)))
                     {
-                        this.resultLabel.Text = (str95[0] == StringTable.Get(14774)) ? StringTable.Get(15786) : StringTable.Get(15768);
-                        this.ipLabel.Text = (str95[0] == StringTable.Get(14774)) ? StringTable.Get(15786) : StringTable.Get(15768);
-                        this.gapLabel.Text = (str95[1] == StringTable.Get(14774)) ? StringTable.Get(15828) : StringTable.Get(15806);
-                        this.widthLabel.Text = (str95[1] == StringTable.Get(14774)) ? StringTable.Get(15828) : StringTable.Get(15806);
+                        this.resultLabel.Text = (sensorFields[0] == StringTable.Get(14774)) ? StringTable.Get(15786) : StringTable.Get(15768);
+                        this.ipLabel.Text = (sensorFields[0] == StringTable.Get(14774)) ? StringTable.Get(15786) : StringTable.Get(15768);
+                        this.gapLabel.Text = (sensorFields[1] == StringTable.Get(14774)) ? StringTable.Get(15828) : StringTable.Get(15806);
+                        this.widthLabel.Text = (sensorFields[1] == StringTable.Get(14774)) ? StringTable.Get(15828) : StringTable.Get(15806);
                     }
                     else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5990)))
                     {
-                        this.resultLabel.Text = (str95[0] == StringTable.Get(14774)) ? StringTable.Get(15874) : StringTable.Get(15850);
-                        this.ipLabel.Text = (str95[0] == StringTable.Get(14774)) ? StringTable.Get(15874) : StringTable.Get(15850);
-                        this.gapLabel.Text = (str95[1] == StringTable.Get(14774)) ? StringTable.Get(15922) : StringTable.Get(15896);
-                        this.widthLabel.Text = (str95[1] == StringTable.Get(14774)) ? StringTable.Get(15922) : StringTable.Get(15896);
+                        this.resultLabel.Text = (sensorFields[0] == StringTable.Get(14774)) ? StringTable.Get(15874) : StringTable.Get(15850);
+                        this.ipLabel.Text = (sensorFields[0] == StringTable.Get(14774)) ? StringTable.Get(15874) : StringTable.Get(15850);
+                        this.gapLabel.Text = (sensorFields[1] == StringTable.Get(14774)) ? StringTable.Get(15922) : StringTable.Get(15896);
+                        this.widthLabel.Text = (sensorFields[1] == StringTable.Get(14774)) ? StringTable.Get(15922) : StringTable.Get(15896);
                     }
                     else
                     {
-                        this.resultLabel.Text = (str95[0] == StringTable.Get(14774)) ? StringTable.Get(16010) : StringTable.Get(15954);
-                        this.ipLabel.Text = (str95[0] == StringTable.Get(14774)) ? StringTable.Get(16010) : StringTable.Get(15954);
-                        this.gapLabel.Text = (str95[1] == StringTable.Get(14774)) ? StringTable.Get(16126) : StringTable.Get(16070);
-                        this.widthLabel.Text = (str95[1] == StringTable.Get(14774)) ? StringTable.Get(16126) : StringTable.Get(16070);
+                        this.resultLabel.Text = (sensorFields[0] == StringTable.Get(14774)) ? StringTable.Get(16010) : StringTable.Get(15954);
+                        this.ipLabel.Text = (sensorFields[0] == StringTable.Get(14774)) ? StringTable.Get(16010) : StringTable.Get(15954);
+                        this.gapLabel.Text = (sensorFields[1] == StringTable.Get(14774)) ? StringTable.Get(16126) : StringTable.Get(16070);
+                        this.widthLabel.Text = (sensorFields[1] == StringTable.Get(14774)) ? StringTable.Get(16126) : StringTable.Get(16070);
                     }
                 }
                 else
                 {
                     if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(482)))
                     {
-                        str = StringTable.Get(16178);
+                        message = StringTable.Get(16178);
                     }
                     else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5950)))
                     {
-                        str = StringTable.Get(16216);
+                        message = StringTable.Get(16216);
                     }
                     else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5990)))
                     {
-                        str = StringTable.Get(16254);
+                        message = StringTable.Get(16254);
                     }
                     else
                     {
-                        str = StringTable.Get(16308);
+                        message = StringTable.Get(16308);
                     }
-                    System.Windows.Forms.MessageBox.Show(str + res.ToString(), StringTable.Get(6522), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                    System.Windows.Forms.MessageBox.Show(message + res.ToString(), StringTable.Get(6522), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     return false;
                 }
                 if (!string.IsNullOrEmpty(this.UsbPrinterSerial))
@@ -410,21 +410,21 @@ namespace RFIDCalibration
                             this.isReady = false;
                             if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(482)))
                             {
-                                str = StringTable.Get(16478);
+                                message = StringTable.Get(16478);
                             }
                             else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5950)))
                             {
-                                str = StringTable.Get(16568);
+                                message = StringTable.Get(16568);
                             }
                             else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5990)))
                             {
-                                str = StringTable.Get(16658);
+                                message = StringTable.Get(16658);
                             }
                             else
                             {
-                                str = StringTable.Get(16784);
+                                message = StringTable.Get(16784);
                             }
-                            System.Windows.Forms.MessageBox.Show(str, StringTable.Get(17086), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                            System.Windows.Forms.MessageBox.Show(message, StringTable.Get(17086), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                         }
                     }
                 }
@@ -437,16 +437,16 @@ namespace RFIDCalibration
                 if (!string.IsNullOrEmpty(outputPayload) && outputPayload.IndexOf(StringTable.Get(1440)) != -1)
                 {
                     outputPayload = outputPayload.Replace(StringTable.Get(14258), "").Replace(StringTable.Get(14264), "").Replace(StringTable.Get(14270), "").Replace(StringTable.Get(14278), "");
-                    string[] str333 = outputPayload.Split(new string[] { StringTable.Get(1440) }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] positionFields = outputPayload.Split(new string[] { StringTable.Get(1440) }, StringSplitOptions.RemoveEmptyEntries);
                     this.calibrationValues = outputPayload.Split(new string[] { StringTable.Get(1440) }, StringSplitOptions.RemoveEmptyEntries);
                     if (this.stepLabel.Text.EndsWith(StringTable.Get(14836)))
                     {
-                        int tmpInt = int.Parse(str333[1]);
-                        if (tmpInt < 0)
+                        int secondSetting = int.Parse(positionFields[1]);
+                        if (secondSetting < 0)
                         {
-                            tmpInt = 0;
+                            secondSetting = 0;
                         }
-                        this.ComboSecondSetting.SelectedIndex = tmpInt;
+                        this.ComboSecondSetting.SelectedIndex = secondSetting;
                         this.ComboThirdSetting.SelectedIndex = 0;
                         if (!string.IsNullOrEmpty(this.UsbPrinterSerial))
                         {
@@ -466,61 +466,61 @@ namespace RFIDCalibration
                         if (!string.IsNullOrEmpty(outputPayload) && outputPayload.IndexOf(StringTable.Get(1440)) != -1)
                         {
                             outputPayload = outputPayload.Replace(StringTable.Get(14258), "").Replace(StringTable.Get(14264), "").Replace(StringTable.Get(14270), "").Replace(StringTable.Get(14278), "");
-                            str333 = outputPayload.Split(new string[] { StringTable.Get(1440) }, StringSplitOptions.RemoveEmptyEntries);
-                            this.ComboThirdSetting.SelectedIndex = int.Parse(str333[1]);
+                            positionFields = outputPayload.Split(new string[] { StringTable.Get(1440) }, StringSplitOptions.RemoveEmptyEntries);
+                            this.ComboThirdSetting.SelectedIndex = int.Parse(positionFields[1]);
                         }
                         else
                         {
                             if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(482)))
                             {
-                                str = StringTable.Get(17466);
+                                message = StringTable.Get(17466);
                             }
                             else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5950)))
                             {
-                                str = StringTable.Get(17502);
+                                message = StringTable.Get(17502);
                             }
                             else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5990)))
                             {
-                                str = StringTable.Get(17538);
+                                message = StringTable.Get(17538);
                             }
                             else
                             {
-                                str = StringTable.Get(17598);
+                                message = StringTable.Get(17598);
                             }
-                            System.Windows.Forms.MessageBox.Show(str + res.ToString(), StringTable.Get(6522), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                            System.Windows.Forms.MessageBox.Show(message + res.ToString(), StringTable.Get(6522), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                             return false;
                         }
                     }
                     else
                     {
-                        int num50 = 0;
-                        int num11 = int.Parse(str333[1]);
-                        if (num11 < 0)
+                        int row = 0;
+                        int column = int.Parse(positionFields[1]);
+                        if (column < 0)
                         {
-                            num11 = 0;
+                            column = 0;
                         }
-                        this.UpDownColumn.Value = num11;
-                        if (str333.Length > 4)
+                        this.UpDownColumn.Value = column;
+                        if (positionFields.Length > 4)
                         {
-                            num50 = int.Parse(str333[4]);
-                            if (num50 < 0)
+                            row = int.Parse(positionFields[4]);
+                            if (row < 0)
                             {
-                                num50 = 0;
+                                row = 0;
                             }
-                            this.UpDownRow.Value = num50;
+                            this.UpDownRow.Value = row;
                         }
                         else
                         {
                             this.UpDownRow.Value = 0;
                         }
-                        if (str333.Length > 7)
+                        if (positionFields.Length > 7)
                         {
-                            int num12 = int.Parse(str333[7]);
-                            if (num12 < 0)
+                            int position = int.Parse(positionFields[7]);
+                            if (position < 0)
                             {
-                                num12 = 0;
+                                position = 0;
                             }
-                            this.UpDownPosition.Value = num12;
+                            this.UpDownPosition.Value = position;
                         }
                         else
                         {
@@ -528,10 +528,10 @@ namespace RFIDCalibration
                         }
                         if (this.UpDownPosition.Value == 2)
                         {
-                            num50 = int.Parse(str333[5]);
-                            num11 = int.Parse(str333[6]);
-                            this.UpDownRow.Value = num50;
-                            this.UpDownColumn.Value = num11;
+                            row = int.Parse(positionFields[5]);
+                            column = int.Parse(positionFields[6]);
+                            this.UpDownRow.Value = row;
+                            this.UpDownColumn.Value = column;
                         }
                     }
                 }
@@ -539,21 +539,21 @@ namespace RFIDCalibration
                 {
                     if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(482)))
                     {
-                        str = StringTable.Get(16178);
+                        message = StringTable.Get(16178);
                     }
                     else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5950)))
                     {
-                        str = StringTable.Get(16216);
+                        message = StringTable.Get(16216);
                     }
                     else if (CommonClass.LabelSoftLanguage.StartsWith(StringTable.Get(5990)))
                     {
-                        str = StringTable.Get(16254);
+                        message = StringTable.Get(16254);
                     }
                     else
                     {
-                        str = StringTable.Get(16308);
+                        message = StringTable.Get(16308);
                     }
-                    System.Windows.Forms.MessageBox.Show(str + res.ToString(), StringTable.Get(6522), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                    System.Windows.Forms.MessageBox.Show(message + res.ToString(), StringTable.Get(6522), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     return false;
                 }
 
@@ -579,26 +579,26 @@ namespace RFIDCalibration
                         outputPayload = outputPayload.Replace(StringTable.Get(14258), "").Replace(StringTable.Get(14264), "").Replace(StringTable.Get(14270), "").Replace(StringTable.Get(14278), "");
                         try
                         {
-                            string[] str222 = outputPayload.Split(new string[] { StringTable.Get(1440) }, StringSplitOptions.RemoveEmptyEntries);
-                            if (outputPayload.IndexOf(StringTable.Get(1440)) != -1 && str222.Length == 2)
+                            string[] frequencyFields = outputPayload.Split(new string[] { StringTable.Get(1440) }, StringSplitOptions.RemoveEmptyEntries);
+                            if (outputPayload.IndexOf(StringTable.Get(1440)) != -1 && frequencyFields.Length == 2)
                             {
                                 this.darknessLabel.Visible = true;
                                 this.PaperSizeCombo.Visible = true;
-                                if (str222[0].Equals(StringTable.Get(17760)))
+                                if (frequencyFields[0].Equals(StringTable.Get(17760)))
                                 {
                                     this.PaperSizeCombo.SelectedIndex = 9;
                                 }
                                 else
                                 {
-                                    if (int.Parse(str222[0]) == 0)
+                                    if (int.Parse(frequencyFields[0]) == 0)
                                     {
                                         this.PaperSizeCombo.SelectedIndex = 0;
                                     }
                                     else
                                     {
-                                        if (this.PaperSizeCombo.Items.Contains(str222[1]))
+                                        if (this.PaperSizeCombo.Items.Contains(frequencyFields[1]))
                                         {
-                                            this.PaperSizeCombo.SelectedItem = str222[1];
+                                            this.PaperSizeCombo.SelectedItem = frequencyFields[1];
                                         }
                                         else
                                         {

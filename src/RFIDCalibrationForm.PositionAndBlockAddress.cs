@@ -41,24 +41,24 @@ namespace RFIDCalibration
 
         private void RFIDCalibrationForm_Shown(object sender, EventArgs e)
         {
-            string qrcodestr = "";
+            string text = "";
             if (CommonClass.LabelSoftLanguage.StartsWith("en-US"))
             {
-                qrcodestr = "Develop in .Net Framework V2.0.50727";
+                text = "Develop in .Net Framework V2.0.50727";
             }
             else if (CommonClass.LabelSoftLanguage.StartsWith("zh-CN"))
             {
-                qrcodestr = "使用.Net Framework V2.0.50727 开发";
+                text = "使用.Net Framework V2.0.50727 开发";
             }
             else if (CommonClass.LabelSoftLanguage.StartsWith("zh-TW"))
             {
-                qrcodestr = "使用.Net Framework V2.0.50727 開發";
+                text = "使用.Net Framework V2.0.50727 開發";
             }
             else
             {
-                qrcodestr = "Develop in .Net Framework V2.0.50727";
+                text = "Develop in .Net Framework V2.0.50727";
             }
-            MessageBox.Show(qrcodestr, "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(text, "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         private void UpdateControlStates(object sender, EventArgs e)
@@ -106,48 +106,48 @@ namespace RFIDCalibration
                 return;
             }
 
-            string qrcodestr = "";
+            string text = "";
             if (CommonClass.LabelSoftLanguage.StartsWith("en-US"))
             {
-                qrcodestr = "Are you sure to print the label?";
+                text = "Are you sure to print the label?";
             }
             else if (CommonClass.LabelSoftLanguage.StartsWith("zh-CN"))
             {
-                qrcodestr = "您确定需要打印标签吗？";
+                text = "您确定需要打印标签吗？";
             }
             else if (CommonClass.LabelSoftLanguage.StartsWith("zh-TW"))
             {
-                qrcodestr = "您确定需要打印標籤嗎？";
+                text = "您确定需要打印標籤嗎？";
             }
             else
             {
-                qrcodestr = "Are you sure to print the label?";
+                text = "Are you sure to print the label?";
             }
-            if (MessageBox.Show(qrcodestr, "Prompt", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
+            if (MessageBox.Show(text, "Prompt", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
             {
-                qrcodestr = @"!G51 " + UpDownRow.Value.ToString() + "," + UpDownColumn.Value.ToString() + @";";
+                text = @"!G51 " + UpDownRow.Value.ToString() + "," + UpDownColumn.Value.ToString() + @";";
                 if (UpDownPosition.Value == 2)
                 {
-                    qrcodestr = @"!G50 " + UpDownRow.Value.ToString() + "," + UpDownColumn.Value.ToString() + @";";
+                    text = @"!G50 " + UpDownRow.Value.ToString() + "," + UpDownColumn.Value.ToString() + @";";
                 }
-                qrcodestr += @"!G62 " + UpDownPosition.Value.ToString() + @";";
+                text += @"!G62 " + UpDownPosition.Value.ToString() + @";";
 
                 if (ModeCombo.Visible)
                 {
                     if (ModeCombo.SelectedIndex == 0)
                     {
-                        qrcodestr += StringResources.StringTable.Get(22652);
+                        text += StringResources.StringTable.Get(22652);
                     }
                     else
                     {
-                        qrcodestr += StringResources.StringTable.Get(22674);
+                        text += StringResources.StringTable.Get(22674);
                         if (OptionCheckBox.Checked)
                         {
-                            qrcodestr += StringResources.StringTable.Get(22696);
+                            text += StringResources.StringTable.Get(22696);
                         }
                         else
                         {
-                            qrcodestr += StringResources.StringTable.Get(22718);
+                            text += StringResources.StringTable.Get(22718);
                         }
                     }
                 }
@@ -157,49 +157,49 @@ namespace RFIDCalibration
                     string paperSize = PaperSizeCombo.SelectedItem.ToString();
                     if (paperSize.Equals(StringResources.StringTable.Get(18194)))
                     {
-                        qrcodestr += StringResources.StringTable.Get(22740);
+                        text += StringResources.StringTable.Get(22740);
                     }
                     else if (paperSize.Equals(StringResources.StringTable.Get(18210)))
                     {
-                        qrcodestr += StringResources.StringTable.Get(22762);
+                        text += StringResources.StringTable.Get(22762);
                     }
                     else if (paperSize.Equals(StringResources.StringTable.Get(18226)))
                     {
-                        qrcodestr += StringResources.StringTable.Get(22784);
+                        text += StringResources.StringTable.Get(22784);
                     }
                     else if (paperSize.Equals(StringResources.StringTable.Get(18242)))
                     {
-                        qrcodestr += StringResources.StringTable.Get(22806);
+                        text += StringResources.StringTable.Get(22806);
                     }
                     else if (paperSize.Equals(StringResources.StringTable.Get(18258)))
                     {
-                        qrcodestr += StringResources.StringTable.Get(22828);
+                        text += StringResources.StringTable.Get(22828);
                     }
                     else if (paperSize.Equals(StringResources.StringTable.Get(18274)))
                     {
-                        qrcodestr += StringResources.StringTable.Get(22850);
+                        text += StringResources.StringTable.Get(22850);
                     }
                     else if (paperSize.Equals(StringResources.StringTable.Get(18290)))
                     {
-                        qrcodestr += StringResources.StringTable.Get(22872);
+                        text += StringResources.StringTable.Get(22872);
                     }
                     else if (paperSize.Equals(StringResources.StringTable.Get(18306)))
                     {
-                        qrcodestr += StringResources.StringTable.Get(22894);
+                        text += StringResources.StringTable.Get(22894);
                     }
                     else if (paperSize.Equals(StringResources.StringTable.Get(18322)))
                     {
-                        qrcodestr += StringResources.StringTable.Get(22916);
+                        text += StringResources.StringTable.Get(22916);
                     }
                     else
                     {
-                        qrcodestr += StringResources.StringTable.Get(22938);
+                        text += StringResources.StringTable.Get(22938);
                     }
                 }
 
-                bool RetValue = false;
+                bool sent = false;
 
-                byte[] buffer = System.Text.Encoding.Default.GetBytes(qrcodestr);
+                byte[] buffer = System.Text.Encoding.Default.GetBytes(text);
 
                 if (!string.IsNullOrEmpty(UsbPrinterSerial))
                 {
@@ -216,14 +216,14 @@ namespace RFIDCalibration
                     {
                         return;
                     }
-                    RetValue = PrinterClass.SendBytestoPrinterNoDriver(devicePath, buffer, false);
+                    sent = PrinterClass.SendBytestoPrinterNoDriver(devicePath, buffer, false);
                 }
                 else if (!string.IsNullOrEmpty(NetworkPrinterAddress))
                 {
-                    RetValue = PrinterClass.SendBytestoPrinterByNet(NetworkPrinterAddress, buffer);
+                    sent = PrinterClass.SendBytestoPrinterByNet(NetworkPrinterAddress, buffer);
                 }
 
-                if (!RetValue)
+                if (!sent)
                 {
                     ShowLanguageMessage();
                     return;
@@ -232,21 +232,21 @@ namespace RFIDCalibration
                 {
                     if (CommonClass.LabelSoftLanguage.StartsWith("en-US"))
                     {
-                        qrcodestr = "Command sent!";
+                        text = "Command sent!";
                     }
                     else if (CommonClass.LabelSoftLanguage.StartsWith("zh-CN"))
                     {
-                        qrcodestr = "发送成功！";
+                        text = "发送成功！";
                     }
                     else if (CommonClass.LabelSoftLanguage.StartsWith("zh-TW"))
                     {
-                        qrcodestr = "發送成功！";
+                        text = "發送成功！";
                     }
                     else
                     {
-                        qrcodestr = "Command sent!";
+                        text = "Command sent!";
                     }
-                    MessageBox.Show(qrcodestr, "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(text, "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
         }
@@ -258,55 +258,55 @@ namespace RFIDCalibration
                 return;
             }
 
-            string qrcodestr1 = "";
+            string text = "";
             if (CommonClass.LabelSoftLanguage.StartsWith("en-US"))
             {
-                qrcodestr1 = "Are you sure to print the label?";
+                text = "Are you sure to print the label?";
             }
             else if (CommonClass.LabelSoftLanguage.StartsWith("zh-CN"))
             {
-                qrcodestr1 = "您确定需要打印标签吗？";
+                text = "您确定需要打印标签吗？";
             }
             else if (CommonClass.LabelSoftLanguage.StartsWith("zh-TW"))
             {
-                qrcodestr1 = "您确定需要打印標籤嗎？";
+                text = "您确定需要打印標籤嗎？";
             }
             else
             {
-                qrcodestr1 = "Are you sure to print the label?";
+                text = "Are you sure to print the label?";
             }
 
-            if (MessageBox.Show(qrcodestr1, "Prompt", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
+            if (MessageBox.Show(text, "Prompt", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
             {
-                int numRFIDMBN = ComboFirstSetting.SelectedIndex;
+                int blockAddress = ComboFirstSetting.SelectedIndex;
 
-                if (numRFIDMBN < 1)
+                if (blockAddress < 1)
                 {
                     if (CommonClass.LabelSoftLanguage.StartsWith("en-US"))
                     {
-                        qrcodestr1 = "Self-defined Binary Address can not be set as 0.";
+                        text = "Self-defined Binary Address can not be set as 0.";
                     }
                     else if (CommonClass.LabelSoftLanguage.StartsWith("zh-CN"))
                     {
-                        qrcodestr1 = "自定义区块地址时不能设置值为0。";
+                        text = "自定义区块地址时不能设置值为0。";
                     }
                     else if (CommonClass.LabelSoftLanguage.StartsWith("zh-TW"))
                     {
-                        qrcodestr1 = "自定義區塊地址時不能設置為0。";
+                        text = "自定義區塊地址時不能設置為0。";
                     }
                     else
                     {
-                        qrcodestr1 = "Self-defined Binary Address can not be set as 0.";
+                        text = "Self-defined Binary Address can not be set as 0.";
                     }
-                    MessageBox.Show(qrcodestr1, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(text, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     ComboFirstSetting.Focus();
                     return;
                 }
 
-                string qrcodestrR = @"!G65 " + ComboFirstSetting.SelectedIndex.ToString() + "," + ComboSecondSetting.SelectedIndex.ToString() + "," + numRFIDMBN.ToString() + ";";
+                string command = @"!G65 " + ComboFirstSetting.SelectedIndex.ToString() + "," + ComboSecondSetting.SelectedIndex.ToString() + "," + blockAddress.ToString() + ";";
 
-                bool RetValue = false;
-                byte[] buffer = System.Text.Encoding.Default.GetBytes(qrcodestrR);
+                bool sent = false;
+                byte[] buffer = System.Text.Encoding.Default.GetBytes(command);
 
                 if (!string.IsNullOrEmpty(UsbPrinterSerial))
                 {
@@ -323,13 +323,13 @@ namespace RFIDCalibration
                     {
                         return;
                     }
-                    RetValue = PrinterClass.SendBytestoPrinterNoDriver(devicePath, buffer, false);
+                    sent = PrinterClass.SendBytestoPrinterNoDriver(devicePath, buffer, false);
                 }
                 else if (!string.IsNullOrEmpty(NetworkPrinterAddress))
                 {
-                    RetValue = PrinterClass.SendBytestoPrinterByNet(NetworkPrinterAddress, buffer);
+                    sent = PrinterClass.SendBytestoPrinterByNet(NetworkPrinterAddress, buffer);
                 }
-                if (!RetValue)
+                if (!sent)
                 {
                     ShowLanguageMessage();
                     return;
@@ -338,21 +338,21 @@ namespace RFIDCalibration
                 {
                     if (CommonClass.LabelSoftLanguage.StartsWith("en-US"))
                     {
-                        qrcodestr1 = "Command sent!";
+                        text = "Command sent!";
                     }
                     else if (CommonClass.LabelSoftLanguage.StartsWith("zh-CN"))
                     {
-                        qrcodestr1 = "发送成功！";
+                        text = "发送成功！";
                     }
                     else if (CommonClass.LabelSoftLanguage.StartsWith("zh-TW"))
                     {
-                        qrcodestr1 = "發送成功！";
+                        text = "發送成功！";
                     }
                     else
                     {
-                        qrcodestr1 = "Command sent!";
+                        text = "Command sent!";
                     }
-                    MessageBox.Show(qrcodestr1, "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(text, "Prompt", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
         }

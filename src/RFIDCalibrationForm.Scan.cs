@@ -50,20 +50,20 @@ namespace RFIDCalibration
                         {
                             if (splitdata[1].IndexOf("数据:") != -1)
                             {
-                                string[] Infodata = splitdata[1].Split(new string[] { "数据:" }, StringSplitOptions.RemoveEmptyEntries)[1].Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
-                                calibrationLevel = Convert.ToInt32(Infodata[0]);
-                                Threshold = Convert.ToInt32(Infodata[1]);
+                                string[] infoFields = splitdata[1].Split(new string[] { "数据:" }, StringSplitOptions.RemoveEmptyEntries)[1].Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                                calibrationLevel = Convert.ToInt32(infoFields[0]);
+                                Threshold = Convert.ToInt32(infoFields[1]);
                             }
                             if (splitdata[0].IndexOf("频谱") != -1)
                             {
-                                string[] Datdata = splitdata[0].Split(new string[] { "频谱" }, StringSplitOptions.RemoveEmptyEntries)[1].Split(new string[] { "," }, StringSplitOptions.None);
-                                int nlength = Datdata.Length - 1;
-                                int pictuyeheight = 1024;
-                                int nLendth = 0;
+                                string[] spectrumReadings = splitdata[0].Split(new string[] { "频谱" }, StringSplitOptions.RemoveEmptyEntries)[1].Split(new string[] { "," }, StringSplitOptions.None);
+                                int nlength = spectrumReadings.Length - 1;
+                                int pictureHeight = 1024;
+                                int labelLengthMm = 0;
                                 try
                                 {
-                                    nLendth = (int)(nlength / (Dpi / 25.4f) + 0.5f);
-                                    autoDetectLabel.Text = nLendth.ToString() + "mm";
+                                    labelLengthMm = (int)(nlength / (Dpi / 25.4f) + 0.5f);
+                                    autoDetectLabel.Text = labelLengthMm.ToString() + "mm";
                                 }
                                 catch
                                 {
@@ -71,88 +71,88 @@ namespace RFIDCalibration
                                 }
                                 int minHeight = 1024;
                                 int maxHeight = 0;
-                                for (int i = 0; i < Datdata.Length - 1; i++)
+                                for (int i = 0; i < spectrumReadings.Length - 1; i++)
                                 {
-                                    if (minHeight > int.Parse(Datdata[i]))
+                                    if (minHeight > int.Parse(spectrumReadings[i]))
                                     {
-                                        minHeight = int.Parse(Datdata[i]);
+                                        minHeight = int.Parse(spectrumReadings[i]);
                                     }
-                                    if (maxHeight < int.Parse(Datdata[i]))
+                                    if (maxHeight < int.Parse(spectrumReadings[i]))
                                     {
-                                        maxHeight = int.Parse(Datdata[i]);
+                                        maxHeight = int.Parse(spectrumReadings[i]);
                                     }
                                 }
-                                pictuyeheight = maxHeight - minHeight + 1;
-                                calibrationBitmap = new Bitmap(nlength, pictuyeheight);
+                                pictureHeight = maxHeight - minHeight + 1;
+                                calibrationBitmap = new Bitmap(nlength, pictureHeight);
                                 Graphics g = Graphics.FromImage(calibrationBitmap);
                                 g.Clear(Color.LightGray);
                                 using (SolidBrush sb = new SolidBrush(Color.SteelBlue))
                                 {
                                     g.FillRectangle(sb, 0, 0, 30, calibrationBitmap.Height);
                                 }
-                                int nfonsize = 12;
+                                int fontSize = 12;
                                 if (calibrationBitmap.Height < 150)
                                 {
-                                    nfonsize = 5;
+                                    fontSize = 5;
                                 }
                                 else if (calibrationBitmap.Height < 250)
                                 {
-                                    nfonsize = 6;
+                                    fontSize = 6;
                                 }
                                 else if (calibrationBitmap.Height < 350)
                                 {
-                                    nfonsize = 8;
+                                    fontSize = 8;
                                 }
                                 else if (calibrationBitmap.Height < 450)
                                 {
-                                    nfonsize = 10;
+                                    fontSize = 10;
                                 }
                                 else
                                 {
-                                    nfonsize = 12;
+                                    fontSize = 12;
                                 }
-                                Font textFont = new Font("Tahoma", (float)nfonsize);
-                                float fj = calibrationBitmap.Height / 24.0f;
+                                Font textFont = new Font("Tahoma", fontSize);
+                                float lineSpacing = calibrationBitmap.Height / 24.0f;
                                 for (int i = 0; i < 24; i++)
                                 {
-                                    float npy = calibrationBitmap.Height - i * fj;
-                                    PointF p1 = new PointF(0, npy);
-                                    PointF p2 = new PointF(25, npy);
+                                    float lineY = calibrationBitmap.Height - i * lineSpacing;
+                                    PointF p1 = new PointF(0, lineY);
+                                    PointF p2 = new PointF(25, lineY);
                                     g.DrawLine(Pens.Black, p1, p2);
-                                    g.DrawString(Convert.ToString(i), textFont, Brushes.Black, new PointF(30, npy - nfonsize));
+                                    g.DrawString(Convert.ToString(i), textFont, Brushes.Black, new PointF(30, lineY - fontSize));
                                 }
 
                                 Pen myPen = new Pen(Color.Black, 3);
                                 for (int i = 0; i < nlength - 1; i++)
                                 {
-                                    int starty = pictuyeheight - (int.Parse(Datdata[i]) - minHeight);
-                                    int endy = pictuyeheight - (int.Parse(Datdata[i + 1]) - minHeight);
+                                    int starty = pictureHeight - (int.Parse(spectrumReadings[i]) - minHeight);
+                                    int endy = pictureHeight - (int.Parse(spectrumReadings[i + 1]) - minHeight);
                                     g.DrawLine(myPen, i, starty, i + 1, endy);
                                 }
                                 if (Threshold != -1)
                                 {
-                                    Pen CurPq = new Pen(Color.Red, 3);
-                                    g.DrawLine(CurPq, 0, pictuyeheight - (Threshold - minHeight), nlength, pictuyeheight - (Threshold - minHeight));
+                                    Pen thresholdPen = new Pen(Color.Red, 3);
+                                    g.DrawLine(thresholdPen, 0, pictureHeight - (Threshold - minHeight), nlength, pictureHeight - (Threshold - minHeight));
                                 }
                                 int curFont = calibrationBitmap.Height / 10;
                                 if (curFont <= 0)
                                 {
                                     curFont = 10;
                                 }
-                                Font labelFont = new Font("Tahoma", (float)curFont);
+                                Font labelFont = new Font("Tahoma", curFont);
                                 if (CommonClass.LabelSoftLanguage.StartsWith("en"))
                                 {
-                                    labelFont = new Font("Arial", (float)curFont);
+                                    labelFont = new Font("Arial", curFont);
                                 }
                                 else if (CommonClass.LabelSoftLanguage.StartsWith("de"))
                                 {
-                                    labelFont = new Font("Comic Sans", (float)curFont);
+                                    labelFont = new Font("Comic Sans", curFont);
                                 }
                                 g.DrawString(gapLabel.Text, labelFont, Brushes.Black, new PointF(50, calibrationBitmap.Height-curFont-20));
                                 g.Dispose();
                                 chartPictureBox.Image = calibrationBitmap;
-                                baselineReadings = Datdata;
-                                CalculateSizeFromReadings(Datdata, ref measuredLabelLength, ref measuredGapLength);
+                                baselineReadings = spectrumReadings;
+                                CalculateSizeFromReadings(spectrumReadings, ref measuredLabelLength, ref measuredGapLength);
                                 if (measuredLabelLength > 2 && measuredGapLength > 2)
                                 {
                                     if (CommonClass.LabelSoftLanguage.StartsWith("en"))
@@ -221,16 +221,16 @@ namespace RFIDCalibration
                         if (!string.IsNullOrEmpty(strresult) && strresult.IndexOf(",") != -1)
                         {
                             strresult = strresult.Replace("扫描数据:", "").Replace("开始扫描...", "").Replace("OK", "").Replace("ON", "");
-                            string[] sldata = strresult.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
-                            if (sldata.Length > 2)
+                            string[] stateFields = strresult.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                            if (stateFields.Length > 2)
                             {
                                 string[] slresult = {
                                                 "未知状态",
                                                 "标签放置正常(天线1)",
                                                 "标签放置正常(天线2)",
                                             };
-                                int nhxcount = int.Parse(sldata[1]);
-                                int nhdcount = int.Parse(sldata[2]);
+                                int nhxcount = int.Parse(stateFields[1]);
+                                int nhdcount = int.Parse(stateFields[2]);
                                 if (nhdcount > 0 && nhxcount != nhdcount)
                                 {
                                     if (CommonClass.LabelSoftLanguage.StartsWith("en"))
@@ -297,30 +297,30 @@ namespace RFIDCalibration
                     {
                         return;
                     }
-                    string ftresult = strresult.Replace("扫描数据:", "").Replace("开始扫描...", "").Replace("OK", "").Replace("ON", "");
-                    ContentTextBox.Text = ftresult;
-                    if (!string.IsNullOrEmpty(ftresult) && ftresult.IndexOf(",") != -1)
+                    string rssiText = strresult.Replace("扫描数据:", "").Replace("开始扫描...", "").Replace("OK", "").Replace("ON", "");
+                    ContentTextBox.Text = rssiText;
+                    if (!string.IsNullOrEmpty(rssiText) && rssiText.IndexOf(",") != -1)
                     {
-                        rssiReadings = ftresult.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                        rssiReadings = rssiText.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                         if (rssiReadings[0].IndexOf("频谱") != -1)
                         {
-                            string[] gvalue = rssiReadings[0].Split(new string[] { "频谱" }, StringSplitOptions.None);
-                            rssiReadings[0] = gvalue[1];
+                            string[] parts = rssiReadings[0].Split(new string[] { "频谱" }, StringSplitOptions.None);
+                            rssiReadings[0] = parts[1];
                         }
-                        int namex = 0;
-                        int ldHeight = 0;
-                        int denY = 0;
+                        int errorNumber = 0;
+                        int maxErrorNumber = 0;
+                        int currentErrorNumber = 0;
                         measuredLabelLength = rssiReadings.Length;
-                        Bitmap imgpic = new Bitmap(logoPictureBox.Width, logoPictureBox.Height);
-                        logoPictureBox.Image = DrawReadingsChart(imgpic, ref namex, ref ldHeight, ref denY, 0);
+                        Bitmap canvas = new Bitmap(logoPictureBox.Width, logoPictureBox.Height);
+                        logoPictureBox.Image = DrawReadingsChart(canvas, ref errorNumber, ref maxErrorNumber, ref currentErrorNumber, 0);
                         if (CommonClass.LabelSoftLanguage.StartsWith("en"))
                         {
                             if (measuredGapLength == 0.08f)
                             {
                                 authorLabel.Text = "Test distance:" + measuredLabelLength.ToString() + "mm";
                             }
-                            maxrlabel.Text = "Maximum RSSI:" + namex.ToString();
-                            idLabel.Text = "Minimum RSSI:" + ldHeight.ToString() + "mm";
+                            maxrlabel.Text = "Maximum RSSI:" + errorNumber.ToString();
+                            idLabel.Text = "Minimum RSSI:" + maxErrorNumber.ToString() + "mm";
                         }
                         else if (CommonClass.LabelSoftLanguage.StartsWith("de"))
                         {
@@ -328,8 +328,8 @@ namespace RFIDCalibration
                             {
                                 authorLabel.Text = "Testabstand:" + measuredLabelLength.ToString() + "mm";
                             }
-                            maxrlabel.Text = "Maximaler RSSI:" + namex.ToString();
-                            idLabel.Text = "Minimaler RSSI:" + ldHeight.ToString() + "mm";
+                            maxrlabel.Text = "Maximaler RSSI:" + errorNumber.ToString();
+                            idLabel.Text = "Minimaler RSSI:" + maxErrorNumber.ToString() + "mm";
                         }
                         else if (CommonClass.LabelSoftLanguage.StartsWith("ru"))
                         {
@@ -337,8 +337,8 @@ namespace RFIDCalibration
                             {
                                 authorLabel.Text = "Тестовое расстояние:" + measuredLabelLength.ToString() + "mm";
                             }
-                            maxrlabel.Text = "Макс. RSSI:" + namex.ToString();
-                            idLabel.Text = "Мин. RSSI:" + ldHeight.ToString() + "mm";
+                            maxrlabel.Text = "Макс. RSSI:" + errorNumber.ToString();
+                            idLabel.Text = "Мин. RSSI:" + maxErrorNumber.ToString() + "mm";
                         }
                         else
                         {
@@ -346,10 +346,10 @@ namespace RFIDCalibration
                             {
                                 authorLabel.Text = "测试距离:" + measuredLabelLength.ToString() + "mm";
                             }
-                            maxrlabel.Text = "最大RSSI:" + namex.ToString();
-                            idLabel.Text = "最小RSSI:" + ldHeight.ToString() + "mm";
+                            maxrlabel.Text = "最大RSSI:" + errorNumber.ToString();
+                            idLabel.Text = "最小RSSI:" + maxErrorNumber.ToString() + "mm";
                         }
-                        if (namex != 0 && namex > 3)
+                        if (errorNumber != 0 && errorNumber > 3)
                         {
                             
                             if (CommonClass.LabelSoftLanguage.StartsWith("en"))
@@ -370,7 +370,7 @@ namespace RFIDCalibration
                             }
                             MessageBox.Show(message, "警告", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
-                        if (namex > 0 && ldHeight < 3)
+                        if (errorNumber > 0 && maxErrorNumber < 3)
                         {
                             if (CommonClass.LabelSoftLanguage.StartsWith("en"))
                             {
@@ -436,136 +436,136 @@ namespace RFIDCalibration
                         if (!string.IsNullOrEmpty(strresult))
                         {
                             strresult = strresult.Replace("扫描数据:", "").Replace("开始扫描...", "").Replace("OK", "").Replace("ON", "");
-                            string lanuidtext = "无法识别";
+                            string inlayMaker = "无法识别";
                             if (strresult.StartsWith("B") || strresult.IndexOf("4 08") != -1)
                             {
-                                lanuidtext = "ST(意法半导体)";
+                                inlayMaker = "ST(意法半导体)";
                             }
                             else if (strresult.StartsWith("C") || strresult.IndexOf("4 12") != -1)
                             {
-                                lanuidtext = "Philips(飞利浦)";
+                                inlayMaker = "Philips(飞利浦)";
                             }
                             else if (strresult.StartsWith("H") || strresult.IndexOf("C 48") != -1)
                             {
-                                lanuidtext = "Texas Instruments Incorporated(德州仪器)";
+                                inlayMaker = "Texas Instruments Incorporated(德州仪器)";
                             }
                             else if (strresult.StartsWith("I") || strresult.IndexOf("4 49") != -1)
                             {
-                                lanuidtext = "欧洲电子";
+                                inlayMaker = "欧洲电子";
                             }
                             else if (strresult.StartsWith("K") || strresult.IndexOf("B 4B") != -1)
                             {
-                                lanuidtext = "泰国地区";
+                                inlayMaker = "泰国地区";
                             }
                             else if (strresult.StartsWith("L") || strresult.IndexOf("4 4C") != -1)
                             {
-                                lanuidtext = "中国地区";
+                                inlayMaker = "中国地区";
                             }
                             else if (strresult.StartsWith("M") || strresult.IndexOf("D 4D") != -1)
                             {
-                                lanuidtext = "Hitachi(日立)";
+                                inlayMaker = "Hitachi(日立)";
                             }
                             else if (strresult.StartsWith("N") || strresult.IndexOf("4 4E") != -1)
                             {
-                                lanuidtext = "Nxp(安全芯片)";
+                                inlayMaker = "Nxp(安全芯片)";
                             }
                             else if (strresult.StartsWith("P") || strresult.IndexOf("C 50") != -1)
 								{
-									lanuidtext = "NXP(恩智浦)";
+									inlayMaker = "NXP(恩智浦)";
 								}
 								else if (strresult.StartsWith("Q") || strresult.IndexOf("D 51") != -1)
 								{
-									lanuidtext = "北京算水技术";
+									inlayMaker = "北京算水技术";
 								}
 								else if (strresult.StartsWith("R") || strresult.IndexOf("D 52") != -1)
 								{
-									lanuidtext = "峰飞";
+									inlayMaker = "峰飞";
 								}
 								else if (strresult.StartsWith("S") || strresult.IndexOf("B 53") != -1)
 								{
-									lanuidtext = "深圳坤和";
+									inlayMaker = "深圳坤和";
 								}
 								else if (strresult.StartsWith("T") || strresult.IndexOf("2 54") != -1)
 								{
-									lanuidtext = "天津华大电子";
+									inlayMaker = "天津华大电子";
 								}
 								else if (strresult.StartsWith("U") || strresult.IndexOf("2 55") != -1)
 								{
-									lanuidtext = "得颖";
+									inlayMaker = "得颖";
 								}
 								else if (strresult.StartsWith("V") || strresult.IndexOf("4 56") != -1)
 								{
-									lanuidtext = "中软国际";
+									inlayMaker = "中软国际";
 								}
 								else if (strresult.StartsWith("W") || strresult.IndexOf("F 57") != -1)
 								{
-									lanuidtext = "海章";
+									inlayMaker = "海章";
 								}
 								else if (strresult.StartsWith("X") || strresult.IndexOf("C 58") != -1)
 								{
-									lanuidtext = "博雅电子";
+									inlayMaker = "博雅电子";
 								}
 								else if (strresult.StartsWith("Y") || strresult.IndexOf("C 59") != -1)
 								{
-									lanuidtext = "同方微电子";
+									inlayMaker = "同方微电子";
 								}
 								else if (strresult.StartsWith("Z") || strresult.IndexOf("6 5A") != -1)
 								{
-									lanuidtext = "香格里拉科技发展(朗讯)";
+									inlayMaker = "香格里拉科技发展(朗讯)";
 								}
 								else if (strresult.StartsWith("c") || strresult.IndexOf("C 8C") != -1)
 								{
-									lanuidtext = "思创数码";
+									inlayMaker = "思创数码";
 								}
 								else if (strresult.StartsWith("e") || strresult.IndexOf("C 90") != -1)
 								{
-									lanuidtext = "浙江华标";
+									inlayMaker = "浙江华标";
 								}
 								else if (strresult.StartsWith("t") || strresult.IndexOf("2 9A") != -1)
 								{
-									lanuidtext = "北京握奇数据";
+									inlayMaker = "北京握奇数据";
 								}
 								else if (strresult.StartsWith("u") || strresult.IndexOf("4 9B") != -1)
 								{
-									lanuidtext = "恒宝股份";
+									inlayMaker = "恒宝股份";
 								}
 								else if (strresult.StartsWith("v") || strresult.IndexOf("C 9C") != -1)
 								{
-									lanuidtext = "振芯";
+									inlayMaker = "振芯";
 								}
 								else if (strresult.StartsWith("z") || strresult.IndexOf("E 9A") != -1)
 								{
-									lanuidtext = "雅斯柯电子";
+									inlayMaker = "雅斯柯电子";
 								}
 								else if (strresult.StartsWith("f") || strresult.IndexOf("C 98") != -1)
 								{
-									lanuidtext = "正元智慧科技";
+									inlayMaker = "正元智慧科技";
 								}
 								else if (strresult.StartsWith("g") || strresult.IndexOf("C 90") != -1)
 								{
-									lanuidtext = "复旦微电子";
+									inlayMaker = "复旦微电子";
 								}
 								else if (strresult.StartsWith("J") || strresult.IndexOf("A 4A") != -1)
 								{
-									lanuidtext = "东芝电子";
+									inlayMaker = "东芝电子";
 								}
 								else if (strresult.StartsWith("W") || strresult.IndexOf("70") != -1)
 								{
-									lanuidtext = "東芝培根";
+									inlayMaker = "東芝培根";
 								}
 								else
 								{
-									lanuidtext = strresult;
+									inlayMaker = strresult;
 								}
-                            noteLabel.Text = lanuidtext;
+                            noteLabel.Text = inlayMaker;
                             if (string.Compare(lastInlayResult, noteLabel.Text) != 0)
                             {
-                                    string printContenNet = "~NO.NO,0\r\n";
+                                    string resultCommand = "~NO.NO,0\r\n";
                                     if (noteLabel.Text.IndexOf("标签未找到") != -1 || noteLabel.Text.IndexOf("无法放置标签") != -1 || noteLabel.Text.IndexOf("错误代码") != -1)
                                     {
-                                        printContenNet = "~NG.NO,0\r\n";
+                                        resultCommand = "~NG.NO,0\r\n";
                                     }
-                                    byte[] buff = Encoding.Default.GetBytes(printContenNet);
+                                    byte[] buff = Encoding.Default.GetBytes(resultCommand);
                                     if (!string.IsNullOrEmpty(UsbPrinterSerial))
                                     {
                                         PrinterClass.SendBytestoPrinterNoDriver(usbPrinters[PrimaryPrinterComboBox.SelectedIndex].printerdevpath, buff, false);

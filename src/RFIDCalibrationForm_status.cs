@@ -14,10 +14,10 @@ namespace RFIDCalibration
         public float calibralabelheight = 0, calibralabelgap = 0;
         public Int32 readwriteposition = 0;
 
-        public RFIDCalibrationForm_status(RFIDCalibrationForm m_p)
+        public RFIDCalibrationForm_status(RFIDCalibrationForm parent)
         {
             InitializeComponent();
-            _parent = m_p;
+            _parent = parent;
         }
 
 
@@ -77,7 +77,7 @@ namespace RFIDCalibration
                     this.statusLabel.Invoke(nta, new object[] { msg });//通过代理调用刷新方法
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }
@@ -96,7 +96,7 @@ namespace RFIDCalibration
                     this.rfidResultLabel.Invoke(nta, new object[] { msg });//通过代理调用刷新方法
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }
@@ -255,7 +255,7 @@ namespace RFIDCalibration
                     this.curvePictureBox.Invoke(nta, new object[] { calibrationData });//通过代理调用刷新方法
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }
@@ -287,7 +287,7 @@ namespace RFIDCalibration
                     this.rssiPictureBox1.Invoke(nta, new object[] { calibrationData });//通过代理调用刷新方法
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }
