@@ -120,7 +120,7 @@ namespace RFIDCalibration
             {
                 return -101;
             }
-            if (pFile == IntPtr.Zero || pFile == (IntPtr)(-1))
+            if (pFile == IntPtr.Zero || pFile == UsbPrinterClass.INVALID_HANDLE_VALUE)
             {
                 return -101;
             }

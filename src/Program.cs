@@ -417,7 +417,7 @@ namespace RFIDCalibration
             {
                 pFile = CommonClass.CreateFile(printerdevpath, 0x80000000 | 0x40000000, 1, 0, 3, 0, 0);
 
-                if (pFile == (IntPtr)(-1))
+                if (pFile == UsbPrinterClass.INVALID_HANDLE_VALUE)
                 {
                     return false;
                 }
@@ -531,7 +531,7 @@ namespace RFIDCalibration
 
                 if (myaddr.Count == 0)
                 {
-                    return null; ;
+                    return null;
                 }
 
 
@@ -601,7 +601,7 @@ namespace RFIDCalibration
 
             try
             {
-                IPEndPoint[] ipends = (IPEndPoint[])IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners();
+                IPEndPoint[] ipends = IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners();
                 foreach (IPEndPoint ipendPoint in ipends)
                 {
                     if (ipendPoint.Port == port)

@@ -44,7 +44,7 @@ namespace RFIDCalibration
 					while (CommonClass.isPortOccuped(controlPort))
 					{
 						controlPort++;
-						if (controlPort > 65535)
+						if (controlPort > IPEndPoint.MaxPort)
 						{
 							hostAddress = "";
 							if (CommonClass.LabelSoftLanguage.StartsWith("zh"))
@@ -206,7 +206,7 @@ namespace RFIDCalibration
 			{
 				return;
 			}
-			byte[] responds = Encoding.Default.GetBytes("~RC\r\n");
+			byte[] resetCommand = Encoding.Default.GetBytes("~RC\r\n");
 			bool sent = false;
 			if (!string.IsNullOrEmpty(UsbPrinterSerial))
 			{
@@ -223,11 +223,11 @@ namespace RFIDCalibration
 					}
 					printerdevpath = usbPrinters[NetworkPrinterCombo.SelectedIndex].printerdevpath;
 				}
-				sent = PrinterClass.SendBytestoPrinterNoDriver(printerdevpath, responds, printsound: false);
+				sent = PrinterClass.SendBytestoPrinterNoDriver(printerdevpath, resetCommand, printsound: false);
 			}
 			else if (!string.IsNullOrEmpty(NetworkPrinterAddress))
 			{
-				sent = PrinterClass.SendBytestoPrinterByNet(NetworkPrinterAddress, responds);
+				sent = PrinterClass.SendBytestoPrinterByNet(NetworkPrinterAddress, resetCommand);
 			}
 			if (sent)
 			{
@@ -283,8 +283,7 @@ namespace RFIDCalibration
 				}
 				else
 				{
-					ShowResultDelegate value = ShowResult;
-					chartPictureBox.Invoke(value, (object[])null);
+					chartPictureBox.Invoke(new ShowResultDelegate(ShowResult));
 				}
 			}
 			catch (Exception)
@@ -292,12 +291,12 @@ namespace RFIDCalibration
 			}
 		}
 
-		private Bitmap DrawReadingsChart(Bitmap wufangtu, ref int errornumber, ref int maxerrornumber, ref int currenterrornumber, int tentandstart)
+		private Bitmap DrawReadingsChart(Bitmap canvas, ref int errornumber, ref int maxerrornumber, ref int currenterrornumber, int markedRow)
 		{
 			string text = "";
-			Bitmap image = new Bitmap(wufangtu.Width, wufangtu.Height);
+			Bitmap image = new Bitmap(canvas.Width, canvas.Height);
 			int rowCount = rssiReadings.Length - 1;
-			float rowHeight = 1f * wufangtu.Height / rowCount;
+			float rowHeight = 1f * canvas.Height / rowCount;
 			Graphics graphics = Graphics.FromImage(image);
 			graphics.Clear(Color.White);
 			errornumber = 0;
@@ -327,7 +326,7 @@ namespace RFIDCalibration
 							errornumber++;
 							int blockStart = i - currenterrornumber;
 							errorBlocks.Rows.Add(new object[2] { blockStart, currenterrornumber });
-							graphics.FillRectangle((Brush)new SolidBrush(Color.Blue), 0f, (float)(rowCount - blockStart - currenterrornumber) * rowHeight, (float)image.Width, (float)currenterrornumber * rowHeight);
+							graphics.FillRectangle(new SolidBrush(Color.Blue), 0f, (rowCount - blockStart - currenterrornumber) * rowHeight, image.Width, currenterrornumber * rowHeight);
 						}
 					}
 					currenterrornumber = 0;
@@ -365,7 +364,7 @@ namespace RFIDCalibration
 				errornumber++;
 				int lastBlockStart = i + 1 - currenterrornumber;
 				errorBlocks.Rows.Add(new object[2] { lastBlockStart, currenterrornumber });
-				graphics.FillRectangle((Brush)new SolidBrush(Color.Blue), 0f, (float)(rowCount - lastBlockStart - currenterrornumber) * rowHeight, (float)image.Width, (float)currenterrornumber * rowHeight);
+				graphics.FillRectangle(new SolidBrush(Color.Blue), 0f, (rowCount - lastBlockStart - currenterrornumber) * rowHeight, image.Width, currenterrornumber * rowHeight);
 			}
 			float firstSize = 0f;
 			float secondSize = 0f;
@@ -373,7 +372,7 @@ namespace RFIDCalibration
 			if (firstSize > 2f && secondSize > 2f)
 			{
 				SolidBrush brush = new SolidBrush(Color.FromArgb(80, 150, 150, 150));
-				graphics.FillRectangle((Brush)brush, 0f, 0f, (float)image.Width, secondSize * (float)wufangtu.Height / (firstSize + secondSize));
+				graphics.FillRectangle(brush, 0f, 0f, image.Width, secondSize * canvas.Height / (firstSize + secondSize));
 			}
 			string lastEntry = rssiReadings[rssiReadings.Length - 1];
 			if (lastEntry.IndexOf("-1") != -1)
@@ -381,7 +380,7 @@ namespace RFIDCalibration
 				string[] parts = lastEntry.Split(new string[1] { "-1" }, StringSplitOptions.None);
 				lastEntry = parts[0].Replace("/", "");
 				int labelLength = int.Parse(lastEntry);
-				graphics.FillRectangle((Brush)new SolidBrush(Color.Red), 0f, (float)(rowCount - labelLength) * rowHeight, (float)image.Width, rowHeight);
+				graphics.FillRectangle(new SolidBrush(Color.Red), 0f, (rowCount - labelLength) * rowHeight, image.Width, rowHeight);
 				QuantityTextBox.Text = labelLength.ToString();
 				if (CommonClass.LabelSoftLanguage.StartsWith("zh"))
 				{
@@ -481,8 +480,8 @@ namespace RFIDCalibration
 								}
 								MessageBox.Show(text, CommonClass.MessageHintString, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 								labelLength = recheckLength;
-								graphics.FillRectangle((Brush)new SolidBrush(Color.Blue), 0f, (float)(rowCount - previousLength) * rowHeight, (float)image.Width, rowHeight);
-								graphics.FillRectangle((Brush)new SolidBrush(Color.Red), 0f, (float)(rowCount - labelLength) * rowHeight, (float)image.Width, rowHeight);
+								graphics.FillRectangle(new SolidBrush(Color.Blue), 0f, (rowCount - previousLength) * rowHeight, image.Width, rowHeight);
+								graphics.FillRectangle(new SolidBrush(Color.Red), 0f, (rowCount - labelLength) * rowHeight, image.Width, rowHeight);
 								QuantityTextBox.Text = labelLength.ToString();
 								if (CommonClass.LabelSoftLanguage.StartsWith("zh"))
 								{
@@ -508,10 +507,10 @@ namespace RFIDCalibration
 					}
 				}
 			}
-			if (tentandstart > 0)
+			if (markedRow > 0)
 			{
-				graphics.FillRectangle((Brush)new SolidBrush(Color.Pink), 0f, (float)(rowCount - tentandstart) * rowHeight, (float)image.Width, rowHeight);
-				QuantityTextBox.Text = tentandstart.ToString();
+				graphics.FillRectangle(new SolidBrush(Color.Pink), 0f, (rowCount - markedRow) * rowHeight, image.Width, rowHeight);
+				QuantityTextBox.Text = markedRow.ToString();
 			}
 			graphics.Dispose();
 			return image;

@@ -188,16 +188,16 @@ namespace RFIDCalibration
                     {
                         int averageRise = (int)((riseLength + secondRiseLength) / 2f + 0.5f);
                         int averageFall = (int)((fallLength + secondFallLength) / 2f + 0.5f);
-                        width = (float)System.Math.Round((double)(averageRise / (Dpi / 25.4f)), 2);
-                        height = (float)System.Math.Round((double)(averageFall / (Dpi / 25.4f)), 2);
+                        width = (float)System.Math.Round(averageRise / (Dpi / 25.4f), 2);
+                        height = (float)System.Math.Round(averageFall / (Dpi / 25.4f), 2);
                     }
                 }
                 else if (riseEnded & fallEnded)
                 {
                     int riseLength = riseEnd - riseStart + 1;
                     int fallLength = fallEnd - fallStart + 1;
-                    width = (float)System.Math.Round((double)(riseLength / (Dpi / 25.4f)), 2);
-                    height = (float)System.Math.Round((double)(fallLength / (Dpi / 25.4f)), 2);
+                    width = (float)System.Math.Round(riseLength / (Dpi / 25.4f), 2);
+                    height = (float)System.Math.Round(fallLength / (Dpi / 25.4f), 2);
                 }
                 else
                 {
@@ -329,14 +329,13 @@ namespace RFIDCalibration
             if (menuItem != null)
             {
                 resources.ApplyResources(menuItem, menuItem.Name);
-                System.Windows.Forms.ToolStripMenuItem toolStripMenuItem = menuItem as System.Windows.Forms.ToolStripMenuItem;
-                if (toolStripMenuItem.DropDownItems.Count > 0)
+                if (menuItem.DropDownItems.Count > 0)
                 {
-                    for (int i = 0; i < toolStripMenuItem.DropDownItems.Count; i++)
+                    for (int i = 0; i < menuItem.DropDownItems.Count; i++)
                     {
-                        if (toolStripMenuItem.DropDownItems[i] is System.Windows.Forms.ToolStripMenuItem)
+                        if (menuItem.DropDownItems[i] is System.Windows.Forms.ToolStripMenuItem)
                         {
-                            ApplyMenuItemResources(toolStripMenuItem.DropDownItems[i] as System.Windows.Forms.ToolStripMenuItem, resources);
+                            ApplyMenuItemResources(menuItem.DropDownItems[i] as System.Windows.Forms.ToolStripMenuItem, resources);
                         }
                     }
                 }

@@ -119,9 +119,8 @@ namespace RFIDCalibration
                 Socket client = (Socket)ar.AsyncState;
                 client.EndConnect(ar);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string msg = ex.Message;
             }
             finally
             {
@@ -134,7 +133,7 @@ namespace RFIDCalibration
             try
             {
                 Socket client = (Socket)ar.AsyncState;
-                int bytesSent = client.EndSend(ar);
+                client.EndSend(ar);
             }
             catch (Exception)
             {

@@ -22,7 +22,7 @@ namespace RFIDCalibration.Properties
 
         static Settings()
         {
-            defaultInstance = (Settings)(Settings.Synchronized((SettingsBase)new Settings()));
+            defaultInstance = (Settings)Settings.Synchronized(new Settings());
         }
     }
 }
