@@ -373,20 +373,20 @@ namespace RFIDCalibration
                     RFIDCalibration.CommonClass.saveToDebugFile("get printer quality of :" + this.printername + "@");
                     int dwFlags = 2;
                     RFIDCalibration.PrinterClass.DEVMODE mode;
-                    IntPtr zero = IntPtr.Zero;
-                    IntPtr ptr3 = IntPtr.Zero;
+                    IntPtr printerHandle = IntPtr.Zero;
+                    IntPtr devModeBuffer = IntPtr.Zero;
 
-                    if (RFIDCalibration.PrinterClass.OpenPrinter(this.printername, out zero, IntPtr.Zero))
+                    if (RFIDCalibration.PrinterClass.OpenPrinter(this.printername, out printerHandle, IntPtr.Zero))
                     {
-                        ptr3 = System.Runtime.InteropServices.Marshal.AllocHGlobal(RFIDCalibration.PrinterClass.DocumentProperties(IntPtr.Zero, zero, this.printername, IntPtr.Zero, IntPtr.Zero, 0));
+                        devModeBuffer = System.Runtime.InteropServices.Marshal.AllocHGlobal(RFIDCalibration.PrinterClass.DocumentProperties(IntPtr.Zero, printerHandle, this.printername, IntPtr.Zero, IntPtr.Zero, 0));
 
-                        if (RFIDCalibration.PrinterClass.DocumentProperties(IntPtr.Zero, zero, this.printername, ptr3, IntPtr.Zero, dwFlags) == 1)
+                        if (RFIDCalibration.PrinterClass.DocumentProperties(IntPtr.Zero, printerHandle, this.printername, devModeBuffer, IntPtr.Zero, dwFlags) == 1)
                         {
-                            mode = (RFIDCalibration.PrinterClass.DEVMODE)System.Runtime.InteropServices.Marshal.PtrToStructure(ptr3, typeof(RFIDCalibration.PrinterClass.DEVMODE));
+                            mode = (RFIDCalibration.PrinterClass.DEVMODE)System.Runtime.InteropServices.Marshal.PtrToStructure(devModeBuffer, typeof(RFIDCalibration.PrinterClass.DEVMODE));
                             this.printerdpi = mode.dmPrintQuality;
                             this.thisisColorPrinter = mode.dmColor == 2;
                         }
-                        RFIDCalibration.PrinterClass.ClosePrinter(zero);
+                        RFIDCalibration.PrinterClass.ClosePrinter(printerHandle);
                     }
 
 

@@ -165,11 +165,11 @@ namespace RFIDCalibration
 			job.printerdevpath = "";
 			if (!string.IsNullOrEmpty(UsbPrinterSerial))
 			{
-				if (ConnectionMode == 0)
+				if (ModelTabIndex == 0)
 				{
 					job.printerdevpath = usbPrinters[PrimaryPrinterComboBox.SelectedIndex].printerdevpath;
 				}
-				else if (ConnectionMode == 1)
+				else if (ModelTabIndex == 1)
 				{
 					job.printerdevpath = usbPrinters[NetworkPrinterCombo.SelectedIndex].printerdevpath;
 				}
@@ -211,13 +211,13 @@ namespace RFIDCalibration
 			if (!string.IsNullOrEmpty(UsbPrinterSerial))
 			{
 				string printerdevpath = "";
-				if (ConnectionMode == 0)
+				if (ModelTabIndex == 0)
 				{
 					printerdevpath = usbPrinters[PrimaryPrinterComboBox.SelectedIndex].printerdevpath;
 				}
 				else
 				{
-					if (ConnectionMode != 1)
+					if (ModelTabIndex != 1)
 					{
 						return;
 					}
@@ -448,14 +448,14 @@ namespace RFIDCalibration
 						int recheckLength = left + right / 2;
 						if (labelLength - recheckLength > 2)
 						{
-							string s = "^XA^FO0,200^ADN,18,10^XG" + recheckLength.ToString("000") + ",1,1^XZ";
-							byte[] bytes = Encoding.Default.GetBytes(s);
+							string recheckCommand = "^XA^FO0,200^ADN,18,10^XG" + recheckLength.ToString("000") + ",1,1^XZ";
+							byte[] bytes = Encoding.Default.GetBytes(recheckCommand);
 							string printerdevpath = "";
-							if (ConnectionMode == 0)
+							if (ModelTabIndex == 0)
 							{
 								printerdevpath = usbPrinters[PrimaryPrinterComboBox.SelectedIndex].printerdevpath;
 							}
-							else if (ConnectionMode == 1)
+							else if (ModelTabIndex == 1)
 							{
 								printerdevpath = usbPrinters[NetworkPrinterCombo.SelectedIndex].printerdevpath;
 							}

@@ -26,7 +26,7 @@ namespace RFIDCalibration
             {
                 if (!string.IsNullOrEmpty(UsbPrinterSerial))
                 {
-                    showmessage = "发送清除标签数据给" + usbPrinters[ConnectionMode == 1 ? NetworkPrinterCombo.SelectedIndex : PrimaryPrinterComboBox.SelectedIndex].printername + "打印机？";
+                    showmessage = "发送清除标签数据给" + usbPrinters[ModelTabIndex == 1 ? NetworkPrinterCombo.SelectedIndex : PrimaryPrinterComboBox.SelectedIndex].printername + "打印机？";
                 }
                 else if (!string.IsNullOrEmpty(NetworkPrinterAddress))
                 {
@@ -37,7 +37,7 @@ namespace RFIDCalibration
             {
                 if (!string.IsNullOrEmpty(UsbPrinterSerial))
                 {
-                    showmessage = "发送清除标签数据给" + usbPrinters[ConnectionMode == 1 ? NetworkPrinterCombo.SelectedIndex : PrimaryPrinterComboBox.SelectedIndex].printername + "打印机？";
+                    showmessage = "发送清除标签数据给" + usbPrinters[ModelTabIndex == 1 ? NetworkPrinterCombo.SelectedIndex : PrimaryPrinterComboBox.SelectedIndex].printername + "打印机？";
                 }
                 else if (!string.IsNullOrEmpty(NetworkPrinterAddress))
                 {
@@ -48,7 +48,7 @@ namespace RFIDCalibration
             {
                 if (!string.IsNullOrEmpty(UsbPrinterSerial))
                 {
-                    showmessage = "发送清除标签数据给" + usbPrinters[ConnectionMode == 1 ? NetworkPrinterCombo.SelectedIndex : PrimaryPrinterComboBox.SelectedIndex].printername + "打印机？";
+                    showmessage = "发送清除标签数据给" + usbPrinters[ModelTabIndex == 1 ? NetworkPrinterCombo.SelectedIndex : PrimaryPrinterComboBox.SelectedIndex].printername + "打印机？";
                 }
                 else if (!string.IsNullOrEmpty(NetworkPrinterAddress))
                 {
@@ -69,12 +69,12 @@ namespace RFIDCalibration
                 {
                     string usbnode = "";
 
-                    if (ConnectionMode == 0)
+                    if (ModelTabIndex == 0)
                     {
                         //A端口
                         usbnode = usbPrinters[PrimaryPrinterComboBox.SelectedIndex].printerdevpath;
                     }
-                    else if (ConnectionMode == 1)
+                    else if (ModelTabIndex == 1)
                     {
                         //B端口
                         usbnode = usbPrinters[NetworkPrinterCombo.SelectedIndex].printerdevpath;
@@ -135,18 +135,18 @@ namespace RFIDCalibration
 
                 if (MessageBox.Show(showmessage, "警告", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
                 {
-                    byte[] sendbytes1 = { 0x5E, 0x40, 0x0D, 0x0A };
+                    byte[] feedBackCommand = { 0x5E, 0x40, 0x0D, 0x0A };
                     issendsucess = false;
 
                     if (!string.IsNullOrEmpty(UsbPrinterSerial))
                     {
                         string usbnode = "";
-                        if (ConnectionMode == 0)
+                        if (ModelTabIndex == 0)
                         {
                             //A端口
                             usbnode = usbPrinters[PrimaryPrinterComboBox.SelectedIndex].printerdevpath;
                         }
-                        else if (ConnectionMode == 1)
+                        else if (ModelTabIndex == 1)
                         {
                             //B端口
                             usbnode = usbPrinters[NetworkPrinterCombo.SelectedIndex].printerdevpath;
@@ -156,11 +156,11 @@ namespace RFIDCalibration
                             return;
                         }
 
-                        issendsucess = PrinterClass.SendBytestoPrinterNoDriver(usbnode, sendbytes1, false);
+                        issendsucess = PrinterClass.SendBytestoPrinterNoDriver(usbnode, feedBackCommand, false);
                     }
                     else if (!string.IsNullOrEmpty(NetworkPrinterAddress))
                     {
-                        issendsucess = PrinterClass.SendBytestoPrinterByNet(NetworkPrinterAddress, sendbytes1);
+                        issendsucess = PrinterClass.SendBytestoPrinterByNet(NetworkPrinterAddress, feedBackCommand);
                     }
 
                     if (!issendsucess)
@@ -245,12 +245,12 @@ namespace RFIDCalibration
             {
                 string usbnode = "";
 
-                if (ConnectionMode == 0)
+                if (ModelTabIndex == 0)
                 {
                     //A端口
                     usbnode = usbPrinters[PrimaryPrinterComboBox.SelectedIndex].printerdevpath;
                 }
-                else if (ConnectionMode == 1)
+                else if (ModelTabIndex == 1)
                 {
                     //B端口
                     usbnode = usbPrinters[NetworkPrinterCombo.SelectedIndex].printerdevpath;
@@ -340,12 +340,12 @@ namespace RFIDCalibration
                             if (!string.IsNullOrEmpty(UsbPrinterSerial))
                             {
                                 string usbnode = "";
-                                if (ConnectionMode == 0)
+                                if (ModelTabIndex == 0)
                                 {
                                     //A端口
                                     usbnode = usbPrinters[PrimaryPrinterComboBox.SelectedIndex].printerdevpath;
                                 }
-                                else if (ConnectionMode == 1)
+                                else if (ModelTabIndex == 1)
                                 {
                                     //B端口
                                     usbnode = usbPrinters[NetworkPrinterCombo.SelectedIndex].printerdevpath;
@@ -440,7 +440,7 @@ namespace RFIDCalibration
 
                 if (!string.IsNullOrEmpty(UsbPrinterSerial))
                 {
-                    if (ConnectionMode == 0)
+                    if (ModelTabIndex == 0)
                     {
                         rfidCalibration2.printerdevpath = usbPrinters[PrimaryPrinterComboBox.SelectedIndex].printerdevpath;
                     }

@@ -230,44 +230,44 @@ namespace RFIDCalibration
 				catch
 				{
 					CommonClass.saveToDebugFile(StringResources.StringTable.Get(5854));
-					string msg1 = "";
+					string message = "";
                     if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.StringTable.Get(482)))
                     {
-                        msg1 = StringResources.StringTable.Get(5922);
+                        message = StringResources.StringTable.Get(5922);
                     }
                     else if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.StringTable.Get(5950)))
                     {
-                        msg1 = StringResources.StringTable.Get(5960);
+                        message = StringResources.StringTable.Get(5960);
                     }
                     else if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.StringTable.Get(5990)))
                     {
-                        msg1 = StringResources.StringTable.Get(5998);
+                        message = StringResources.StringTable.Get(5998);
                     }
                     else
                     {
-                        msg1 = StringResources.StringTable.Get(6052);
+                        message = StringResources.StringTable.Get(6052);
                     }
 					if (CommonClass.currentDirectory.IndexOf(StringResources.StringTable.Get(6146)) != -1
 					    || CommonClass.currentDirectory.IndexOf(StringResources.StringTable.Get(6168)) != -1)
 					{
 					    if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.StringTable.Get(482)))
 					    {
-					        msg1 += StringResources.StringTable.Get(6180);
+					        message += StringResources.StringTable.Get(6180);
 					    }
 					    else if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.StringTable.Get(5950)))
 					    {
-					        msg1 += StringResources.StringTable.Get(6234);
+					        message += StringResources.StringTable.Get(6234);
 					    }
 					    else if (CommonClass.LabelSoftLanguage.StartsWith(StringResources.StringTable.Get(5990)))
 					    {
-					        msg1 += StringResources.StringTable.Get(6290);
+					        message += StringResources.StringTable.Get(6290);
 					    }
 					    else
 					    {
-					        msg1 += StringResources.StringTable.Get(6378);
+					        message += StringResources.StringTable.Get(6378);
 					    }
 					}
-					MessageBox.Show(msg1, StringResources.StringTable.Get(6522), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					MessageBox.Show(message, StringResources.StringTable.Get(6522), MessageBoxButtons.OK, MessageBoxIcon.Error);
 					Close();
 					Application.Exit();
 					return;

@@ -244,14 +244,14 @@ namespace RFIDCalibration
                     this.testButton.Visible = false;
                     if (split[1].EndsWith(StringTable.Get(14836)))
                     {
-                        this.ConnectionMode = 1;
+                        this.ModelTabIndex = 1;
                         this.mainTabs.SelectedIndex = 1;
                         this.calibrationGroup.Enabled = false;
                         this.printerGroup.Enabled = true;
                     }
                     else
                     {
-                        this.ConnectionMode = 0;
+                        this.ModelTabIndex = 0;
                         this.mainTabs.SelectedIndex = 0;
                         this.calibrationGroup.Enabled = true;
                         this.printerGroup.Enabled = false;

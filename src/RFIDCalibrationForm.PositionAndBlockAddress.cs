@@ -204,11 +204,11 @@ namespace RFIDCalibration
                 if (!string.IsNullOrEmpty(UsbPrinterSerial))
                 {
                     string devicePath = "";
-                    if (ConnectionMode == 0)
+                    if (ModelTabIndex == 0)
                     {
                         devicePath = usbPrinters[PrimaryPrinterComboBox.SelectedIndex].printerdevpath;
                     }
-                    else if (ConnectionMode == 1)
+                    else if (ModelTabIndex == 1)
                     {
                         devicePath = usbPrinters[NetworkPrinterCombo.SelectedIndex].printerdevpath;
                     }
@@ -311,11 +311,11 @@ namespace RFIDCalibration
                 if (!string.IsNullOrEmpty(UsbPrinterSerial))
                 {
                     string devicePath = "";
-                    if (ConnectionMode == 0)
+                    if (ModelTabIndex == 0)
                     {
                         devicePath = usbPrinters[PrimaryPrinterComboBox.SelectedIndex].printerdevpath;
                     }
-                    else if (ConnectionMode == 1)
+                    else if (ModelTabIndex == 1)
                     {
                         devicePath = usbPrinters[NetworkPrinterCombo.SelectedIndex].printerdevpath;
                     }

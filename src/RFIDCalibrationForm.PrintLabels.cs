@@ -46,11 +46,11 @@ namespace RFIDCalibration
                 if (!string.IsNullOrEmpty(UsbPrinterSerial))
                 {
                     string devicePath;
-                    if (ConnectionMode == 0)
+                    if (ModelTabIndex == 0)
                     {
                         devicePath = usbPrinters[PrimaryPrinterComboBox.SelectedIndex].printerdevpath;
                     }
-                    else if (ConnectionMode == 1)
+                    else if (ModelTabIndex == 1)
                     {
                         devicePath = usbPrinters[NetworkPrinterCombo.SelectedIndex].printerdevpath;
                     }
@@ -102,7 +102,7 @@ namespace RFIDCalibration
 
         private void OnPrimaryPrinterIndexChanged(object sender, System.EventArgs e)
         {
-            if (ConnectionMode == 0)
+            if (ModelTabIndex == 0)
             {
                 SelectedPrinterIndex = PrimaryPrinterComboBox.SelectedIndex;
             }
@@ -119,7 +119,7 @@ namespace RFIDCalibration
 
         private void OnPrinterIndexChanged(object sender, System.EventArgs e)
         {
-            if (ConnectionMode == 0)
+            if (ModelTabIndex == 0)
             {
                 SelectedPrinterIndex = PrimaryPrinterComboBox.SelectedIndex;
             }

@@ -393,7 +393,7 @@ namespace RFIDCalibration
                         
                     }
                     
-                    if (ConnectionMode == 0)
+                    if (ModelTabIndex == 0)
                     {
                         strresult = "";
                         if (UpDownPosition.Value == 0)

@@ -36,7 +36,7 @@ namespace RFIDCalibration
 		private bool isCalibrating;
 
 		private string[] baselineReadings;
-		private int ConnectionMode;
+		private int ModelTabIndex;
 		private string UsbPrinterSerial;
 		private int SelectedPrinterIndex;
 		private string NetworkPrinterAddress;

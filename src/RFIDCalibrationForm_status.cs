@@ -73,8 +73,8 @@ namespace RFIDCalibration
                 }
                 else
                 {
-                    SetTextDelegate nta = new SetTextDelegate(ShowMessage);
-                    this.statusLabel.Invoke(nta, new object[] { msg });//通过代理调用刷新方法
+                    SetTextDelegate callback = new SetTextDelegate(ShowMessage);
+                    this.statusLabel.Invoke(callback, new object[] { msg });//通过代理调用刷新方法
                 }
             }
             catch (Exception)
@@ -92,8 +92,8 @@ namespace RFIDCalibration
                 }
                 else
                 {
-                    SetTextDelegate nta = new SetTextDelegate(ShowRFIDResultMessage);
-                    this.rfidResultLabel.Invoke(nta, new object[] { msg });//通过代理调用刷新方法
+                    SetTextDelegate callback = new SetTextDelegate(ShowRFIDResultMessage);
+                    this.rfidResultLabel.Invoke(callback, new object[] { msg });//通过代理调用刷新方法
                 }
             }
             catch (Exception)
@@ -112,8 +112,8 @@ namespace RFIDCalibration
                 }
                 else
                 {
-                    CloseFormDelegate nta = new CloseFormDelegate(CloseForm);
-                    this.Invoke(nta);//通过代理调用刷新方法
+                    CloseFormDelegate callback = new CloseFormDelegate(CloseForm);
+                    this.Invoke(callback);//通过代理调用刷新方法
                 }
             }
             catch { }
@@ -251,8 +251,8 @@ namespace RFIDCalibration
                 }
                 else
                 {
-                    CalibraCurveDelegate nta = new CalibraCurveDelegate(ShowCalibraCurve);
-                    this.curvePictureBox.Invoke(nta, new object[] { calibrationData });//通过代理调用刷新方法
+                    CalibraCurveDelegate callback = new CalibraCurveDelegate(ShowCalibraCurve);
+                    this.curvePictureBox.Invoke(callback, new object[] { calibrationData });//通过代理调用刷新方法
                 }
             }
             catch (Exception)
@@ -283,8 +283,8 @@ namespace RFIDCalibration
                 }
                 else
                 {
-                    RssiDelegate nta = new RssiDelegate(ShowCalibraRSSI);
-                    this.rssiPictureBox1.Invoke(nta, new object[] { calibrationData });//通过代理调用刷新方法
+                    RssiDelegate callback = new RssiDelegate(ShowCalibraRSSI);
+                    this.rssiPictureBox1.Invoke(callback, new object[] { calibrationData });//通过代理调用刷新方法
                 }
             }
             catch (Exception)
