@@ -132,7 +132,7 @@ namespace RFIDCalibration
                 for (int tt = 0; tt < fullname.Count; tt++)
                 {
                     //USBPRINT PATH
-                    string curkey = @"SYSTEM\CurrentControlSet\Control\Print\Printers\" + fullname[tt].ToString().Replace(@"\\", @"\") + "";
+                    string curkey = @"SYSTEM\CurrentControlSet\Control\Print\Printers\" + fullname[tt].ToString().Replace(@"\\", @"\");
 
                     try
                     {

@@ -355,7 +355,7 @@ namespace RFIDCalibration
                             int m_start = i - continuitycount;
                             dt.Rows.Add(m_start, continuitycount);
 
-                            g.FillRectangle(new SolidBrush(ColorTranslator.FromHtml("#0000FF")), 0, (len - m_start - continuitycount) * offsetY, (float)(bg.Width), continuitycount * offsetY);
+                            g.FillRectangle(new SolidBrush(ColorTranslator.FromHtml("#0000FF")), 0, (len - m_start - continuitycount) * offsetY, bg.Width, continuitycount * offsetY);
                         }
                     }
                     continuitycount = 0;
@@ -383,7 +383,7 @@ namespace RFIDCalibration
                         int m_start = i + 1 - continuitycount;
                         dt.Rows.Add(m_start, continuitycount);
 
-                        g.FillRectangle(new SolidBrush(ColorTranslator.FromHtml("#0000FF")), 0, (len - m_start - continuitycount) * offsetY, (float)(bg.Width), continuitycount * offsetY);
+                        g.FillRectangle(new SolidBrush(ColorTranslator.FromHtml("#0000FF")), 0, (len - m_start - continuitycount) * offsetY, bg.Width, continuitycount * offsetY);
                     }
                 }
             }
@@ -404,7 +404,7 @@ namespace RFIDCalibration
             {
                 sf = sf.Split(new string[] { "#Fluor:" }, StringSplitOptions.None)[0].Replace("#Frequency:", "");
                 int retentionFrequency = Int32.Parse(sf);
-                g.FillRectangle(new SolidBrush(ColorTranslator.FromHtml("#FF0000")), 0, (len - retentionFrequency) * offsetY, (float)(bg.Width), offsetY);
+                g.FillRectangle(new SolidBrush(ColorTranslator.FromHtml("#FF0000")), 0, (len - retentionFrequency) * offsetY, bg.Width, offsetY);
 
                 readwriteposition = retentionFrequency;
             }
