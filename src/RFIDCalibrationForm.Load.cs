@@ -17,12 +17,12 @@ namespace RFIDCalibration
 		private void OnFormLoad(object sender, EventArgs e)
 		{
             int ScreenWidth = Screen.PrimaryScreen.WorkingArea.Width;
-            int ScreenHeigth = Screen.PrimaryScreen.WorkingArea.Height;
+            int ScreenHeight = Screen.PrimaryScreen.WorkingArea.Height;
         
             //Correct the Form size if its bigger than the screen size
             if (this.Width > ScreenWidth) { this.Width = ScreenWidth; }
             //Correct the Form size if its bigger than the screen size
-            if (this.Height > ScreenHeigth) { this.Height = ScreenHeigth; }
+            if (this.Height > ScreenHeight) { this.Height = ScreenHeight; }
 
 
             CommonClass.PrinterDpiTable.Rows.Clear();
