@@ -14,6 +14,8 @@ namespace RFIDCalibration
 		private string ExchangeWithPrinter(string printerAddress, string command, int timeout)
 		{
 			string result = "";
+			TcpListener listener = null;
+			Socket socket = null;
 			try
 			{
 				string text = "";
@@ -69,7 +71,7 @@ namespace RFIDCalibration
 					}
 				}
 				ZMNetClass netClass = new ZMNetClass();
-				TcpListener listener = new TcpListener(IPAddress.Parse(hostAddress), controlPort);
+				listener = new TcpListener(IPAddress.Parse(hostAddress), controlPort);
 				listener.Start();
 				string replyCommand = StringResources.StringTable.Get(18174) + controlPort + StringResources.StringTable.Get(1440) + hostAddress + StringResources.StringTable.Get(18182);
 				if (!netClass.SendBytestoPrinterByNet(printerAddress, CommonClass.softwareencoding.GetBytes(replyCommand), timeout))
@@ -87,11 +89,16 @@ namespace RFIDCalibration
 					listener.Stop();
 					return "";
 				}
-				Socket socket = listener.AcceptSocket();
+				socket = listener.AcceptSocket();
 				receivedBytes.Clear();
 				receiveDone.Reset();
 				socket.BeginReceive(receiveBuffer, 0, receiveBuffer.Length, SocketFlags.None, new AsyncCallback(OnReceiveCallback), socket);
-				receiveDone.WaitOne(timeout, false);
+				if (!receiveDone.WaitOne(timeout, false))
+				{
+					socket.Close();
+					receiveDone.WaitOne(timeout, false);
+					receivedBytes.Clear();
+				}
 				if (receivedBytes.Count > 0)
 				{
 					string reply = Encoding.UTF8.GetString(receivedBytes.ToArray());
@@ -100,12 +107,21 @@ namespace RFIDCalibration
 						result = reply;
 					}
 				}
-				socket.Close();
-				listener.Stop();
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				result = ex.Message;
+				result = "";
+			}
+			finally
+			{
+				if (socket != null)
+				{
+					socket.Close();
+				}
+				if (listener != null)
+				{
+					listener.Stop();
+				}
 			}
 			return result;
 		}
@@ -286,8 +302,9 @@ namespace RFIDCalibration
 					chartPictureBox.Invoke(new ShowResultDelegate(ShowResult));
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message, StringResources.StringTable.Get(6522), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 		}
 
@@ -326,7 +343,7 @@ namespace RFIDCalibration
 							errornumber++;
 							int blockStart = i - currenterrornumber;
 							errorBlocks.Rows.Add(new object[2] { blockStart, currenterrornumber });
-							graphics.FillRectangle(new SolidBrush(Color.Blue), 0f, (rowCount - blockStart - currenterrornumber) * rowHeight, image.Width, currenterrornumber * rowHeight);
+							graphics.FillRectangle(Brushes.Blue, 0f, (rowCount - blockStart - currenterrornumber) * rowHeight, image.Width, currenterrornumber * rowHeight);
 						}
 					}
 					currenterrornumber = 0;
@@ -364,7 +381,7 @@ namespace RFIDCalibration
 				errornumber++;
 				int lastBlockStart = i + 1 - currenterrornumber;
 				errorBlocks.Rows.Add(new object[2] { lastBlockStart, currenterrornumber });
-				graphics.FillRectangle(new SolidBrush(Color.Blue), 0f, (rowCount - lastBlockStart - currenterrornumber) * rowHeight, image.Width, currenterrornumber * rowHeight);
+				graphics.FillRectangle(Brushes.Blue, 0f, (rowCount - lastBlockStart - currenterrornumber) * rowHeight, image.Width, currenterrornumber * rowHeight);
 			}
 			float firstSize = 0f;
 			float secondSize = 0f;
@@ -373,6 +390,7 @@ namespace RFIDCalibration
 			{
 				SolidBrush brush = new SolidBrush(Color.FromArgb(80, 150, 150, 150));
 				graphics.FillRectangle(brush, 0f, 0f, image.Width, secondSize * canvas.Height / (firstSize + secondSize));
+				brush.Dispose();
 			}
 			string lastEntry = rssiReadings[rssiReadings.Length - 1];
 			if (lastEntry.IndexOf("-1") != -1)
@@ -380,7 +398,7 @@ namespace RFIDCalibration
 				string[] parts = lastEntry.Split(new string[1] { "-1" }, StringSplitOptions.None);
 				lastEntry = parts[0].Replace("/", "");
 				int labelLength = int.Parse(lastEntry);
-				graphics.FillRectangle(new SolidBrush(Color.Red), 0f, (rowCount - labelLength) * rowHeight, image.Width, rowHeight);
+				graphics.FillRectangle(Brushes.Red, 0f, (rowCount - labelLength) * rowHeight, image.Width, rowHeight);
 				QuantityTextBox.Text = labelLength.ToString();
 				if (CommonClass.LabelSoftLanguage.StartsWith("zh"))
 				{
@@ -480,8 +498,8 @@ namespace RFIDCalibration
 								}
 								MessageBox.Show(text, CommonClass.MessageHintString, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 								labelLength = recheckLength;
-								graphics.FillRectangle(new SolidBrush(Color.Blue), 0f, (rowCount - previousLength) * rowHeight, image.Width, rowHeight);
-								graphics.FillRectangle(new SolidBrush(Color.Red), 0f, (rowCount - labelLength) * rowHeight, image.Width, rowHeight);
+								graphics.FillRectangle(Brushes.Blue, 0f, (rowCount - previousLength) * rowHeight, image.Width, rowHeight);
+								graphics.FillRectangle(Brushes.Red, 0f, (rowCount - labelLength) * rowHeight, image.Width, rowHeight);
 								QuantityTextBox.Text = labelLength.ToString();
 								if (CommonClass.LabelSoftLanguage.StartsWith("zh"))
 								{
@@ -509,7 +527,7 @@ namespace RFIDCalibration
 			}
 			if (markedRow > 0)
 			{
-				graphics.FillRectangle(new SolidBrush(Color.Pink), 0f, (rowCount - markedRow) * rowHeight, image.Width, rowHeight);
+				graphics.FillRectangle(Brushes.Pink, 0f, (rowCount - markedRow) * rowHeight, image.Width, rowHeight);
 				QuantityTextBox.Text = markedRow.ToString();
 			}
 			graphics.Dispose();

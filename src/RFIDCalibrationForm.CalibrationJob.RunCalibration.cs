@@ -374,9 +374,9 @@ namespace RFIDCalibration
                                   inlayCode = "48f1";
                               else if (answer.StartsWith("48d9") || answer.IndexOf("48d9") != -1)
                                   inlayCode = "48f1";
-                              else if (answer.StartsWith("4852") || answer.IndexOf("4f1a") != -1)
+                              else if (answer.StartsWith("4852") || answer.IndexOf("4852") != -1)
                                   inlayCode = "48f1";
-                              else if (answer.StartsWith("4f1a") || answer.IndexOf("48d9") != -1)
+                              else if (answer.StartsWith("4f1a") || answer.IndexOf("4f1a") != -1)
                                   inlayCode = "4f04";
                               else if (answer.StartsWith("48e6") || answer.IndexOf("48e6") != -1)
                                   inlayCode = "48e9";

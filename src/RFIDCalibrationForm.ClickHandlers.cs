@@ -478,10 +478,11 @@ namespace RFIDCalibration
                         string filepath = SaveDialog.FileName.ToLower();
                         if (filepath.Length != 0)
                         {
-                            FileStream filestream = new FileStream(filepath, FileMode.Create, FileAccess.Write);
-                            byte[] data = Encoding.Default.GetBytes(testResult);
-                            filestream.Write(data, 0, data.Length);
-                            filestream.Dispose();
+                            using (FileStream filestream = new FileStream(filepath, FileMode.Create, FileAccess.Write))
+                            {
+                                byte[] data = Encoding.Default.GetBytes(testResult);
+                                filestream.Write(data, 0, data.Length);
+                            }
                         }
                     }
                 }
@@ -542,7 +543,10 @@ namespace RFIDCalibration
 
             int cursorRow = rowCount - (int)(1.0f * rowCount * e.Y / logoPictureBox.Height);
             Bitmap bmp = new Bitmap(logoPictureBox.Width, logoPictureBox.Height);
+            Image previous = logoPictureBox.Image;
             logoPictureBox.Image = DrawReadingsChart(bmp, ref errorNumber, ref maxErrorNumber, ref currentErrorNumber, cursorRow);
+            previous?.Dispose();
+            bmp.Dispose();
         }
 
         /// <summary>

@@ -132,8 +132,6 @@ namespace RFIDCalibration
                         }
                     }
                 }
-                this.PrimaryPrinterComboBox.SelectedIndexChanged += new System.EventHandler(this.OnPrimaryPrinterIndexChanged);
-                this.NetworkPrinterCombo.SelectedIndexChanged += new System.EventHandler(this.OnPrinterIndexChanged);
                 if (!this.CheckPrinterReady())
                 {
                     return false;
@@ -328,6 +326,7 @@ namespace RFIDCalibration
                     System.Windows.Forms.MessageBox.Show(message + res.ToString(), StringTable.Get(6522), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     return false;
                 }
+                outputPayload = "";
                 if (!string.IsNullOrEmpty(this.UsbPrinterSerial))
                 {
                     CommonClass.saveToDebugFile(StringTable.Get(15476));
@@ -398,6 +397,7 @@ namespace RFIDCalibration
                     System.Windows.Forms.MessageBox.Show(message + res.ToString(), StringTable.Get(6522), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     return false;
                 }
+                outputPayload = "";
                 if (!string.IsNullOrEmpty(this.UsbPrinterSerial))
                 {
                     CommonClass.saveToDebugFile(StringTable.Get(16418));
@@ -448,6 +448,7 @@ namespace RFIDCalibration
                         }
                         this.ComboSecondSetting.SelectedIndex = secondSetting;
                         this.ComboThirdSetting.SelectedIndex = 0;
+                        outputPayload = "";
                         if (!string.IsNullOrEmpty(this.UsbPrinterSerial))
                         {
                             CommonClass.saveToDebugFile(StringTable.Get(17256));
@@ -559,6 +560,7 @@ namespace RFIDCalibration
 
                 if (firmwareVersion >= 2.366F)
                 {
+                    outputPayload = "";
                     if (!string.IsNullOrEmpty(this.UsbPrinterSerial))
                     {
                         CommonClass.saveToDebugFile(StringTable.Get(17700));
@@ -624,6 +626,8 @@ namespace RFIDCalibration
             }
             finally
             {
+                this.PrimaryPrinterComboBox.SelectedIndexChanged += new System.EventHandler(this.OnPrimaryPrinterIndexChanged);
+                this.NetworkPrinterCombo.SelectedIndexChanged += new System.EventHandler(this.OnPrinterIndexChanged);
                 mainTabs.Enabled = true;
                 OptionsGroup.Enabled = true;
                 SaveButton.Enabled = true;

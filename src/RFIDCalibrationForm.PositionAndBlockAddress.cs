@@ -24,10 +24,11 @@ namespace RFIDCalibration
 
                         if (strFileName.Length != 0)
                         {
-                            FileStream stream = new FileStream(strFileName, FileMode.Create, FileAccess.Write);
-                            byte[] data = System.Text.Encoding.Default.GetBytes(ContentTextBox.Text);
-                            stream.Write(data, 0, data.Length);
-                            stream.Dispose();
+                            using (FileStream stream = new FileStream(strFileName, FileMode.Create, FileAccess.Write))
+                            {
+                                byte[] data = System.Text.Encoding.Default.GetBytes(ContentTextBox.Text);
+                                stream.Write(data, 0, data.Length);
+                            }
                         }
                     }
 

@@ -121,6 +121,7 @@ namespace RFIDCalibration
                                     g.DrawLine(Pens.Black, p1, p2);
                                     g.DrawString(Convert.ToString(i), textFont, Brushes.Black, new PointF(30, lineY - fontSize));
                                 }
+                                textFont.Dispose();
 
                                 Pen myPen = new Pen(Color.Black, 3);
                                 for (int i = 0; i < nlength - 1; i++)
@@ -129,10 +130,12 @@ namespace RFIDCalibration
                                     int endy = pictureHeight - (int.Parse(spectrumReadings[i + 1]) - minHeight);
                                     g.DrawLine(myPen, i, starty, i + 1, endy);
                                 }
+                                myPen.Dispose();
                                 if (Threshold != -1)
                                 {
                                     Pen thresholdPen = new Pen(Color.Red, 3);
                                     g.DrawLine(thresholdPen, 0, pictureHeight - (Threshold - minHeight), nlength, pictureHeight - (Threshold - minHeight));
+                                    thresholdPen.Dispose();
                                 }
                                 int curFont = calibrationBitmap.Height / 10;
                                 if (curFont <= 0)
@@ -142,13 +145,16 @@ namespace RFIDCalibration
                                 Font labelFont = new Font("Tahoma", curFont);
                                 if (CommonClass.LabelSoftLanguage.StartsWith("en"))
                                 {
+                                    labelFont.Dispose();
                                     labelFont = new Font("Arial", curFont);
                                 }
                                 else if (CommonClass.LabelSoftLanguage.StartsWith("de"))
                                 {
+                                    labelFont.Dispose();
                                     labelFont = new Font("Comic Sans", curFont);
                                 }
                                 g.DrawString(gapLabel.Text, labelFont, Brushes.Black, new PointF(50, calibrationBitmap.Height-curFont-20));
+                                labelFont.Dispose();
                                 g.Dispose();
                                 chartPictureBox.Image = calibrationBitmap;
                                 baselineReadings = spectrumReadings;
@@ -312,7 +318,10 @@ namespace RFIDCalibration
                         int currentErrorNumber = 0;
                         measuredLabelLength = rssiReadings.Length;
                         Bitmap canvas = new Bitmap(logoPictureBox.Width, logoPictureBox.Height);
+                        Image previous = logoPictureBox.Image;
                         logoPictureBox.Image = DrawReadingsChart(canvas, ref errorNumber, ref maxErrorNumber, ref currentErrorNumber, 0);
+                        previous?.Dispose();
+                        canvas.Dispose();
                         if (CommonClass.LabelSoftLanguage.StartsWith("en"))
                         {
                             if (measuredGapLength == 0.08f)

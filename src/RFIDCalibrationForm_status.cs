@@ -218,6 +218,7 @@ namespace RFIDCalibration
                                     g.DrawLine(Pens.Black, ps, pe);
                                     g.DrawString(Convert.ToString(i), fnt, Brushes.Black, new PointF(30, offsetcoordinate - fontSize));
                                 }
+                                fnt.Dispose();
 
                                 //戴绘制曲线
                                 using (Pen pe = new Pen(Color.Black, 3))
@@ -243,6 +244,7 @@ namespace RFIDCalibration
                                 //将图片绘制到界面
 
 
+                                curvePictureBox.Image?.Dispose();
                                 curvePictureBox.Image = bg;
 
                             }
@@ -255,8 +257,9 @@ namespace RFIDCalibration
                     this.curvePictureBox.Invoke(callback, new object[] { calibrationData });//通过代理调用刷新方法
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ShowRFIDResultMessage(ex.Message);
             }
         }
         private delegate void RssiDelegate(string calibrationData);
@@ -268,13 +271,17 @@ namespace RFIDCalibration
                 {
                     if (_calibracount % 2 == 0)
                     {
+                        Image previous = rssiPictureBox1.Image;
                         rssiPictureBox1.Image = calibraRSSIresultimage(calibrationData);
+                        previous?.Dispose();
                         rssiLabel1.Text = "";
                         rssiLabel2.Text = "";
                     }
                     else
                     {
+                        Image previous = rssiPictureBox2.Image;
                         rssiPictureBox2.Image = calibraRSSIresultimage(calibrationData);
+                        previous?.Dispose();
                         rssiLabel2.Text = "";
                         rssiLabel1.Text = "";
                     }
@@ -295,6 +302,7 @@ namespace RFIDCalibration
         private Bitmap calibraRSSIresultimage(string m_result)
         {
             string[] split = null;
+            readwriteposition = 0;
             Bitmap bg = new Bitmap(rssiPictureBox1.Width, rssiPictureBox1.Height);
 
             m_result = m_result.Replace("\n\r", "").Replace("\r\n", "").Replace("\r", "").Replace("\n", "");
@@ -355,7 +363,7 @@ namespace RFIDCalibration
                             int m_start = i - continuitycount;
                             dt.Rows.Add(m_start, continuitycount);
 
-                            g.FillRectangle(new SolidBrush(ColorTranslator.FromHtml("#0000FF")), 0, (len - m_start - continuitycount) * offsetY, bg.Width, continuitycount * offsetY);
+                            g.FillRectangle(Brushes.Blue, 0, (len - m_start - continuitycount) * offsetY, bg.Width, continuitycount * offsetY);
                         }
                     }
                     continuitycount = 0;
@@ -383,7 +391,7 @@ namespace RFIDCalibration
                         int m_start = i + 1 - continuitycount;
                         dt.Rows.Add(m_start, continuitycount);
 
-                        g.FillRectangle(new SolidBrush(ColorTranslator.FromHtml("#0000FF")), 0, (len - m_start - continuitycount) * offsetY, bg.Width, continuitycount * offsetY);
+                        g.FillRectangle(Brushes.Blue, 0, (len - m_start - continuitycount) * offsetY, bg.Width, continuitycount * offsetY);
                     }
                 }
             }
@@ -393,6 +401,7 @@ namespace RFIDCalibration
                 //如果有数据图例，绘制数据图例范围
                 SolidBrush sb = new SolidBrush(Color.FromArgb(80, 150, 150, 150));
                 g.FillRectangle(sb, 0, 0, bg.Width, calibralabelgap * bg.Height / (calibralabelheight + calibralabelgap));
+                sb.Dispose();
             }
             //补丁高亮显示frequency
 
@@ -404,7 +413,7 @@ namespace RFIDCalibration
             {
                 sf = sf.Split(new string[] { "#Fluor:" }, StringSplitOptions.None)[0].Replace("#Frequency:", "");
                 int retentionFrequency = Int32.Parse(sf);
-                g.FillRectangle(new SolidBrush(ColorTranslator.FromHtml("#FF0000")), 0, (len - retentionFrequency) * offsetY, bg.Width, offsetY);
+                g.FillRectangle(Brushes.Red, 0, (len - retentionFrequency) * offsetY, bg.Width, offsetY);
 
                 readwriteposition = retentionFrequency;
             }

@@ -88,6 +88,14 @@ namespace RFIDCalibration.Tests
             Equal(1, Get<int>(form, "SelectedPrinterIndex"), "chosen printer");
             Equal(1, Get<ComboBox>(form, "NetworkPrinterCombo").SelectedIndex, "second list follows");
             Check(Get<PictureBox>(form, "chartPictureBox").Image != null, "no scan after the switch");
+            NetPrinters(); // the printers are gone when Refresh is pressed, then back: choosing one in the list still loads it
+            Spooler();
+            Click(form, "UpdateControlStates");
+            ExpectSaid("No USB or network printer was found.");
+            NetPrinters(StandinLine);
+            Spooler("Zebra ZT411R\tIP:127.0.0.1");
+            Get<ComboBox>(form, "PrimaryPrinterComboBox").SelectedIndex = 0;
+            Equal(0, Get<int>(form, "SelectedPrinterIndex"), "printer chosen after a Refresh that found none");
         }
 
         [Test]
@@ -299,7 +307,7 @@ namespace RFIDCalibration.Tests
         [Test]
         static void Job20_AutomaticCalibration()
         {
-            RFIDCalibrationForm form = OpenWithPrinter(out Standin printer);
+            RFIDCalibrationForm form = OpenWithPrinter(out Standin printer, "--uid", "E2 00 4F 1A 11 22"); // a chip of code 4f1a
             Call(form, "StartCalibrationInBackground"); // what OnTestPrintClick runs with Ctrl held
             var status = Application.OpenForms.OfType<RFIDCalibrationForm_status>().SingleOrDefault();
             Check(status != null && status.Visible, "no status window");
@@ -310,15 +318,18 @@ namespace RFIDCalibration.Tests
             Get<Button>(status, "pauseButton").PerformClick();
             Until(() => !statusText.Text.Contains("等待校准测试继续"), 5000, "the run to go on");
             bool curve = false, rssi = false;
+            string result = "";
             Until(() =>
             {
                 curve |= !status.IsDisposed && Get<PictureBox>(status, "curvePictureBox").Image != null;
                 rssi |= !status.IsDisposed && Get<PictureBox>(status, "rssiPictureBox1").Image != null;
+                result = status.IsDisposed ? result : Get<Label>(status, "rfidResultLabel").Text;
                 return !status.Visible;
             }, 240000, "the end of the calibration");
             Check(curve, "no calibration curve drawn");
             Check(rssi, "no RSSI picture drawn");
             Equal(20, Get<int>(form, "calibrationIndex"), "tag position from the RSSI answer with its paper-length marker");
+            Check(result.Contains("编辑码4f04"), "chip code of a 4f1a tag: " + result);
             printer.ExpectContains("~NO.NO,0\r\n"); // scanned again at the end
             string printed = printer.PrintedText();
             Check(printed.StartsWith("\r\n\r\n\r\n") && printed.Contains("TEST RFID"), "feed and test passes not sent: " + Show(printed.Substring(0, Math.Min(80, printed.Length))));

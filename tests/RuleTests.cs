@@ -140,6 +140,45 @@ namespace RFIDCalibration.Tests
                 Equal("", Call(form, "ExchangeWithPrinter", "127.0.0.1", "~RS,99\r\n", 1000), "a query the printer never answers");
             Standin.StopAll();
             Equal(-202, new ZMNetClass().GetPrinterStatusByNet("127.0.0.1", 1000), "nothing listening");
+            using (var form = new RFIDCalibrationForm())
+            {
+                SlowPrinter("1,RT-400 V2.3", 3000);
+                Equal("", Call(form, "ExchangeWithPrinter", "127.0.0.1", "~RS,1\r\n", 1000), "an answer not finished in time");
+                var taken = new TcpListener(IPAddress.Loopback, 0);
+                taken.Start();
+                Set(form, "controlPort", ((IPEndPoint)taken.LocalEndpoint).Port);
+                Equal("", Call(form, "ExchangeWithPrinter", "127.0.0.1", "~RS,1\r\n", 1000), "the reply port taken by another program");
+                taken.Stop();
+            }
+        }
+
+        /// <summary>A printer on 127.0.0.1:9100 that takes the reply address and one query, connects back, sends the
+        /// start of its answer and holds the connection.</summary>
+        static void SlowPrinter(string answerStart, int holdMs)
+        {
+            var printer = new TcpListener(IPAddress.Loopback, 9100);
+            printer.Start();
+            new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    string replyTo = "";
+                    for (int i = 0; i < 2; i++)
+                        using (TcpClient client = printer.AcceptTcpClient())
+                            replyTo += new System.IO.StreamReader(client.GetStream()).ReadToEnd();
+                    printer.Stop();
+                    var address = System.Text.RegularExpressions.Regex.Match(replyTo, @"~H(\d+),([\d.]+);");
+                    using (var back = new TcpClient(address.Groups[2].Value, int.Parse(address.Groups[1].Value)))
+                    {
+                        byte[] start = System.Text.Encoding.UTF8.GetBytes(answerStart);
+                        back.GetStream().Write(start, 0, start.Length);
+                        System.Threading.Thread.Sleep(holdMs);
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }) { IsBackground = true }.Start();
         }
 
         [Test]
