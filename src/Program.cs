@@ -34,8 +34,6 @@ namespace RFIDCalibration
         //caption of the prompts
         public static string MessageHintString = "Prompt";
 
-        private static System.Threading.ManualResetEvent manualResetEvent = new System.Threading.ManualResetEvent(false);
-
         #endregion
 
         #region 函数
@@ -111,10 +109,14 @@ namespace RFIDCalibration
 
                     if (!RFIDCalibration.UsbPrinterClass.SetupDiGetDeviceInterfaceDetail(handle,
                         ref spDevInterfaceData, buffer, requiredSize, ref requiredSize, dev))
+                    {
+                        System.Runtime.InteropServices.Marshal.FreeHGlobal(buffer);
                         break;
+                    }
                     {
                         //devicepath for read/write printer
                         string devPath = System.Runtime.InteropServices.Marshal.PtrToStringAuto((IntPtr)((long)buffer + 4));
+                        System.Runtime.InteropServices.Marshal.FreeHGlobal(buffer);
 
                         if (devPath.IndexOf("vid_0a5f&pid") != -1) //only keep the printers of this vendor id
                             //keep the printerdevpath
@@ -263,20 +265,26 @@ namespace RFIDCalibration
                             string strLine = "";
                             while ((strLine = r.ReadLine()) != null)
                             {
-                                RFIDCalibration.CommonClass.PrinterDriverINFO devinfo = new RFIDCalibration.CommonClass.PrinterDriverINFO();
+                                try
+                                {
+                                    RFIDCalibration.CommonClass.PrinterDriverINFO devinfo = new RFIDCalibration.CommonClass.PrinterDriverINFO();
 
-                                string[] items = strLine.Split(new string[] { "@" }, System.StringSplitOptions.None);
-                                devinfo.printername = items[0];                         //name of printer
-                                devinfo.printerdpi = Int32.Parse(items[1]);             //dpi of printer
-                                devinfo.printerport = "IP:" + items[2];                 //ipaddress of printer
-                                devinfo.printSpeed = Int32.Parse(items[3]);             //speed of printer
-                                devinfo.printDarkness = Int32.Parse(items[4]);             //darkness of printer
-                                devinfo.pageDirection = Int16.Parse(items[5]);             //page direction of printer
-                                devinfo.labelhavegap = Boolean.Parse(items[6]);         //label has gap or not
-                                devinfo.printerstatus = (LabelSoftLanguage.StartsWith("en") ? "[shared]" : "[已共享]");   //status
+                                    string[] items = strLine.Split(new string[] { "@" }, System.StringSplitOptions.None);
+                                    devinfo.printername = items[0];                         //name of printer
+                                    devinfo.printerdpi = Int32.Parse(items[1]);             //dpi of printer
+                                    devinfo.printerport = "IP:" + items[2];                 //ipaddress of printer
+                                    devinfo.printSpeed = Int32.Parse(items[3]);             //speed of printer
+                                    devinfo.printDarkness = Int32.Parse(items[4]);             //darkness of printer
+                                    devinfo.pageDirection = Int16.Parse(items[5]);             //page direction of printer
+                                    devinfo.labelhavegap = Boolean.Parse(items[6]);         //label has gap or not
+                                    devinfo.printerstatus = (LabelSoftLanguage.StartsWith("en") ? "[shared]" : "[已共享]");   //status
 
 
-                                getprinterdrivers.Add(devinfo);
+                                    getprinterdrivers.Add(devinfo);
+                                }
+                                catch
+                                {
+                                }
 
                             }
                         }
@@ -322,11 +330,10 @@ namespace RFIDCalibration
 
 
             //使用多线程方式调用，防止驱动偶发异常引起程序挂死
-            manualResetEvent.Reset();
             System.Threading.Thread thread = new System.Threading.Thread(tool.ProbePrinterDpi);
             thread.Start();
 
-            manualResetEvent.WaitOne(5000, false); //wait 5 seconds
+            tool.probeDone.WaitOne(5000, false); //wait 5 seconds
 
 
             //if dpi get failed
@@ -364,17 +371,18 @@ namespace RFIDCalibration
             public string printername;
             public int printerdpi;
             public bool thisisColorPrinter;
+            public System.Threading.ManualResetEvent probeDone = new System.Threading.ManualResetEvent(false);
 
             // Methods
             internal void ProbePrinterDpi()
             {
+                IntPtr printerHandle = IntPtr.Zero;
+                IntPtr devModeBuffer = IntPtr.Zero;
                 try
                 {
                     RFIDCalibration.CommonClass.saveToDebugFile("get printer quality of :" + this.printername + "@");
                     int dwFlags = 2;
                     RFIDCalibration.PrinterClass.DEVMODE mode;
-                    IntPtr printerHandle = IntPtr.Zero;
-                    IntPtr devModeBuffer = IntPtr.Zero;
 
                     if (RFIDCalibration.PrinterClass.OpenPrinter(this.printername, out printerHandle, IntPtr.Zero))
                     {
@@ -386,7 +394,6 @@ namespace RFIDCalibration
                             this.printerdpi = mode.dmPrintQuality;
                             this.thisisColorPrinter = mode.dmColor == 2;
                         }
-                        RFIDCalibration.PrinterClass.ClosePrinter(printerHandle);
                     }
 
 
@@ -400,7 +407,15 @@ namespace RFIDCalibration
                 }
                 finally
                 {
-                    RFIDCalibration.CommonClass.manualResetEvent.Set();
+                    if (devModeBuffer != IntPtr.Zero)
+                    {
+                        System.Runtime.InteropServices.Marshal.FreeHGlobal(devModeBuffer);
+                    }
+                    if (printerHandle != IntPtr.Zero)
+                    {
+                        RFIDCalibration.PrinterClass.ClosePrinter(printerHandle);
+                    }
+                    this.probeDone.Set();
                 }
             }
         }
@@ -557,7 +572,7 @@ namespace RFIDCalibration
                 if (string.IsNullOrEmpty(hostip))
                 {
 
-                    machineipprefix = machineipprefix.Substring(0, machineipprefix.LastIndexOf(@".")); //trim to first 2 block                
+                    machineipprefix = machineipprefix.Substring(0, machineipprefix.LastIndexOf(@".", machineipprefix.Length - 2)); //trim to first 2 block                
                     if (!(machineipprefix.EndsWith(".")))
                     {
                         machineipprefix += ".";    //patch the last dot

@@ -21,31 +21,33 @@ namespace RFIDCalibration
             }
 
             string printerStatus = "";
+            Socket socket = null;
 
             try
             {
                 IPEndPoint remoteEndPoint = new IPEndPoint(IPAddress.Parse(printerip), 59100);
-                Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 socket.SendTimeout = timeoutms;
                 socket.ReceiveTimeout = timeoutms;
 
                 connectDone.Reset();
                 socket.BeginConnect(remoteEndPoint, ConnectCallback, socket);
-                connectDone.WaitOne(timeoutms, false);
 
-                if (socket.Connected)
+                if (connectDone.WaitOne(timeoutms, false) && socket.Connected)
                 {
                     connectDone.Reset();
                     byte[] outbuffer = Encoding.ASCII.GetBytes(StringResources.StringTable.Get(42866));
                     socket.BeginSend(outbuffer, 0, outbuffer.Length, SocketFlags.None, SendCallback, socket);
-                    connectDone.WaitOne(timeoutms, false);
+                    if (!connectDone.WaitOne(timeoutms, false))
+                    {
+                        return -204;
+                    }
 
                     receivedData.Clear();
                     connectDone.Reset();
                     socket.BeginReceive(receiveBuffer, 0, receiveBuffer.Length, SocketFlags.None, ReceiveCallback, socket);
-                    connectDone.WaitOne(timeoutms, false);
 
-                    if (receivedData.Count > 0)
+                    if (connectDone.WaitOne(timeoutms, false) && receivedData.Count > 0)
                     {
                         string data = Encoding.UTF8.GetString(receivedData.ToArray());
                         if (!string.IsNullOrEmpty(data))
@@ -77,6 +79,13 @@ namespace RFIDCalibration
             {
                 return -203;
             }
+            finally
+            {
+                if (socket != null)
+                {
+                    socket.Close();
+                }
+            }
         }
 
         public bool SendBytestoPrinterByNet(string printerip, byte[] data, int timeoutms)
@@ -86,18 +95,18 @@ namespace RFIDCalibration
                 return false;
             }
 
+            Socket socket = null;
             try
             {
                 IPEndPoint remoteEndPoint = new IPEndPoint(IPAddress.Parse(printerip), 9100);
-                Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 socket.SendTimeout = timeoutms;
                 socket.ReceiveTimeout = timeoutms;
 
                 connectDone.Reset();
                 socket.BeginConnect(remoteEndPoint, ConnectCallback, socket);
-                connectDone.WaitOne(timeoutms, false);
 
-                if (socket.Connected)
+                if (connectDone.WaitOne(timeoutms, false) && socket.Connected)
                 {
                     socket.Send(data);
                     socket.Shutdown(SocketShutdown.Both);
@@ -109,6 +118,13 @@ namespace RFIDCalibration
             catch (Exception)
             {
                 return false;
+            }
+            finally
+            {
+                if (socket != null)
+                {
+                    socket.Close();
+                }
             }
         }
 

@@ -102,9 +102,9 @@ namespace RFIDCalibration.Tests
         static void Rule_GetPrinterDrivers()
         {
             CommonClass.ProgramDataPath = "/usr/share";
-            NetPrinters("RT-400 Standin@300@127.0.0.1@4@10@1@true", "Broken Line@dpi@127.0.0.2");
+            NetPrinters("RT-400 Standin@300@127.0.0.1@4@10@1@true", "Broken Line@dpi@127.0.0.2", "Second Standin@203@127.0.0.1@4@10@1@true");
             var printers = CommonClass.GetPrinterDrivers(0);
-            Equal("RT-400 Standin IP:127.0.0.1 300", string.Join(" | ", printers.Select(p => p.printername + " " + p.printerport + " " + p.printerdpi)), "printers");
+            Equal("RT-400 Standin IP:127.0.0.1 300 | Second Standin IP:127.0.0.1 203", string.Join(" | ", printers.Select(p => p.printername + " " + p.printerport + " " + p.printerdpi)), "printers");
             Check(printers[0].labelhavegap && printers[0].printSpeed == 4 && printers[0].printDarkness == 10, "line fields");
         }
 
