@@ -76,17 +76,14 @@ namespace RFIDCalibration
 				string replyCommand = StringResources.StringTable.Get(18174) + controlPort + StringResources.StringTable.Get(1440) + hostAddress + StringResources.StringTable.Get(18182);
 				if (!netClass.SendBytestoPrinterByNet(printerAddress, CommonClass.softwareencoding.GetBytes(replyCommand), timeout))
 				{
-					listener.Stop();
 					return "";
 				}
 				if (!netClass.SendBytestoPrinterByNet(printerAddress, CommonClass.softwareencoding.GetBytes(command), timeout))
 				{
-					listener.Stop();
 					return "";
 				}
 				if (!listener.Server.Poll(timeout * 1000, SelectMode.SelectRead))
 				{
-					listener.Stop();
 					return "";
 				}
 				socket = listener.AcceptSocket();

@@ -57,7 +57,6 @@ namespace RFIDCalibration
                     }
 
                     socket.Shutdown(SocketShutdown.Both);
-                    socket.Close();
 
                     int result = -204;
                     if (!string.IsNullOrEmpty(printerStatus))
@@ -110,7 +109,6 @@ namespace RFIDCalibration
                 {
                     socket.Send(data);
                     socket.Shutdown(SocketShutdown.Both);
-                    socket.Close();
                     return true;
                 }
                 return false;

@@ -162,12 +162,12 @@ namespace RFIDCalibration.Tests
             {
                 try
                 {
-                    string replyTo = "";
+                    string received = "";
                     for (int i = 0; i < 2; i++)
                         using (TcpClient client = printer.AcceptTcpClient())
-                            replyTo += new System.IO.StreamReader(client.GetStream()).ReadToEnd();
+                            received += new System.IO.StreamReader(client.GetStream()).ReadToEnd();
                     printer.Stop();
-                    var address = System.Text.RegularExpressions.Regex.Match(replyTo, @"~H(\d+),([\d.]+);");
+                    var address = System.Text.RegularExpressions.Regex.Match(received, @"~H(\d+),([\d.]+);");
                     using (var back = new TcpClient(address.Groups[2].Value, int.Parse(address.Groups[1].Value)))
                     {
                         byte[] start = System.Text.Encoding.UTF8.GetBytes(answerStart);
